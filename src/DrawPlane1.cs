@@ -1,0 +1,16 @@
+using UnityEngine;
+using System;
+
+[Serializable]
+public class DrawPlane1 : CCNode
+{
+    // Methods
+    public DrawPlane1()
+    {
+    }
+
+    public virtual void OnDraw()
+    {
+    }
+
+}

@@ -1,0 +1,96 @@
+using System;
+using Boo.Lang.Runtime;
+using UnityEngine;
+using UnityScript.Lang;
+
+[Serializable]
+public class UpdateExplode : MonoBehaviour
+{
+    public float intervalTime = 0.3f;
+
+    public float deltaTime;
+
+    public int count;
+
+    public FortHandle mFortHandle;
+
+    public bool isStart;
+
+    /// <summary>
+    /// The parent must also have a FortHandle component, because Update calls it to create each
+    /// explosion.
+    /// </summary>
+    public static void CreateUpdateEffect(GameObject parent)
+    {
+        parent.AddComponent(typeof(UpdateExplode));
+        UpdateExplode go = ((UpdateExplode)(parent.GetComponent(typeof(UpdateExplode))));
+        go.mFortHandle = ((FortHandle)(parent.GetComponent(typeof(FortHandle))));
+        go.isStart = true;
+    }
+
+    public virtual void UpdateHitTest(Vector2 hitPoint)
+    {
+        bool result = true;
+        int j = 0;
+        // Removing a zombie shortens the list, so j is stepped back to visit the item that moved
+        // into slot j.
+        for (j = 0; j < ZombieMainList.ZombieList.Count; j++)
+        {
+            ZombieMainList.ZombieNormal zm = ZombieMainList.ZombieList[j];
+            if (zm.m_status == GameConstants.ZombieActionStatus.ZOMBIE_ANI && ZombieHit.FixPointHitTest(hitPoint, zm) == result)
+            {
+                // Damage is a random whole number from 0 to 6, because Random.Range excludes the
+                // upper bound for ints.
+                zm.Hit(UnityEngine.Random.Range(0, 7));
+                ZombieAnimation zl = null;
+                if (zm.m_status == GameConstants.ZombieActionStatus.ZOMBIE_DIE)
+                {
+                    zl = ((ZombieAnimation)(zm.m_GameObject.GetComponent(typeof(ZombieAnimation))));
+                    zl.setZombieStatus(5);
+                    ZombieMainList.RemoveZombieFromG(zm);
+                    GameGlobal.g_statistics.m_Income = (int)(GameGlobal.g_statistics.m_Income + GameConstants.ZombieCoins[zm.m_ZombieType]);
+                    j--;
+                }
+                else
+                {
+                    if (zm.m_status == GameConstants.ZombieActionStatus.MINE_ANI)
+                    {
+                        zl = ((ZombieAnimation)(zm.m_GameObject.GetComponent(typeof(ZombieAnimation))));
+                        zl.setZombieStatus(6);
+                        ZombieMainList.RemoveZombieFromG(zm);
+                        // A zombie in the mine state is handed to MineManager twice.
+                        MineManager.AddMineZombie(zm.m_ZombieType);
+                        j--;
+                        MineManager.AddMineZombie(zm.m_ZombieType);
+                    }
+                }
+            }
+        }
+    }
+
+    public virtual void Update()
+    {
+        if (!isStart)
+        {
+            return;
+        }
+        deltaTime += Time.deltaTime;
+        if (!(deltaTime < intervalTime))
+        {
+            GameObject o = null;
+            // With int bounds, x ranges from -11 to 10 and y from -5 to 8.
+            o = mFortHandle.ExplosionWithPos(new Vector3(UnityEngine.Random.Range(-11, 11), UnityEngine.Random.Range(-5, 9), -7f), gameObject.transform);
+            UpdateHitTest(PlaneUtils.getPlane2DPosition(o, null));
+            count++;
+            deltaTime = 0;
+            if (count >= 10)
+            {
+                Destroy(this);
+            }
+        }
+    }
+
+    public virtual void Main()
+    {
+    }
+}
