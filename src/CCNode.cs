@@ -207,6 +207,25 @@ public class CCNode : MonoBehaviour {
 		                  Utils.ChangeWidthToOtherScreen(rect.width), Utils.ChangeHeightToOtherScreen(rect.height));
 	}
 	/// <summary>
+	/// Sets the skin of CCNode.
+	/// </summary>
+	public virtual void SetSkin(GUISkin skin)
+	{
+	}
+	/// <summary>
+	/// Sets the text of CCNode.
+	/// </summary>
+	public virtual void SetText(string text)
+	{
+	}
+	/// <summary>
+	/// Gets the text of CCNode.
+	/// </summary>
+	public virtual string GetText()
+	{
+		return null;
+	}
+	/// <summary>
 	/// called when program should draw
 	/// </summary>
 	public virtual void OnDraw()

@@ -344,25 +344,25 @@ private void IniHelpBoard(){
   btn.setBtnTexture(operation[0], operation[1]);
   // Every cover button sends its clicks to HandleDown, which tells them apart by GameObject name,
   // so the scene object names must not change.
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
   
   obj = GameObject.Find("/Cover/help_board/diggings");
   commands[6]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn = m_diggingCK = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(digging[0], digging[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
 
   obj = GameObject.Find("/Cover/help_board/points");
   commands[7]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn = m_pointsCK = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(points[0], points[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
   
   obj = GameObject.Find("/Cover/help_board/arms");
   commands[8]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn =m_armsCK = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(arms[0], arms[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
   
 float px1 = startX;
 Vector3 px2 = help_board.transform.position;
@@ -410,20 +410,20 @@ public virtual void Awake()
   	btn = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   	// The background, the title and the start label all start the game when tapped.
   	btn.setBtnTexture(background, background);
-  	btn.setClickFunc(StartGame);
+  	btn.setClickFunc(new ClickCallable(StartGame));
     
   	goStart = GameObject.Find("/Cover/Start");
   	goStart.renderer.material.mainTexture = resStart;
   	goStart.transform.localScale = new Vector3(resStart.width*1.5f/320, 1, resStart.height*1.5f/320);
   	btn = (ClickEvent)goStart.GetComponent(typeof(ClickEvent));
   	btn.setBtnTexture(resStart, resStart);
-  	btn.setClickFunc(StartGame);
+  	btn.setClickFunc(new ClickCallable(StartGame));
 
   	titlebg = GameObject.Find("/Cover/Cover_title");
   	titlebg.renderer.material.mainTexture = title;
   	btn = (ClickEvent)titlebg.GetComponent(typeof(ClickEvent));
   	btn.setBtnTexture(title, title);
-  	btn.setClickFunc(StartGame);
+  	btn.setClickFunc(new ClickCallable(StartGame));
 	
 	m_popMenuBG = GameObject.Find("/Cover/popUpMenu_board/popUpMenu_board_bg");
 	// Computed once here and used by getCenter every time the help board opens.
@@ -431,7 +431,7 @@ public virtual void Awake()
 	commands[4]=(AnimPlane)m_popMenuBG.GetComponent(typeof(AnimPlane));
   	btn = (ClickEvent)m_popMenuBG.GetComponent(typeof(ClickEvent));
   	btn.setBtnTexture(menuboard[0], menuboard[1]);
-  	btn.setClickFunc(HandleDown);
+  	btn.setClickFunc(new ClickCallable(HandleDown));
 	
   	ranking_board = GameObject.Find("/Cover/Ranking_board");
   	obj = GameObject.Find("/Cover/Ranking_board/Ranking_board_bg");
@@ -465,7 +465,7 @@ langSelect_board.transform.position = vpx5;
   commands[0]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(preference[0], preference[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
 	
  // Keeps the preference button against the right edge of the screen, using the value 10 passed to
  // MoveToBounderRight.
@@ -481,19 +481,19 @@ langSelect_board.transform.position = vpx5;
   commands[1]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn =m_missionCK= (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(mission[0], mission[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
   //排行榜菜单
   obj = GameObject.Find("/Cover/popUpMenu_board/Ranking");
   commands[2]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn = m_rankCK = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(ranking[0], ranking[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
   //帮助菜单
   obj = GameObject.Find("/Cover/popUpMenu_board/Help");
   commands[3]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn = m_helpCK = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(help[0], help[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
   
     
   // pushleft is the hidden position: the menu's left edge ends up 36 scaled pixels inside the
@@ -518,7 +518,7 @@ popup_board.transform.position = opx9;
   commands[9]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(langSelect[0], langSelect[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
   //设置开启菜单的按钮对象
   obj = GameObject.Find("/Cover/preference_board/sound");
   m_soundCK = btn = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
@@ -528,13 +528,13 @@ popup_board.transform.position = opx9;
   if(GameGlobal.g_statistics.m_SoundOn == 1)
   {
     btn.setBtnTexture(soundEffectOn[0], soundEffectOn[1]);
-    btn.setClickFunc(HandleDown);
+    btn.setClickFunc(new ClickCallable(HandleDown));
   }
   else
   { 
   	commands[10].SetImage(soundEffectOff[1]);
     btn.setBtnTexture(soundEffectOff[0], soundEffectOff[1]);
-    btn.setClickFunc(HandleDown);
+    btn.setClickFunc(new ClickCallable(HandleDown));
   }
   //设置音乐菜单的按钮对象
   obj = GameObject.Find("/Cover/preference_board/music");
@@ -543,12 +543,12 @@ popup_board.transform.position = opx9;
   if(GameGlobal.g_statistics.m_MusicOn == 1)
   {
     btn.setBtnTexture(musicOn[0], musicOn[1]);
-    btn.setClickFunc(HandleDown);
+    btn.setClickFunc(new ClickCallable(HandleDown));
   }
   else
   {
     btn.setBtnTexture(musicOff[0], musicOff[1]);
-    btn.setClickFunc(HandleDown);
+    btn.setClickFunc(new ClickCallable(HandleDown));
   }
   //设置timer菜单的按钮对象
   obj = GameObject.Find("/Cover/preference_board/notify");
@@ -557,19 +557,19 @@ popup_board.transform.position = opx9;
   if(GameGlobal.g_statistics.m_NotifyOn == 1)
   {
     btn.setBtnTexture(notifyOn[0], notifyOn[1]);
-    btn.setClickFunc(HandleDown);
+    btn.setClickFunc(new ClickCallable(HandleDown));
   }
   else
   {
     btn.setBtnTexture(notifyOff[0], notifyOff[1]);
-    btn.setClickFunc(HandleDown);
+    btn.setClickFunc(new ClickCallable(HandleDown));
   }
   //设置偏好界面背景图片
   obj = GameObject.Find("/Cover/preference_board/preference_board_bg");
   btn = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(preference_bg, preference_bg);
   // Tapping the panel background closes the preference panel.
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
   
   Debug.Log("preference_bg.width = "+preference_bg.width);
   
@@ -583,25 +583,25 @@ popup_board.transform.position = opx9;
   commands[14]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(lang_cn[0], lang_cn[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
 
   obj = GameObject.Find("/Cover/lang_board/lang_en");
   commands[15]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(lang_en[0], lang_en[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
 		
   obj = GameObject.Find("/Cover/lang_board/lang_jp");
   commands[16]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(lang_jp[0], lang_jp[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
 		
   obj = GameObject.Find("/Cover/lang_board/lang_ko");
   commands[17]=(AnimPlane)obj.GetComponent(typeof(AnimPlane));
   btn = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   btn.setBtnTexture(lang_ko[0], lang_ko[1]);
-  btn.setClickFunc(HandleDown);
+  btn.setClickFunc(new ClickCallable(HandleDown));
   
   
   // GameObject.Find cannot see inactive objects, so these boards are hidden only after every

@@ -159,11 +159,11 @@ public class DataGlobal
 
    public static string[] GetStoneContent()
     {
-        if (GameGlobal.g_statistics.m_Language == LanguageType.CH )
+        if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN )
         {
             return g_StoneContent;
         }
-        else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+        else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
         {
             return g_StoneContent_EN;
         }
@@ -172,11 +172,11 @@ public class DataGlobal
 
    public static string[] GetStoneTitle()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_StoneTitle;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_StoneTitle_EN;
        }
@@ -185,11 +185,11 @@ public class DataGlobal
 
    public static string[] GetChangeContent()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_ChangeContent;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_ChangeContent_EN;
        }
@@ -198,11 +198,11 @@ public class DataGlobal
 
    public static string[] GetChangeTitle()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_ChangeTitle;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_ChangeTitle_EN;
        }
@@ -211,11 +211,11 @@ public class DataGlobal
 
    public static string[] GetRechargeContent()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_RechargeContent;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_RechargeContent_EN;
        }
@@ -224,11 +224,11 @@ public class DataGlobal
 
    public static string[] GetRechargeTitle()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_RechargeTitle;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_RechargeTitle_EN;
        }
@@ -237,11 +237,11 @@ public class DataGlobal
 
    public static string[] GetTasksName()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_TasksName;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_TasksName_EN;
        }
@@ -250,11 +250,11 @@ public class DataGlobal
 
    public static string[] GetTaskDescription()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_TaskDescription;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_TaskDescription_EN;
        }
@@ -263,11 +263,11 @@ public class DataGlobal
 
    public static string[] GetAchievementTitle()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_AchievementTitle;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_AchievementTitle_EN;
        }
@@ -276,11 +276,11 @@ public class DataGlobal
 
    public static string GetNotGold()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_NotGold;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_NotGold_EN;
        }
@@ -289,11 +289,11 @@ public class DataGlobal
 
    public static string GetBuyGoldLoading()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_BuyGoldLoading;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_BuyGoldLoading_EN;
        }
@@ -302,11 +302,11 @@ public class DataGlobal
 
    public static string GetBuyGoldSuccess()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_BuyGoldSuccess;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_BuyGoldSuccess_EN;
        }
@@ -315,11 +315,11 @@ public class DataGlobal
 
    public static string GetBuyGoldFailed()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_BuyGoldFailed;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_BuyGoldFailed_EN;
        }
@@ -328,11 +328,11 @@ public class DataGlobal
 
    public static string GetMineLevelFailed()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_MineLevelFailed;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_MineLevelFailed_EN;
        }
@@ -341,11 +341,11 @@ public class DataGlobal
 
    public static string GetMineLevelNotGold()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_MineLevelNotGold;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_MineLevelNotGold_EN;
        }
@@ -354,11 +354,11 @@ public class DataGlobal
 
    public static string GetMineLevelDes1()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_MineLevelDes1;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_MineLevelDes1_EN;
        }
@@ -367,11 +367,11 @@ public class DataGlobal
 
    public static string GetMineLevelDes2()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_MineLevelDes2;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_MineLevelDes2_EN;
        }
@@ -380,11 +380,11 @@ public class DataGlobal
 
    public static string GetBuySure()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_BuySure;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_BuySure_EN;
        }
@@ -393,11 +393,11 @@ public class DataGlobal
 
    public static string GetMineLevelSuccess()
    {
-       if (GameGlobal.g_statistics.m_Language == LanguageType.CH)
+       if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
        {
            return g_MineLevelSuccess;
        }
-       else if (GameGlobal.g_statistics.m_Language == LanguageType.EN)
+       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
        {
            return g_MineLevelSuccess_EN;
        }

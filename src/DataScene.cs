@@ -339,12 +339,12 @@ public void Save() {
 	 for( i = 0; i < zombieScore.length; ++i)
 		{
 			val = zombieScore[i] as string;
-		GameConstants.ZombieScore[i] = UnityBuiltins.parseFloat(val);
+		GameConstants.HitScore[i] = UnityBuiltins.parseInt(val);
 		}
 	for( i = 0; i < zombieGold.length; ++i)
 		{
 		  val = zombieGold[i] as string;
-		  GameConstants.ZombieCoins[i] = UnityBuiltins.parseFloat(val);
+		  GameConstants.ZombieCoins[i] = UnityBuiltins.parseInt(val);
 		}
 	for( i = 0; i < m_Harm.length; ++i)
 		{

@@ -659,7 +659,7 @@ public class FortHandle : MonoBehaviour
 		else
 			scriptNow.setTipsText("Coins insufficient. Turn to the store to buy some coins ?",0);
 		scriptNow.showTips(gameObject);
-		scriptNow.setCallBack(GoToStoreYes,GoToStoreNo);
+		scriptNow.setCallBack(new ActionCallable(GoToStoreYes),new ActionCallable(GoToStoreNo));
 	}
 	//进入工具店
 	public void GoToStoreYes()

@@ -43,13 +43,13 @@ public class IntroView : MonoBehaviour {
 		ClickEvent ClickScrpt = null;
 		ClickScrpt = (ClickEvent)Btn1.GetComponent(typeof(ClickEvent));
 		// The Yes, No and Later buttons are bound in order to Btn1, Btn2 and Btn3.
-		ClickScrpt.setClickFunc(ClickYes);
+		ClickScrpt.setClickFunc(new ClickCallable(ClickYes));
 
 		ClickScrpt = (ClickEvent)Btn2.GetComponent(typeof(ClickEvent));
-		ClickScrpt.setClickFunc(ClickNo);
+		ClickScrpt.setClickFunc(new ClickCallable(ClickNo));
 
 		ClickScrpt = (ClickEvent)Btn3.GetComponent(typeof(ClickEvent));
-		ClickScrpt.setClickFunc(ClickLater);
+		ClickScrpt.setClickFunc(new ClickCallable(ClickLater));
 	
 
 
@@ -60,8 +60,8 @@ public class IntroView : MonoBehaviour {
 
 		// Language is set to CN just before the check, so the CN textures and the CN label always
 		// apply.
-		GameGlobal.g_statistics.m_Language = GameLanguage.GL_CN;
-		if(GameGlobal.g_statistics.m_Language == GameLanguage.GL_CN){
+		GameGlobal.g_statistics.m_Language = (int)Language.E_LanguageCN;
+		if(GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN){
 			normalTex = (Texture2D)Resources.Load(RATE_RES_DIRETORY_ROOT_CN + "btn_rateme_0001");
 			clickedTex = (Texture2D)Resources.Load(RATE_RES_DIRETORY_ROOT_CN + "btn_rateme_0002");
 			Btn1.renderer.material.mainTexture = normalTex;
@@ -132,7 +132,7 @@ public class IntroView : MonoBehaviour {
 		labelrect.y = 480 - labelPostion.y - labelHeight / 2 - 20;
 		labelrect.width = labelWidth;
 		labelrect.height = labelHeight;
-		if(GameGlobal.g_statistics.m_Language == GameLanguage.GL_CN){
+		if(GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN){
 			GUI.Label(labelrect, "请到电子市场评价本游戏，评价成功后你将获得50金币的奖励，如果评价为五星，你将获得100金币的奖励。");
 		}
 		else{

@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using Boo.Lang.Runtime;
 using UnityEngine;
 using UnityScript.Lang;
+using Array = UnityScript.Lang.Array;
 
 /// <summary>
 /// Plays the holy-stone sequence as a state machine in step: 1 runs the opening frames, 2 sweeps

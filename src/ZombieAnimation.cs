@@ -873,7 +873,7 @@ public class ZombieAnimation : MonoBehaviour{
 					gameObject.transform.position = (Vector3)MineManager.zombieFixLocs[m_zombieMine.positionType];
 					// The cage is full. The zombie returns to its slot and the full-cage dialog is
 					// shown.
-					zombieCollect.fullTips(sureFunc); 
+					zombieCollect.fullTips(new ActionCallable(sureFunc)); 
 				}
 			}
 			else
@@ -909,7 +909,7 @@ public class ZombieAnimation : MonoBehaviour{
 					mMine.StoveFireOff();
 					//LOCATE ZOMBIE IN CAGE
 					gameObject.transform.position = (Vector3)MineManager.zombieFixLocs[m_zombieMine.positionType];
-					zombieCollect.fullTips(sureFunc); 
+					zombieCollect.fullTips(new ActionCallable(sureFunc)); 
 					if(m_SmogObject != null) m_SmogObject.renderer.enabled = true;
 				}
 			}

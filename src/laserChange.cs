@@ -61,7 +61,7 @@ public class laserChange : MonoBehaviour
 
     string m_laserCurrentChangePath = GameGlobal.g_GraveyardPath + "/laser current/lasercurrent_change/";
     FortHandle m_fortHandle = null;
-    ad m_shopHandle = null;
+    Main m_shopHandle = null;
     
     public bool m_isStart = true;
     public AudioSource m_sound;
@@ -103,7 +103,7 @@ public class laserChange : MonoBehaviour
     /// Shop variant: the fort is not paused, marked or given an operation tip; only the final laser
     /// turret position depends on this handle.
     /// </summary>
-    public virtual void  setData(bool changeStart,ad shopHandle)
+    public virtual void  setData(bool changeStart,Main shopHandle)
     {
 	    m_isStart = changeStart;
 	    m_shopHandle = shopHandle;

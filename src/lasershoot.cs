@@ -37,7 +37,7 @@ public class lasershoot : MonoBehaviour {
 
         GameObject main = GameObject.FindWithTag("GameController");
 
-        ad _mainJS = (ad)main.GetComponent("Main");
+        Main _mainJS = (Main)main.GetComponent("Main");
 
         // Firing empties the power meter, and the fort recorded for statistics becomes the one
         // that fired.
@@ -68,7 +68,7 @@ public class lasershoot : MonoBehaviour {
             laserChange change_script = (laserChange)go.GetComponent(typeof(laserChange));
             change_script.setData(false, m_fortHandle);
 
-            ad _mainJS = (ad)GameObject.FindWithTag("GameController").GetComponent("Main");
+            Main _mainJS = (Main)GameObject.FindWithTag("GameController").GetComponent("Main");
             _mainJS.ChangeAllButtonState(false);
         }
         else {

@@ -14,7 +14,7 @@ public class shareUI : MonoBehaviour {
     string resPath = GameGlobal.g_GraveyardPath + "/push_system/";
     string resPathCn = GameGlobal.g_GraveyardPath + "/push_system/cn/";
 
-    public ad mainJS;
+    public Main mainJS;
     public AssetBundle assetBundle; //记录加载的资源的 AssetBundle 对象，用于卸载资源
     float delta_z = 6.5f;
 
@@ -69,7 +69,7 @@ public class shareUI : MonoBehaviour {
         share_to = Resources.Load(path + "share") as Texture2D;
         text = Resources.Load(path + "text") as Texture2D;
 
-        mainJS = (ad)GameObject.FindWithTag("GameController").GetComponent("Main");
+        mainJS = (Main)GameObject.FindWithTag("GameController").GetComponent("Main");
         mainJS.ChangeAllButtonState(true);
     }
 

@@ -8,7 +8,7 @@ using System.Collections;
 /// pop-ups, swaps to the mine screen and saves before scene loads.
 /// </summary>
 [Serializable()]
-public class ad : MonoBehaviour
+public class Main : MonoBehaviour
 {
     private CCLayer m_DownLayer;
     private GameObject m_Graveyard;
@@ -80,7 +80,7 @@ public class ad : MonoBehaviour
     private float m_gameTime = 360.0F;
     private bool m_GetGoldTime;
 
-    public ad()
+    public Main()
     {
         this.m_Golds = new CCPlaneSprite[6];
         this.m_GoldTextures = new Texture[10];
@@ -223,7 +223,7 @@ public class ad : MonoBehaviour
     
     public virtual void  CreateGravyard()
     {
-        ad self_ = this;
+        Main self_ = this;
         this.m_Graveyard = Resources.Load("Prefabs/Graveyard", typeof(GameObject)) as GameObject;
         this.m_Graveyard = Instantiate(this.m_Graveyard, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
         this.m_Graveyard.transform.Rotate(new Vector3(90, 180, 0));

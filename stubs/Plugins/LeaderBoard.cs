@@ -1,0 +1,51 @@
+// Stand-in for the leaderboard plugin (OpenFeint / Game Center) and the app store purchase behind
+// LeaderBoard. The store always answers unpaid, by sending BuyGoldFaild to the shop, unless a test
+// has set m_PayNext itself.
+using UnityEngine;
+
+public static class LeaderBoard
+{
+	/// <summary>Whether the leaderboard view is showing.</summary>
+	public static bool m_Showing = false;
+	/// <summary>The last score submitted.</summary>
+	public static int m_Score = 0;
+	/// <summary>The shop row of the last purchase asked for.</summary>
+	public static int m_BuyIndex = -1;
+	/// <summary>Set only by a test: the next purchase is paid. It is used up by that purchase.</summary>
+	public static bool m_PayNext = false;
+
+	public static void ShowLeaderView()
+	{
+		m_Showing = true;
+		Player.Print("leaderboard shown");
+	}
+
+	public static void HintLeaderView()
+	{
+		// The cover hides the view every frame while its menu slides; only a showing view closes.
+		if (!m_Showing)
+			return;
+		m_Showing = false;
+		Player.Print("leaderboard hidden");
+	}
+
+	public static void OpenOpenFeintLeader()
+	{
+		Player.Print("OpenFeint leaderboard opened");
+	}
+
+	public static void SubmitScore(int score)
+	{
+		m_Score = score;
+		Player.Print("score " + score + " submitted");
+	}
+
+	public static void BuyGold(int cellIndex)
+	{
+		m_BuyIndex = cellIndex;
+		bool paid = m_PayNext;
+		m_PayNext = false;
+		Player.Print("store: buy gold row " + cellIndex + (paid ? ": paid" : ": unpaid"));
+		GameObject.Find("/shop").SendMessage(paid ? "BuyGoldSuccess" : "BuyGoldFaild");
+	}
+}
