@@ -163,7 +163,7 @@ public class DataGlobal
         {
             return g_StoneContent;
         }
-        else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+        else
         {
             return g_StoneContent_EN;
         }
@@ -176,7 +176,7 @@ public class DataGlobal
        {
            return g_StoneTitle;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_StoneTitle_EN;
        }
@@ -189,7 +189,7 @@ public class DataGlobal
        {
            return g_ChangeContent;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_ChangeContent_EN;
        }
@@ -202,7 +202,7 @@ public class DataGlobal
        {
            return g_ChangeTitle;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_ChangeTitle_EN;
        }
@@ -215,7 +215,7 @@ public class DataGlobal
        {
            return g_RechargeContent;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_RechargeContent_EN;
        }
@@ -228,7 +228,7 @@ public class DataGlobal
        {
            return g_RechargeTitle;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_RechargeTitle_EN;
        }
@@ -241,7 +241,7 @@ public class DataGlobal
        {
            return g_TasksName;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_TasksName_EN;
        }
@@ -254,7 +254,7 @@ public class DataGlobal
        {
            return g_TaskDescription;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_TaskDescription_EN;
        }
@@ -267,7 +267,7 @@ public class DataGlobal
        {
            return g_AchievementTitle;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_AchievementTitle_EN;
        }
@@ -280,7 +280,7 @@ public class DataGlobal
        {
            return g_NotGold;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_NotGold_EN;
        }
@@ -293,7 +293,7 @@ public class DataGlobal
        {
            return g_BuyGoldLoading;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_BuyGoldLoading_EN;
        }
@@ -306,7 +306,7 @@ public class DataGlobal
        {
            return g_BuyGoldSuccess;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_BuyGoldSuccess_EN;
        }
@@ -319,7 +319,7 @@ public class DataGlobal
        {
            return g_BuyGoldFailed;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_BuyGoldFailed_EN;
        }
@@ -332,7 +332,7 @@ public class DataGlobal
        {
            return g_MineLevelFailed;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_MineLevelFailed_EN;
        }
@@ -345,7 +345,7 @@ public class DataGlobal
        {
            return g_MineLevelNotGold;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_MineLevelNotGold_EN;
        }
@@ -358,7 +358,7 @@ public class DataGlobal
        {
            return g_MineLevelDes1;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_MineLevelDes1_EN;
        }
@@ -371,7 +371,7 @@ public class DataGlobal
        {
            return g_MineLevelDes2;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_MineLevelDes2_EN;
        }
@@ -384,7 +384,7 @@ public class DataGlobal
        {
            return g_BuySure;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_BuySure_EN;
        }
@@ -397,7 +397,7 @@ public class DataGlobal
        {
            return g_MineLevelSuccess;
        }
-       else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+       else
        {
            return g_MineLevelSuccess_EN;
        }

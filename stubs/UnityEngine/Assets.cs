@@ -113,6 +113,10 @@ namespace UnityEngine
 		internal static Type FindType(string name)
 		{
 			if (types.TryGetValue(name, out var t)) return t;
+			// As the player loads the game's scripts from its own folder: every assembly beside this one.
+			foreach (var file in Directory.GetFiles(AppContext.BaseDirectory, "*.dll"))
+				if (!Path.GetFileName(file).StartsWith("System") && !Path.GetFileName(file).StartsWith("Microsoft"))
+					try { Assembly.Load(AssemblyName.GetAssemblyName(file)); } catch (Exception) { }
 			foreach (var asm in AppDomain.CurrentDomain.GetAssemblies())
 			{
 				t = asm.GetType(name) ?? asm.GetType("UnityEngine." + name);

@@ -1,0 +1,55 @@
+using System;
+using System.Diagnostics;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+
+// Starts the game as the host does, in a data folder of the test's own, and reads what it did.
+public class GameRun
+{
+	public readonly Host Host;
+	public readonly string Data;
+
+	// A new start: the statics that outlive a level load in one process are put back as a new process has them.
+	public GameRun(string data = null, RuntimePlatform platform = RuntimePlatform.Android, int level = 0, int width = 960, int height = 640)
+	{
+		Data = data ?? Path.Combine(Path.GetTempPath(), "zombie-test-" + Path.GetRandomFileName());
+		AppController.isLaunch = false;
+		AppController.IntroViewPopup = false;
+		GameConstants.isGlobleDateLoad = 0;
+		GameGlobal.g_statistics = new Statistics();
+		MineManager.g_mineScene = null;
+		Player.Log.Clear();
+		Host = new Host(Data, width, height, platform);
+		Host.Start(level);
+	}
+
+	public GameRun Do(params string[] commands)
+	{
+		foreach (var c in commands) Host.Run(c);
+		return this;
+	}
+
+	public string Screen() { return Host.ScreenText(); }
+	public bool Printed(string text) { return Player.Log.Any(l => l.Contains(text)); }
+
+	// Runs the host as its own process, as the README starts it; gives what it printed.
+	public static string RunHost(string data, string commands, string options = "")
+	{
+		var root = AppContext.BaseDirectory;
+		while (!File.Exists(Path.Combine(root, "Game.slnx"))) root = Path.GetDirectoryName(root);
+		var dll = Path.Combine(AppContext.BaseDirectory, "Host.dll");
+		var psi = new ProcessStartInfo("dotnet", "\"" + dll + "\" --data \"" + data + "\" " + options)
+		{
+			RedirectStandardInput = true, RedirectStandardOutput = true, WorkingDirectory = root
+		};
+		using (var p = Process.Start(psi))
+		{
+			p.StandardInput.Write(commands);
+			p.StandardInput.Close();
+			var output = p.StandardOutput.ReadToEnd();
+			p.WaitForExit();
+			return output;
+		}
+	}
+}
