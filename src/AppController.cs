@@ -156,8 +156,8 @@ public class AppController : MonoBehaviour {
         {
             if(Application.platform == RuntimePlatform.IPhonePlayer)
                 IntroRate.IntroRateView();
-            else if (Application.platform == RuntimePlatform.Android)
-                IntroView.CreateIntroView();
+            else if (Application.platform == RuntimePlatform.Android && !IntroView.CreateIntroView())
+                return;
             IntroViewPopup = true;
             Statistical.UmengBuyProperty("rate_click", "评星页面弹出的次数");
         }

@@ -133,9 +133,7 @@ public class BoolTips : MonoBehaviour {
 			header.setClickFunc(new ClickCallable(clickNo));
 		}
 		
-		// The open sound is gated on the music flag, not the sound flag that BrimstoneAnimation
-		// checks.
-		if(GameGlobal.g_statistics.m_MusicOn!=0){
+		if(GameGlobal.g_statistics.m_SoundOn!=0){
 		gameObject.AddComponent(typeof(AudioSource));
 		AudioSource music  = gameObject.GetComponent(typeof(AudioSource)) as  AudioSource;
 		music.clip = Resources.Load(MUSIC_DIR+"5其他画面音效/矿厂升级/提示板") as AudioClip;

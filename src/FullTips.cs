@@ -129,7 +129,7 @@ public class FullTips : MonoBehaviour {
 			setTipsText("没有足够空间" , 0);
 
 
-		if(GameGlobal.g_statistics.m_MusicOn!=0){
+		if(GameGlobal.g_statistics.m_SoundOn!=0){
 			gameObject.AddComponent(typeof(AudioSource));
 			AudioSource music  = gameObject.GetComponent(typeof(AudioSource)) as  AudioSource;
 			music.clip = Resources.Load("Music/ogg格式/5其他画面音效/矿厂升级/提示板") as AudioClip;

@@ -58,9 +58,7 @@ public class IntroView : MonoBehaviour {
 		Texture2D normalTex;
 		Texture2D clickedTex;
 
-		// Language is set to CN just before the check, so the CN textures and the CN label always
-		// apply.
-		GameGlobal.g_statistics.m_Language = (int)Language.E_LanguageCN;
+		// Only Chinese players get the CN art; the others keep the prefab's own.
 		if(GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN){
 			normalTex = (Texture2D)Resources.Load(RATE_RES_DIRETORY_ROOT_CN + "btn_rateme_0001");
 			clickedTex = (Texture2D)Resources.Load(RATE_RES_DIRETORY_ROOT_CN + "btn_rateme_0002");
