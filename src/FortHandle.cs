@@ -762,7 +762,7 @@ public class FortHandle : MonoBehaviour
 										zombieAnim.setZombieStatus(ZombieMainList.ZS_DEATH);
 										ZombieMainList.RemoveZombieFromG(temp);
 										UpdateHitData(temp.m_ZombieType, bt.m_type);
-										bulletLastGold += GameConstants.ZombieCoins[bt.m_type];
+										bulletLastGold += GameConstants.ZombieCoins[temp.m_ZombieType];
 										// Stepping both indices back means the scan does not skip
 										// the next entry when the removed zombie leaves the list.
 										j--;

@@ -176,6 +176,8 @@ public class Graveyard : MonoBehaviour
 		
 		m_BG1.renderer.material.mainTexture = m_BGTextures[m_BGIndex];
 		m_BGIndex --;
+		if (m_BGIndex < 0)
+			m_BGIndex = 2;
 		CreateScore();
 		CreateLevel();
 		if (GameGlobal.g_statistics.m_PlayerLevel == 0)

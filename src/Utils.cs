@@ -66,18 +66,18 @@ public class Utils
 	}
 
 	/// <summary>
-	/// GUI rect (origin top left, y down) of size w x h, centred where the camera shows the plane.
-	/// The plane's world position already holds its parent's, so parent is not needed for it.
+	/// GUI rect (origin top left, y down) of size w x h, centred where the camera shows the plane:
+	/// PlaneUtils' mapping of the plane's local place (and its parent's) under a root turned
+	/// (90,180,0), so a rect taken before the root is turned is already right.
 	/// </summary>
 	public static Rect Map3DPlaneTo2D(GameObject plane, GameObject parent, float w, float h)
 	{
-		return Map3DPlaneTo2D(plane, w, h);
+		return PlaneUtils.GetPlane2DRect(plane, parent, w, h);
 	}
 
 	public static Rect Map3DPlaneTo2D(GameObject plane, float w, float h)
 	{
-		Vector3 p = Camera.main.WorldToScreenPoint(plane.transform.position);
-		return new Rect(p.x - w / 2, Screen.height - p.y - h / 2, w, h);
+		return PlaneUtils.GetPlane2DRect(plane, null, w, h);
 	}
 
 	// Index of the first rect that holds p, or -1.

@@ -32,10 +32,24 @@ public class ZombieMainList : System.Object
 		public int m_status;
 		public GameObject m_GameObject;
 		public int m_ZombieType;
+		public float m_HP;
+		// The route it walks (a RouteType) and how far along it is, 0 to 1; MoveOnCurve keeps it.
+		public int m_RouteType;
+		public float m_RouteTime;
 
+		/// <summary>
+		/// One hit from fort bulletType (0..6): it takes that fort's HitHP, then may be caught, with the
+		/// zombie's CatchRate times the fort's CatchRateMuti, or else purified, with its PurifyRate plus
+		/// PurifyRateAdd for each hit point lost; with no hit points left it is purified.
+		/// </summary>
 		public virtual void Hit(int bulletType)
 		{
-			// Damage, capture and purify come with the zombie waves; until then m_status is kept.
+			m_HP -= GameConstants.HitHP[bulletType];
+			float lost = GameConstants.ZombieHP[m_ZombieType] - m_HP;
+			if(UnityEngine.Random.Range(0f, 1f) < GameConstants.CatchRate[m_ZombieType] * GameConstants.CatchRateMuti[bulletType])
+				m_status = ZS_UPDATE;
+			else if(m_HP <= 0 || UnityEngine.Random.Range(0f, 1f) < GameConstants.PurifyRate[m_ZombieType] + GameConstants.PurifyRateAdd[m_ZombieType] * lost)
+				m_status = ZS_DEATH;
 		}
 	}
 
@@ -73,6 +87,9 @@ public class ZombieMainList : System.Object
 	public static List<Bullet> s_BulletList = new List<Bullet>();
 	[System.NonSerialized]
 	public static List<DestroyZombie> s_DestroyList = new List<DestroyZombie>();
+	// Walking zombies kept by SaveZombieList while the battle screen is away; MainZombie brings them back.
+	[System.NonSerialized]
+	public static List<ZombieNormal> s_SaveList = new List<ZombieNormal>();
 	// Where bullets start; also the centre of the aim angle.
 	[System.NonSerialized]
 	public static Vector3 s_srcPos;
@@ -138,9 +155,10 @@ public class ZombieMainList : System.Object
 		ZombieList.Remove(z);
 	}
 
+	// The wave is cleared when no zombie walks, none is kept away and none is still to come.
 	public static bool IsClear()
 	{
-		return ZombieList.Count == 0;
+		return ZombieList.Count == 0 && s_SaveList.Count == 0 && !MainZombie.IsWaiting();
 	}
 
 	public static void SetSpeed(float[] speeds)
@@ -153,8 +171,27 @@ public class ZombieMainList : System.Object
 		s_DestroyList.Add(d);
 	}
 
+	/// <summary>
+	/// The battle screen is going away: the walking zombies are kept (type, hit points, route and the
+	/// place on it) to come back with it, and the list and the bullets, whose objects go with the
+	/// screen, are emptied. A second call before the return adds nothing.
+	/// </summary>
 	public static void SaveZombieList()
 	{
-		// Saving comes with the zombie waves; there is nothing to keep yet.
+		for(int i = 0; i < ZombieList.Count; i++)
+		{
+			ZombieNormal z = ZombieList[i];
+			if(z.m_status != ZS_WALK)
+				continue;
+			ZombieNormal keep = new ZombieNormal();
+			keep.m_status = z.m_status;
+			keep.m_ZombieType = z.m_ZombieType;
+			keep.m_HP = z.m_HP;
+			keep.m_RouteType = z.m_RouteType;
+			keep.m_RouteTime = z.m_RouteTime;
+			s_SaveList.Add(keep);
+		}
+		ZombieList.Clear();
+		s_BulletList.Clear();
 	}
 }

@@ -19,6 +19,9 @@ public class GameRun
 		GameConstants.isGlobleDateLoad = 0;
 		GameGlobal.g_statistics = new Statistics();
 		MineManager.g_mineScene = null;
+		ZombieMainList.ZombieList.Clear();
+		ZombieMainList.s_BulletList.Clear();
+		ZombieMainList.s_SaveList.Clear();
 		Player.Log.Clear();
 		Host = new Host(Data, width, height, platform);
 		Host.Start(level);

@@ -3,7 +3,8 @@
 // missing art and sound. One line an object:
 //   path shape [pos=x,y,z] [rot=x,y,z] [scale=x,y,z] [tag=T] [inactive] [nocollider] [tex=path] [Class] [Class.field=value]
 // shape is empty, plane, cube or quad; a path seen again adds to the same object; a value is @path (an object,
-// or the #n-th component of the field's type on it), res:path (Resources.Load) or a literal.
+// or the #n-th component of the field's type on it), res:path (Resources.Load) or a literal; an array's items
+// are given one after another, split by |. A material (Materials/X) is a blank one whose texture is named by its path.
 using System;
 using System.Collections.Generic;
 using System.Globalization;
@@ -40,6 +41,7 @@ namespace UnityEngine
 			}
 			else if (typeof(AudioClip).IsAssignableFrom(type)) o = new AudioClip { name = path };
 			else if (typeof(GUISkin).IsAssignableFrom(type)) o = new GUISkin { name = path };
+			else if (type == typeof(Material)) o = new Material { name = path, mainTexture = (Texture)Load(path, typeof(Texture2D)) };
 			else o = new Texture2D(Texture.PlaceholderSize, Texture.PlaceholderSize) { name = path };
 			cache[path + "|" + type] = o;
 			return o;
@@ -144,18 +146,29 @@ namespace UnityEngine
 			var f = c.GetType().GetField(name, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic);
 			var p = f == null ? c.GetType().GetProperty(name) : null;
 			var type = f != null ? f.FieldType : p.PropertyType;
-			object v;
+			var v = Value(value, type, objects);
+			if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
+		}
+
+		static object Value(string value, Type type, Dictionary<string, GameObject> objects)
+		{
+			if (type.IsArray)
+			{
+				var items = value.Split('|');
+				var a = System.Array.CreateInstance(type.GetElementType(), items.Length);
+				for (int i = 0; i < items.Length; i++) a.SetValue(Value(items[i], type.GetElementType(), objects), i);
+				return a;
+			}
 			if (value.StartsWith("@"))
 			{
 				var parts = value.Substring(1).Split('#');
 				var go = objects[parts[0]];
-				v = type == typeof(GameObject) ? go : (object)go.GetComponents(type)[parts.Length > 1 ? int.Parse(parts[1]) : 0];
+				return type == typeof(GameObject) ? go : (object)go.GetComponents(type)[parts.Length > 1 ? int.Parse(parts[1]) : 0];
 			}
-			else if (value.StartsWith("res:")) v = Resources.Load(value.Substring(4), type);
-			else if (type.IsEnum) v = Enum.Parse(type, value);
-			else if (type == typeof(Vector3)) v = Vector(value);
-			else v = Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
-			if (f != null) f.SetValue(c, v); else p.SetValue(c, v);
+			if (value.StartsWith("res:")) return Resources.Load(value.Substring(4), type);
+			if (type.IsEnum) return Enum.Parse(type, value);
+			if (type == typeof(Vector3)) return Vector(value);
+			return Convert.ChangeType(value, type, CultureInfo.InvariantCulture);
 		}
 	}
 
@@ -166,6 +179,7 @@ namespace UnityEngine
 			if (path.StartsWith("Prefabs/")) return Load(path, typeof(GameObject));
 			if (path.StartsWith("skin/")) return Load(path, typeof(GUISkin));
 			if (path.StartsWith("Music/")) return Load(path, typeof(AudioClip));
+			if (path.StartsWith("Materials/")) return Load(path, typeof(Material));
 			return Load(path, typeof(Texture2D));
 		}
 		public static Object Load(string path, Type systemTypeInstance) { return Assets.Load(path, systemTypeInstance); }

@@ -121,9 +121,10 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public Material material = new Material();
-		public Material[] materials { get { return new[] { material }; } set { material = value[0]; } }
-		internal void CopyFrom(Renderer r) { enabled = r.enabled; material = new Material(r.material); }
+		// One material each sub-mesh; material is the first.
+		public Material[] materials = { new Material() };
+		public Material material { get { return materials[0]; } set { materials[0] = value; } }
+		internal void CopyFrom(Renderer r) { enabled = r.enabled; materials = Array.ConvertAll(r.materials, m => new Material(m)); }
 	}
 
 	// A collider of a primitive's shape: Plane 10 x 10 in local XZ, Cube 1 x 1 x 1, Quad 1 x 1 in local XY.

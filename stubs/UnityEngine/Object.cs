@@ -13,7 +13,7 @@ namespace UnityEngine
 
 	public class Object
 	{
-		public string name { get; set; }
+		public virtual string name { get; set; }
 		public HideFlags hideFlags { get; set; }
 		internal bool destroyed;
 
@@ -32,28 +32,25 @@ namespace UnityEngine
 		public static void Destroy(Object o) { if (!IsNull(o)) Player.pendingDestroys.Add(o); }
 		public static void DestroyObject(Object o) { Destroy(o); }
 
-		public static Object Instantiate(Object original)
+		public static Object Instantiate(Object original) { return Instantiate(original, null, null); }
+		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation) { return Instantiate(original, (Vector3?)position, rotation); }
+
+		// The clone is placed before its Awake runs, as in Unity.
+		static Object Instantiate(Object original, Vector3? position, Quaternion? rotation)
 		{
-			if (original is GameObject go) return Clone(go);
-			if (original is Component c) return Clone(c.gameObject).GetComponent(c.GetType());
+			if (original is GameObject go) return Clone(go, position, rotation);
+			if (original is Component c) return Clone(c.gameObject, position, rotation).GetComponent(c.GetType());
 			var copy = (Object)original.MemberwiseClone();
 			copy.name = original.name + "(Clone)";
 			return copy;
 		}
-		public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
-		{
-			var o = Instantiate(original);
-			var t = o is GameObject g ? g.transform : ((Component)o).transform;
-			t.position = position;
-			t.rotation = rotation;
-			return o;
-		}
-
-		static GameObject Clone(GameObject original)
+		static GameObject Clone(GameObject original, Vector3? position, Quaternion? rotation)
 		{
 			var map = new Dictionary<object, object>();
 			var copy = CopyTree(original, null, map);
 			copy.name = original.name + "(Clone)";
+			if (position != null) copy.transform.position = position.Value;
+			if (rotation != null) copy.transform.rotation = rotation.Value;
 			foreach (var pair in map)
 				if (pair.Key is Component src && !(src is Transform)) CopyFields(src, (Component)pair.Value, map);
 			Player.roots.Add(copy);
@@ -249,6 +246,8 @@ namespace UnityEngine
 	{
 		GameObject owner;
 		public GameObject gameObject { get { return owner; } internal set { owner = value; } }
+		// As in Unity, a component's name is its GameObject's.
+		public override string name { get { return owner.name; } set { owner.name = value; } }
 		public Transform transform { get { return owner.transform; } }
 		public Renderer renderer { get { return owner.renderer; } }
 		public Camera camera { get { return owner.camera; } }

@@ -60,6 +60,9 @@ namespace UnityEngine
 				if (!b.started && Live(b)) { b.started = true; Call(b, "Start"); }
 			foreach (var b in behaviours) if (Live(b)) { Call(b, "FixedUpdate"); Call(b, "Update"); }
 			StepCoroutines();
+			// As Unity: a behaviour made during Update starts before the frame's LateUpdate and OnGUI.
+			foreach (var b in Behaviours())
+				if (!b.started && Live(b)) { b.started = true; Call(b, "Start"); }
 			foreach (var b in behaviours) if (Live(b)) Call(b, "LateUpdate");
 			GUI.BeginFrame();
 			foreach (var b in Behaviours()) if (Live(b) && b.started) Call(b, "OnGUI");
