@@ -117,6 +117,12 @@ public class Shop : MonoBehaviour
         m_RechargeSprite.AddListenerMethod(gameObject, "OnAction", m_RechargeTag);
         m_RechargeSprite.SetTextureOrPosition(m_RechargeTexture[0], m_RechargeTexture[1]);
         m_ShopDrawLayer.AddChild(m_RechargeSprite);
+        go = GameObject.Find("/shop/shop_change");
+        m_ChangeSprite = (CCSpriteItem)go.GetComponent(typeof(CCSpriteItem));
+        m_ChangeSprite.AddListenerMethod(gameObject, "OnAction", m_ChangeTag);
+        m_ChangeSprite.SetTextureOrPosition(m_ChangeStyleTexture[0], m_ChangeStyleTexture[1]);
+        m_ChangeSprite.SetVisible(!m_OnlyShowRecharge);
+        m_ShopDrawLayer.AddChild(m_ChangeSprite);
 		m_Table = GameObject.Find("/shop/table");
         m_TableJS = (Table)m_Table.GetComponent(typeof(Table));     
         // m_VisibleRect is never assigned in this class, so the table receives a default Rect with
@@ -234,6 +240,7 @@ public class Shop : MonoBehaviour
     {
         this.m_CloseSprite.SetNoRespone(flag);
         this.m_RechargeSprite.SetNoRespone(flag);
+        this.m_ChangeSprite.SetNoRespone(flag);
     }
     public virtual void DestroyShop()
     {

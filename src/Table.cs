@@ -358,7 +358,7 @@ public class Table : MonoBehaviour
 				// With four rows or fewer the list does not scroll. It is shifted so the last
 				// row's top sits at design y 280.
 				if (m_CellArray.length <= 4) {
-					CCSprite cell = (CCSprite)GameObject.Find ("/" + gameObjectName + m_CellArray.length + "/bg").GetComponent (typeof(CCSprite));
+					CCSprite cell = (CCSprite)GameObject.Find ("/" + m_GameObjectName + m_CellArray.length + "/bg").GetComponent (typeof(CCSprite));
 					Rect rect = cell.GetRect ();
 					TransformAllCell (Utils.ChangeYToOtherScreen (280) - rect.y);
 				}
@@ -928,7 +928,7 @@ public class Table : MonoBehaviour
 					texts = (CCLabel) price.GetComponent (typeof(CCLabel));
 					priceNumber = System.Convert.ToInt32(texts.GetText());
 					if (priceNumber <= GameGlobal.g_statistics.m_GoldCount) {
-						GameGlobal.g_statistics.m_GoldCount -= priceNumber;
+						GameGlobal.g_statistics.m_Consume += priceNumber;
 						GameObject button = GameObject.Find ("/" + m_ChangeName + (m_CurrentCellIndex + 1) + "/button");
 						CCSpriteItem buttonSpriteItem = (CCSpriteItem) button.GetComponent (typeof(CCSpriteItem));
 						buttonSpriteItem.SetTextures (m_Uses[0],m_Uses[1]);
@@ -937,6 +937,8 @@ public class Table : MonoBehaviour
 						// next time.
 						buttonSpriteItem.AddListenerMethod (gameObject, "OnUseAction", 0);
 						PlayerPrefs.SetInt (DataGlobal.g_ChangeStyleBuy[m_CurrentCellIndex], 1);
+						GetShopSureDrawLayer().SetVisible(false);
+						m_ShopJS.ChangeButtonState (false);
 					}
 					break;
 				default:
