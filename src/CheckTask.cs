@@ -102,14 +102,14 @@ public class CheckTask : MonoBehaviour{
 	
 	/// <summary>
 	/// The index -2 is the value SetNewTask stores when a chain runs past its last goal. It returns
-	/// fixed text instead of indexing the description table. Any other index must be inside the
-	/// table returned by GetTaskDescription.
+	/// fixed text in the player's language instead of indexing the description table. Any other
+	/// index must be inside the table returned by GetTaskDescription.
 	/// </summary>
 	public virtual string GetDesByIndex (int index){
 		string result;
 		if (index == -2)
 		{
-			result = "没有新的任务";
+			result = GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN ? "没有新的任务" : "No new task";
 		}
 		else
 		{
@@ -522,7 +522,7 @@ public class CheckTask : MonoBehaviour{
 			{
 				// This is measured against a fixed 5 in the current mine scene and does not use
 				// the stored target.
-				ratio = MineManager.g_mineScene.zombieCount / 5f;
+				ratio = MineManager.g_mineScene.zombieMineCount / 5f;
 				break;
 			}
 			
@@ -2319,6 +2319,7 @@ public class CheckTask : MonoBehaviour{
 			if (m_Task1Index >= 29)
 			{
 				m_Task1Index = -2;
+				m_Task1IsDone = false;
 				return false;
 			}
 			// The index is incremented before MakeTaskByType runs, so the goal that gets built and
@@ -2332,6 +2333,7 @@ public class CheckTask : MonoBehaviour{
 			if (m_Task2Index >= 59)
 			{
 				m_Task2Index = -2;
+				m_Task2IsDone = false;
 				return false;
 			}
 			MakeTaskByType(m_Task2Tag,((m_Task2Index = ((m_Task2Index + 1)))));
@@ -2343,6 +2345,7 @@ public class CheckTask : MonoBehaviour{
 			if (m_Task3Index >= 89)
 			{
 				m_Task3Index = -2;
+				m_Task3IsDone = false;
 				return false;
 			}
 			// Some chain 3 goals are skipped. From 87 the next goal is 89, not 88. From 79 the

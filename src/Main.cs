@@ -1079,6 +1079,7 @@ public class Main : MonoBehaviour
                 {
                     m_ShowNewTask = false;
                     m_TaskLayer.SetVisible(false);
+                    jsCheckTask.m_Playing = false;
                 }
             }
         }

@@ -131,14 +131,14 @@ public class TaskInfo : MonoBehaviour
 
     /// <summary>
     /// index must be within 0..14 to fit m_AchievementTexture and also valid for
-    /// DataGlobal.g_AchievementTitle.
+    /// the title table of DataGlobal.GetAchievementTitle.
     /// </summary>
     public virtual void SetAchievementDoneInfo(int index)
     {
         m_Icon.SetTextureOnly(m_AchievementTexture[index]);
         Rect rect = m_Icon.GetRect();
         m_Icon.SetRectAuto(new Rect(m_IconRect.x,m_IconRect.y,m_IconRect.width,m_IconRect.height));
-        m_Des.SetText(DataGlobal.g_AchievementTitle[index]);
+        m_Des.SetText(DataGlobal.GetAchievementTitle()[index]);
         // Achievement rows show no done/new flag; SetTaskInfo turns it back on.
         m_Flag.SetVisible(false);
     }
