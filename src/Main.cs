@@ -746,11 +746,8 @@ public class Main : MonoBehaviour
                     if (num >= 99)
                         usedCount = usedCount + num - 99;
                     GameGlobal.g_statistics.m_UseTool1Count[3] = usedCount + 1;
+                    m_SulfurgemEffect = true;
                 }
-                // This flag is set even when no stone remains, so once tag 23 has been pressed it
-                // does nothing further until the flag is cleared elsewhere; tags 21 and 22 only
-                // set their flag on a real use.
-                m_SulfurgemEffect = true;
             }
         }
         else if( tag == 24 ) {
@@ -766,9 +763,8 @@ public class Main : MonoBehaviour
                         usedCount = usedCount + num - 99;
                     SacredstoneEffect.CreateSacredstoneEffect( GameObject.Find( "/graveyard" ) );
                     GameGlobal.g_statistics.m_UseTool1Count[4] = usedCount + 1;
+                    m_SdEffect = true;
                 }
-                // As with tag 23, the flag is set whether or not a stone was available.
-                m_SdEffect = true;
             }
         }
        

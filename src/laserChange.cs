@@ -567,7 +567,7 @@ public class laserChange : MonoBehaviour
 				m_wheelRB.transform.localPosition =  new Vector3(m_wheelRB.transform.localPosition.x, m_wheelRB.transform.localPosition.y, m_wheelRBPosEnd.y);
                 // The reach sound plays on each frame where a group snaps into place: frames 6, 8,
                 // 10 and 12.
-                m_Reach.Play();
+                if (GameGlobal.g_statistics.m_SoundOn!=0) m_Reach.Play();
 				m_arrowLeft.transform.localScale = new Vector3(0.64375f, 1, 0.3375f);
 				m_arrowLeft.transform.localScale = new Vector3(m_arrowLeft.transform.localScale.x*(1 - m_stepScale), 1, m_arrowLeft.transform.localScale.z*(1 - m_stepScale));
 				m_arrowLeft.transform.localPosition =  new Vector3(m_arrowLeft.transform.localPosition.x + m_stepArrow*Mathf.Sin(m_arrowLeftAngle), m_arrowLeft.transform.localPosition.y, m_arrowLeft.transform.localPosition.z);
@@ -600,7 +600,7 @@ public class laserChange : MonoBehaviour
 				m_arrowRight.transform.localScale = new Vector3(m_arrowRight.transform.localScale.x*(1 - 3*m_stepScale), 1, m_arrowRight.transform.localScale.z*(1 - 3*m_stepScale));
 				m_arrowRight.transform.localPosition =  new Vector3(m_arrowRightPosEnd.x, m_arrowRight.transform.localPosition.y, m_arrowRight.transform.localPosition.z);
 				m_arrowRight.transform.localPosition =  new Vector3(m_arrowRight.transform.localPosition.x, m_arrowRight.transform.localPosition.y, m_arrowRightPosEnd.y);
-				m_Reach.Play();
+				if (GameGlobal.g_statistics.m_SoundOn!=0) m_Reach.Play();
 				m_boneLeft.transform.localScale = new Vector3(0.315f, 1, 0.46875f);
 				m_boneLeft.transform.localScale = new Vector3(m_boneLeft.transform.localScale.x*(1 - m_stepScale), 1, m_boneLeft.transform.localScale.z*(1 - m_stepScale));
 				m_boneLeft.transform.localPosition =  new Vector3(m_boneLeft.transform.localPosition.x + m_stepBone*Mathf.Sin(m_boneLeftAngle), m_boneLeft.transform.localPosition.y, m_boneLeft.transform.localPosition.z);
@@ -632,7 +632,7 @@ public class laserChange : MonoBehaviour
 				m_boneRight.transform.localScale = new Vector3(m_boneRight.transform.localScale.x*(1 - 3*m_stepScale), 1, m_boneRight.transform.localScale.z*(1 - 3*m_stepScale));
 				m_boneRight.transform.localPosition =  new Vector3(m_boneRightPosEnd.x, m_boneRight.transform.localPosition.y, m_boneRight.transform.localPosition.z);
 				m_boneRight.transform.localPosition =  new Vector3(m_boneRight.transform.localPosition.x, m_boneRight.transform.localPosition.y, m_boneRightPosEnd.y);
-                m_Reach.Play();
+                if (GameGlobal.g_statistics.m_SoundOn!=0) m_Reach.Play();
 				m_head.transform.localScale = new Vector3(0.375f, 1, 0.2375f);
 				m_head.transform.localScale = new Vector3(m_head.transform.localScale.x*(1 - m_stepScale), 1, m_head.transform.localScale.z*(1 - m_stepScale));
 				m_head.transform.localPosition =  new Vector3(m_head.transform.localPosition.x + m_stepHead*Mathf.Sin(m_headAngle), m_head.transform.localPosition.y, m_head.transform.localPosition.z);
@@ -653,7 +653,7 @@ public class laserChange : MonoBehaviour
 				m_head.transform.localScale = new Vector3(m_head.transform.localScale.x*(1 - 3*m_stepScale), 1, m_head.transform.localScale.z*(1 - 3*m_stepScale));
 				m_head.transform.localPosition =  new Vector3(m_headPosEnd.x, m_head.transform.localPosition.y, m_head.transform.localPosition.z);
 				m_head.transform.localPosition =  new Vector3(m_head.transform.localPosition.x, m_head.transform.localPosition.y, m_headPosEnd.y);
-                m_Reach.Play();
+                if (GameGlobal.g_statistics.m_SoundOn!=0) m_Reach.Play();
 			}
         }
 	}
