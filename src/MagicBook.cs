@@ -48,8 +48,9 @@ public class MagicBook : MonoBehaviour
     private int totalPage = 12;
     private int curPage = 0;
     /// <summary>
-    /// Order matters: indices in fliename, title, content, overCount and catchCount must all refer
-    /// to the same monster, and the count must match img (12) and totalPage.
+    /// Order matters: indices in fliename, title and content must all refer to the same monster, and
+    /// the count must match img (12) and totalPage. overCount and catchCount are read through
+    /// pageType, the zombie type of each page.
     /// </summary>
     private string[] fliename =
         new string[]
@@ -57,6 +58,7 @@ public class MagicBook : MonoBehaviour
             "littleghost", "pumpjack", "umbrella", "officezomb", "mummy", "jumpjumpzomb", "dracula", "death", "wolverine",
             "franklyn", "snowman", "akuma"
         };
+    private int[] pageType = new int[] {0, 1, 2, 3, 4, 5, 6, 10, 7, 8, 9, 11};
 
     private string[] title =
         new string[] {"幽灵", "南瓜", "独脚怪", "丧尸", "木乃伊", "跳跳僵尸", "吸血男爵", "死神", "狼人", "科学怪人", "雪男", "红恶鬼"};
@@ -72,7 +74,7 @@ public class MagicBook : MonoBehaviour
         };
     /// <summary>
     /// These arrays are read from the global statistics when the field initializes. They must hold
-    /// at least totalPage entries indexed by monster, or the labels will index out of range.
+    /// at least totalPage entries indexed by zombie type, or the labels will index out of range.
     /// </summary>
     private UnityScript.Lang.Array overCount = GameGlobal.g_statistics.m_KillCount;
     private UnityScript.Lang.Array catchCount = GameGlobal.g_statistics.m_CatchCount;
@@ -434,11 +436,11 @@ public class MagicBook : MonoBehaviour
             GUI.skin = recordSkin;
             GUI.Label(guiRect[1], overRecord[curPage]);
             GUI.skin = countSkin;
-            GUI.Label(guiRect[2], overCount[curPage] + "");
+            GUI.Label(guiRect[2], overCount[pageType[curPage]] + "");
             GUI.skin = recordSkin;
             GUI.Label(guiRect[3], catchRecord[curPage]);
             GUI.skin = countSkin;
-            GUI.Label(guiRect[4], catchCount[curPage] + "");
+            GUI.Label(guiRect[4], catchCount[pageType[curPage]] + "");
             GUI.skin = contentSkin;
             GUI.Label(guiRect[5], content[curPage]);
         }
@@ -449,11 +451,11 @@ public class MagicBook : MonoBehaviour
             GUI.skin = recordSkin;
             GUI.Label(guiRect[7], overRecord[curPage + 1]);
             GUI.skin = countSkin;
-            GUI.Label(guiRect[8], string.Empty + overCount[curPage + 1] + "");
+            GUI.Label(guiRect[8], string.Empty + overCount[pageType[curPage + 1]] + "");
             GUI.skin = recordSkin;
             GUI.Label(guiRect[9], catchRecord[curPage + 1]);
             GUI.skin = countSkin;
-            GUI.Label(guiRect[10], catchCount[curPage + 1] + "");
+            GUI.Label(guiRect[10], catchCount[pageType[curPage + 1]] + "");
             GUI.skin = contentSkin;
             GUI.Label(guiRect[11], content[curPage + 1]);
         }

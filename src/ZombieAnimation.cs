@@ -1061,7 +1061,7 @@ public class ZombieAnimation : MonoBehaviour{
 					else if(ran < MineManager.getWakeUpRate(m_type)+5)
 					{
 						setZombieStatus(5);
-						int zb = (int)GameGlobal.g_statistics.m_BurnCount[m_type];
+						int zb = (int)GameGlobal.g_statistics.m_ShotCount[m_type];
 						zb=zb+1;
 						GameGlobal.g_statistics.m_ShotCount[m_type] = zb;
 					}

@@ -553,7 +553,7 @@ public class zombieCollect : MonoBehaviour
             // nothing is restored here.
             mMine.removeZombie(mMoveZombie, new VoidCallable(removeYes), new VoidCallable(removeNo));
         }
-        else if(panelRect.Contains(Input.mousePosition))
+        else if(panelRect.Contains(mousePostoF))
         {//Back
             moveObj.transform.position = m_lastPos;
             if (isAkuma)
