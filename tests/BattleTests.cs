@@ -5,12 +5,6 @@ using Xunit;
 
 public class BattleTests
 {
-	// From the cover, as a player starts the battle (after the first visit the cover opens behind a curtain).
-	static GameRun Battle()
-	{
-		return new GameRun(level: 1).Do("wait 1", "tap /Cover/Start", "wait 3");
-	}
-
 	static Statistics Stat { get { return GameGlobal.g_statistics; } }
 
 	// The number the digit planes prefix1..prefixN show on screen (1 is the units); a digit texture ends in
@@ -37,7 +31,7 @@ public class BattleTests
 	[Fact]
 	public void ZombiesComeInWavesAndWalkTheirRoutes_TheHudShowsGoldScoreLevelAndCountdown()
 	{
-		var g = Battle().Do("wait 8");
+		var g = GameRun.Battle().Do("wait 8");
 		Assert.NotEmpty(ZombieMainList.ZombieList);
 		var zombie = ZombieMainList.ZombieList[0];
 		Assert.Contains("/graveyard/" + zombie.m_GameObject.name + " image/640x960/scene/corpse/", g.Screen());
@@ -57,7 +51,7 @@ public class BattleTests
 	public void AimAndShoot_EachShotCostsTheFortPlusOne_BulletsBounceAndEnd()
 	{
 		// The first zombies come 4 s after the start; the shots go before them.
-		var g = Battle().Do("tap /Main/add_bullet", "wait 0.7");
+		var g = GameRun.Battle().Do("tap /Main/add_bullet", "wait 0.7");
 		Assert.Equal(1, Stat.m_CurFort);
 		int consume = Stat.m_Consume;
 		var bullets = new List<ZombieMainList.Bullet>();
@@ -85,7 +79,7 @@ public class BattleTests
 	[Fact]
 	public void AHitPurifiesAZombieOrCapturesIt()
 	{
-		var g = Battle().Do("wait 6");
+		var g = GameRun.Battle().Do("wait 6");
 		int score = Stat.m_Score, income = Stat.m_Income, consume = Stat.m_Consume, caught = MineManager.g_mineScene.zombieCount;
 		var hit = new List<ZombieMainList.ZombieNormal>();
 		for (int i = 0; i < 40 && hit.Count == 0; i++)
@@ -117,7 +111,7 @@ public class BattleTests
 	[Fact]
 	public void TheWeaponButtonsChangeTheFortNeverPastWhatTheGoldPays()
 	{
-		var g = Battle().Do("tap /Main/add_bullet", "wait 0.7");
+		var g = GameRun.Battle().Do("tap /Main/add_bullet", "wait 0.7");
 		Assert.Equal(1, Stat.m_CurFort);
 		Assert.EndsWith("slingshot2_up_0001", Texture(g, "/Main/slingshot/slingshot_up"));
 		g.Do("tap /Main/subtract_bullet", "wait 0.7", "tap /Main/subtract_bullet", "wait 0.7");
@@ -137,7 +131,7 @@ public class BattleTests
 	[Fact]
 	public void WithTooLittleGoldAimingAsksForTheStore_NoGoesOnYesOpensTheShop_TheRefillAdds20AMinute()
 	{
-		var g = Battle();
+		var g = GameRun.Battle();
 		Stat.m_Consume = Stat.m_Income;
 		int income = Stat.m_Income;
 		// No aiming here, so no shot can pay coins in the meantime.
@@ -163,7 +157,7 @@ public class BattleTests
 	[Fact]
 	public void AfterAMinuteWithoutAimingTheOperationTipShows()
 	{
-		var g = Battle().Do("wait 50");
+		var g = GameRun.Battle().Do("wait 50");
 		Assert.Null(GameObject.Find("/operation_tip(Clone)"));
 		g.Do("tap 480 300", "wait 59");
 		Assert.Null(GameObject.Find("/operation_tip(Clone)"));
@@ -176,7 +170,7 @@ public class BattleTests
 	[Fact]
 	public void AClearedWaveSweepsTheCloudAcrossChangesTheBackgroundAndStartsTheNextWave()
 	{
-		var g = Battle();
+		var g = GameRun.Battle();
 		string background = Texture(g, "/graveyard/bg");
 		var cloud = GameObject.Find("/graveyard/clood").transform;
 		float hidden = cloud.position.x;
@@ -254,7 +248,7 @@ public class BattleTests
 	[Fact]
 	public void TripsToTheMineKeepTheWalkingZombiesAndTheBackground()
 	{
-		var g = Battle();
+		var g = GameRun.Battle();
 		var graveyard = (Graveyard)GameObject.Find("/graveyard").GetComponent(typeof(Graveyard));
 		string third = "image/640x960/scene/interface/graveyard/bg/map_0003";
 		for (int i = 0; i < 300 && Texture(g, "/graveyard/bg") != third; i++)

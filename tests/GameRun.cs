@@ -2,6 +2,7 @@ using System;
 using System.Diagnostics;
 using System.IO;
 using System.Linq;
+using System.Reflection;
 using UnityEngine;
 
 // Starts the game as the host does, in a data folder of the test's own, and reads what it did.
@@ -22,9 +23,21 @@ public class GameRun
 		ZombieMainList.ZombieList.Clear();
 		ZombieMainList.s_BulletList.Clear();
 		ZombieMainList.s_SaveList.Clear();
+		MineManager.zombieRemain = 20; MineManager.zombieRemainBig = 5; MineManager.zombieRemainMiddle = 5; MineManager.zombieRemainSmall = 10;
+		BoolTips.isShowTips = false;
+		mine.isOpenCollect = false;
+		typeof(mine).GetField("hasDialog", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
+		Main.m_AddStoneNum = new int[5];
+		LeaderBoard.m_PayNext = false;
 		Player.Log.Clear();
 		Host = new Host(Data, width, height, platform);
 		Host.Start(level);
+	}
+
+	// From the cover, as a player starts the battle.
+	public static GameRun Battle(string data = null)
+	{
+		return new GameRun(data, level: 1).Do("wait 1", "tap /Cover/Start", "wait 3");
 	}
 
 	public GameRun Do(params string[] commands)

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -9,15 +8,9 @@ using Xunit;
 // MineManager.AddMineZombie, as a capture does, and miners with MineManager.PlaceZombieInMine, as the cage does.
 public class MineTests
 {
-	// The battle with these zombie types caught; the mine's statics as a new process has them.
+	// The battle with these zombie types caught.
 	static GameRun Battle(params int[] caught)
 	{
-		MineManager.zombieRemain = 20; MineManager.zombieRemainBig = 5; MineManager.zombieRemainMiddle = 5; MineManager.zombieRemainSmall = 10;
-		BoolTips.isShowTips = false;
-		mine.isOpenCollect = false;
-		typeof(mine).GetField("hasDialog", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		Main.m_AddStoneNum = new int[5];
-		ZombieMainList.ZombieList.Clear(); ZombieMainList.s_SaveList.Clear();
 		var g = new GameRun(level: 2).Do("wait 1");
 		foreach (var type in caught) MineManager.AddMineZombie(type);
 		return g;

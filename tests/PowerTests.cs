@@ -6,12 +6,6 @@ using Xunit;
 // The battle's powers (issue 10): the laser, the four stones, experience and levels, the pause menu.
 public class PowerTests
 {
-	// From the cover, as a player starts the battle; the first zombies come 4 s after the start.
-	static GameRun Battle()
-	{
-		return new GameRun(level: 1).Do("wait 1", "tap /Cover/Start", "wait 3");
-	}
-
 	static Statistics Stat { get { return GameGlobal.g_statistics; } }
 
 	static List<string> Lines(GameRun g) { return g.Screen().Split('\n').Select(l => l.Trim()).ToList(); }
@@ -73,7 +67,7 @@ public class PowerTests
 	[Fact]
 	public void AFullGaugeTurnsTheSlingshotIntoTheLaser_APressFiresTheBeamAlongItsLine_ThenTheSlingshotComesBack()
 	{
-		var g = Battle().Do("wait 2");
+		var g = GameRun.Battle().Do("wait 2");
 		// The gauge full, as the hits fill it (each purified zombie adds one).
 		Stat.m_PowerValue = (int)DataGlobal.g_MaxEnergyValue;
 		g.Do("wait 0.1");
@@ -123,7 +117,7 @@ public class PowerTests
 	[Fact]
 	public void EachStoneSpendsOneAndShowsItsCount_HeroWidens_IceFreezes_SulfurBursts_SacredPurifies_NoneLeftDoesNothing()
 	{
-		var g = Battle().Do("wait 3");
+		var g = GameRun.Battle().Do("wait 3");
 		// One stone of each, as the mine gives them.
 		for (int n = 1; n <= 4; n++)
 			Stat.m_ToolCount[n] = 1;
@@ -205,7 +199,7 @@ public class PowerTests
 	[Fact]
 	public void PressingStone3Or4WithNoneLeftKeepsTheButtonForAStoneGotLater()
 	{
-		var g = Battle();
+		var g = GameRun.Battle();
 		g.Do("tap /Main/stone3", "tap /Main/stone4", "wait 1");
 		Assert.Null(GameObject.Find("/stoneburst(Clone)"));
 		Stat.m_BuyTool1Count[3] = 1;
@@ -220,7 +214,7 @@ public class PowerTests
 	[Fact]
 	public void WithTheSoundOffTheLaserIsBuiltInSilence()
 	{
-		var g = Battle();
+		var g = GameRun.Battle();
 		Stat.m_SoundOn = 0;
 		Stat.m_PowerValue = (int)DataGlobal.g_MaxEnergyValue;
 		g.Do("wait 2");
@@ -231,7 +225,7 @@ public class PowerTests
 	[Fact]
 	public void ExperienceFromTheTasksFillsTheBar_ANewLevelShowsItsBadgeTitleAndFireworks_TheBarOpensTheExperiencePanel()
 	{
-		var g = Battle().Do("wait 3");
+		var g = GameRun.Battle().Do("wait 3");
 		var bar = (UIProgressBar)GameObject.Find("/graveyard/experience1").GetComponent(typeof(UIProgressBar));
 		// Just short of level 2; the shots at the zombies complete a task, whose experience makes the level.
 		Stat.m_ExperienceCount = DataGlobal.g_EveryExperience[0] - 1;
@@ -277,7 +271,7 @@ public class PowerTests
 	[Fact]
 	public void PauseStopsTheZombiesAndShowsTheTasks_ContinueGoesOn_SoundAndMusicAreSaved_ReturnGoesBackToTheCover()
 	{
-		var g = Battle().Do("wait 3");
+		var g = GameRun.Battle().Do("wait 3");
 		var check = (CheckTask)GameObject.Find("/Main").GetComponent(typeof(CheckTask));
 		TapButton(g, "/graveyard/pause");
 		g.Do("wait 0.1");

@@ -1,7 +1,6 @@
 using System;
 using System.IO;
 using System.Linq;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -26,22 +25,10 @@ public class ShopTests
 		return data;
 	}
 
-	// From the cover, as a player starts the battle; the mine's statics as a new process has them.
-	static GameRun Battle(string data = null)
-	{
-		MineManager.zombieRemain = 20; MineManager.zombieRemainBig = 5; MineManager.zombieRemainMiddle = 5; MineManager.zombieRemainSmall = 10;
-		BoolTips.isShowTips = false;
-		mine.isOpenCollect = false;
-		typeof(mine).GetField("hasDialog", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
-		Main.m_AddStoneNum = new int[5];
-		LeaderBoard.m_PayNext = false;
-		return new GameRun(data: data, level: 1).Do("wait 1", "tap /Cover/Start", "wait 3");
-	}
-
 	// The battle, then the mine, then the mine's shop icon: the full shop, on its item tab.
 	static GameRun MineShop(string data = null)
 	{
-		return Battle(data).Do("tap /graveyard/enter_mine", "wait 3", "tap /mine/icon_shop", "wait 0.5");
+		return GameRun.Battle(data).Do("tap /graveyard/enter_mine", "wait 3", "tap /mine/icon_shop", "wait 0.5");
 	}
 
 	static Statistics Stat { get { return GameGlobal.g_statistics; } }
@@ -54,7 +41,7 @@ public class ShopTests
 	[Fact]
 	public void OpenTheShopFromTheMineAndFromTheRechargeButton_AndCloseIt_TheZombiesWaitWhileItIsOpen()
 	{
-		var g = Battle().Do("wait 8");
+		var g = GameRun.Battle().Do("wait 8");
 		var zombie = ZombieMainList.ZombieList[0].m_GameObject.transform;
 		g.Do("tap /Main/enter_recharge", "wait 0.5");
 		Assert.True(Shows(g, "300G") && Shows(g, "神圣石头"));
@@ -90,7 +77,7 @@ public class ShopTests
 	[Fact]
 	public void RowsOpenAndCloseWithATap_AndTheListScrollsWithADrag()
 	{
-		var g = Battle().Do("tap /Main/enter_recharge", "wait 0.5");
+		var g = GameRun.Battle().Do("tap /Main/enter_recharge", "wait 0.5");
 		Assert.False(Shows(g, "少量启动资金，祝你好运"));
 		Assert.Equal("188,136 150x60", Rect(g, "650G"));
 		g.Do("tap " + Row(0), "wait 0.2");
@@ -227,7 +214,7 @@ public class ShopTests
 	[Fact]
 	public void Recharge_TheStoreAnswersUnpaid_SoTheShopShowsItsFailureAndNoCoinsAreAdded()
 	{
-		var g = Battle().Do("tap /Main/enter_recharge", "wait 0.5", "tap " + Row(1), "wait 0.2", "tap " + BuyOfOpenRow(1), "wait 0.2");
+		var g = GameRun.Battle().Do("tap /Main/enter_recharge", "wait 0.5", "tap " + Row(1), "wait 0.2", "tap " + BuyOfOpenRow(1), "wait 0.2");
 		Assert.True(Shows(g, "650G") && Shows(g, "确定购买？"));
 		int income = Stat.m_Income;
 		g.Do("tap " + Yes, "wait 0.2");
@@ -247,7 +234,7 @@ public class ShopTests
 	[Fact]
 	public void ThePaidSacredStoneRowGivesAStoneAndNoCoins()
 	{
-		var g = Battle().Do("tap /Main/enter_recharge", "wait 0.5", "tap " + Row(2), "wait 0.2", "tap " + BuyOfOpenRow(2), "wait 0.2");
+		var g = GameRun.Battle().Do("tap /Main/enter_recharge", "wait 0.5", "tap " + Row(2), "wait 0.2", "tap " + BuyOfOpenRow(2), "wait 0.2");
 		int income = Stat.m_Income;
 		LeaderBoard.m_PayNext = true;
 		g.Do("tap " + Yes, "wait 0.2");
