@@ -28,7 +28,6 @@ public class GameRun
 		mine.isOpenCollect = false;
 		typeof(mine).GetField("hasDialog", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
 		Main.m_AddStoneNum = new int[5];
-		LeaderBoard.m_PayNext = false;
 		Player.Log.Clear();
 		Host = new Host(Data, width, height, platform);
 		Host.Start(level);

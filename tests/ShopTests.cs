@@ -36,6 +36,7 @@ public class ShopTests
 	static string[] Gui(GameRun g) { return g.Screen().Split('\n').Where(l => l.StartsWith("  gui ")).ToArray(); }
 	static bool Shows(GameRun g, string text) { return Gui(g).Any(l => l.EndsWith(" " + text)); }
 	static string Rect(GameRun g, string text) { return Gui(g).First(l => l.EndsWith(" " + text)).Split('(', ')')[1]; }
+	static void Paid(GameRun g) { GameObject.Find("/shop").SendMessage("BuyGoldSuccess"); g.Do("wait 0.2"); }
 	static bool Errors() { return Player.Log.Any(l => l.StartsWith("error:")); }
 
 	[Fact]
@@ -224,9 +225,9 @@ public class ShopTests
 		g.Do("tap " + Ok, "wait 0.2");
 		Assert.False(Shows(g, "购买失败"));
 
-		LeaderBoard.m_PayNext = true;
+		// Only the test's own call answers paid, as the store would.
 		g.Do("tap " + BuyOfOpenRow(1), "wait 0.2", "tap " + Yes, "wait 0.2");
-		Assert.True(g.Printed("store: buy gold row 1: paid"));
+		Paid(g);
 		Assert.True(Shows(g, "购买成功"));
 		Assert.Equal(income + 650, Stat.m_Income);
 	}
@@ -236,13 +237,13 @@ public class ShopTests
 	{
 		var g = GameRun.Battle().Do("tap /Main/enter_recharge", "wait 0.5", "tap " + Row(2), "wait 0.2", "tap " + BuyOfOpenRow(2), "wait 0.2");
 		int income = Stat.m_Income;
-		LeaderBoard.m_PayNext = true;
 		g.Do("tap " + Yes, "wait 0.2");
+		Paid(g);
 		Assert.Equal(1, Count(Stat.m_BuyTool1Count, 4));
 		Assert.Equal(income, Stat.m_Income);
 		g.Do("tap " + Ok, "wait 0.2", "tap " + Row(2), "wait 0.2", "tap " + Row(3), "wait 0.2", "tap " + BuyOfOpenRow(3), "wait 0.2");
-		LeaderBoard.m_PayNext = true;
 		g.Do("tap " + Yes, "wait 0.2");
+		Paid(g);
 		Assert.Equal(income + 1800, Stat.m_Income);
 	}
 }

@@ -1,6 +1,6 @@
 // Stand-in for the leaderboard plugin (OpenFeint / Game Center) and the app store purchase behind
-// LeaderBoard. The store always answers unpaid, by sending BuyGoldFaild to the shop, unless a test
-// has set m_PayNext itself.
+// LeaderBoard. The store always answers unpaid, by sending BuyGoldFaild to the shop; a paid answer
+// (BuyGoldSuccess) comes only from a test's own call.
 using UnityEngine;
 
 public static class LeaderBoard
@@ -11,8 +11,6 @@ public static class LeaderBoard
 	public static int m_Score = 0;
 	/// <summary>The shop row of the last purchase asked for.</summary>
 	public static int m_BuyIndex = -1;
-	/// <summary>Set only by a test: the next purchase is paid. It is used up by that purchase.</summary>
-	public static bool m_PayNext = false;
 
 	public static void ShowLeaderView()
 	{
@@ -43,9 +41,7 @@ public static class LeaderBoard
 	public static void BuyGold(int cellIndex)
 	{
 		m_BuyIndex = cellIndex;
-		bool paid = m_PayNext;
-		m_PayNext = false;
-		Player.Print("store: buy gold row " + cellIndex + (paid ? ": paid" : ": unpaid"));
-		GameObject.Find("/shop").SendMessage(paid ? "BuyGoldSuccess" : "BuyGoldFaild");
+		Player.Print("store: buy gold row " + cellIndex + ": unpaid");
+		GameObject.Find("/shop").SendMessage("BuyGoldFaild");
 	}
 }
