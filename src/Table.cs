@@ -571,7 +571,7 @@ public class Table : MonoBehaviour
 				GetShopSureJS().ShowView1(DataGlobal.GetMineLevelFailed());
 				GetShopSureJS().AddButtonListener(gameObject, "ShopSureFuction");
 			}else if (priceNumber > GameGlobal.g_statistics.m_GoldCount) {
-				if (MineManager.g_mineScene.rank < 4 && m_CurrentCellIndex == m_CellArray.length - 1) {
+				if (m_TableType == TableType.E_ITEM_INDEX && MineManager.g_mineScene.rank < 4 && m_CurrentCellIndex == m_CellArray.length - 1) {
 					GetShopSureJS().ShowView1(DataGlobal.GetMineLevelNotGold());
 					GetShopSureJS().AddButtonListener(gameObject, "ShopSureFuction");
 				}else {
@@ -579,7 +579,7 @@ public class Table : MonoBehaviour
 					GetShopSureJS().AddButtonListener(gameObject, "ToRecharge");
 				}
 			}else {
-				if (MineManager.g_mineScene.rank < 4 && m_CurrentCellIndex == m_CellArray.length - 1) {
+				if (m_TableType == TableType.E_ITEM_INDEX && MineManager.g_mineScene.rank < 4 && m_CurrentCellIndex == m_CellArray.length - 1) {
 					price = GameObject.Find ("/" + gameObjectName + (m_CurrentCellIndex + 1) + "/price");
 					texts = (CCLabel) price.GetComponent (typeof(CCLabel));
 					GetShopSureJS().SetContent(DataGlobal.GetMineLevelDes1() + " " + texts.GetText() + " " + DataGlobal.GetMineLevelDes2());
@@ -678,7 +678,7 @@ public class Table : MonoBehaviour
 			m_CellArray.RemoveAt (m_CellArray.Count - 1);
 			CCSprite cell = (CCSprite)GameObject.Find ("/" + gameObjectName + m_CellArray.length + "/bg").GetComponent (typeof(CCSprite));
 			Rect rect = cell.GetRect ();
-			TransformAllCell (280 - rect.y);
+			TransformAllCell (Utils.ChangeYToOtherScreen (280) - rect.y);
 		}
 	}
 

@@ -34,9 +34,9 @@ public class GameRun
 	}
 
 	// From the cover, as a player starts the battle.
-	public static GameRun Battle(string data = null)
+	public static GameRun Battle(string data = null, int width = 960, int height = 640)
 	{
-		return new GameRun(data, level: 1).Do("wait 1", "tap /Cover/Start", "wait 3");
+		return new GameRun(data, level: 1, width: width, height: height).Do("wait 1", "tap /Cover/Start", "wait 3");
 	}
 
 	public GameRun Do(params string[] commands)

@@ -26,9 +26,9 @@ public class ShopTests
 	}
 
 	// The battle, then the mine, then the mine's shop icon: the full shop, on its item tab.
-	static GameRun MineShop(string data = null)
+	static GameRun MineShop(string data = null, int width = 960, int height = 640)
 	{
-		return GameRun.Battle(data).Do("tap /graveyard/enter_mine", "wait 3", "tap /mine/icon_shop", "wait 0.5");
+		return GameRun.Battle(data, width, height).Do("tap /graveyard/enter_mine", "wait 3", "tap /mine/icon_shop", "wait 0.5");
 	}
 
 	static Statistics Stat { get { return GameGlobal.g_statistics; } }
@@ -186,6 +186,13 @@ public class ShopTests
 		g.Do("tap /shop/shop_recharge", "wait 0.2");
 		Assert.Equal(rows, new[] { "能量石头", "英雄石头", "冰晶石头", "硫磺石头" }.Select(t => Rect(g, t)).ToArray());
 		Assert.False(Errors());
+
+		// The last upgrade, on a screen twice as large: the row goes, and the others sit as above, scaled.
+		g = MineShop(Saved(income: 16000, level: 10, experience: 8000, rank: 3), 1920, 1280);
+		g.Do("tap 300 616", "wait 0.2", "tap 1450 606", "wait 0.2", "tap 722 738", "wait 2", "tap 940 738", "wait 0.2");
+		Assert.Equal(4, MineManager.g_mineScene.rank);
+		Assert.Equal("376,276 300x120", Rect(g, "能量石头"));
+		Assert.Equal("376,606 300x120", Rect(g, "硫磺石头"));
 	}
 
 	[Fact]
@@ -203,6 +210,9 @@ public class ShopTests
 		Assert.Equal(1, PlayerPrefs.GetInt("styleuse1"));
 		Assert.Contains("cn/icon_unequip_0001", g.Screen());
 		Assert.Equal(500, Stat.m_GoldCount);
+		// The last style costs its own price, not the mine upgrade's.
+		g.Do("tap " + Row(2), "wait 0.2", "tap " + Row(4), "wait 0.2", "tap 725 303", "wait 0.2");
+		Assert.True(Shows(g, "现有资金不足哦,快充值吧"));
 
 		g = MineShop(data).Do("tap /shop/shop_change", "wait 0.2", "tap " + Row(2), "wait 0.2");
 		Assert.Contains("gui texture (675,271 100x49) image/640x960/scene/interface/diggings/cn/icon_unequip_0001", g.Screen());
