@@ -74,7 +74,7 @@ public class GetStone : MonoBehaviour {
 	// Use this for initialization
 	public virtual void Start () {
 		LoadTexture();
-		mStone = GameObject.CreatePrimitive(PrimitiveType.Quad);
+		mStone = GameObject.CreatePrimitive(PrimitiveType.Plane);
 		// Shares the host's parent so the host's localPosition can be copied across.
 		mStone.transform.parent = gameObject.transform.parent;
 		mStone.renderer.material.mainTexture = mStoneTexture;
@@ -82,7 +82,7 @@ public class GetStone : MonoBehaviour {
 		mStone.transform.localRotation = Quaternion.identity;
 		// Scales from texture pixels, e.g. 64 px / 320 = 0.2 units.
 		mStone.transform.localScale = new Vector3(mStoneTexture.width / scale_div, 1, mStoneTexture.height / scale_div);
-		// y = 1 lifts the quad above the host at the same XZ spot.
+		// y = 1 lifts the plane above the host at the same XZ spot.
 		mStone.transform.localPosition = new Vector3(gameObject.transform.localPosition.x, 1, gameObject.transform.localPosition.z);
 	}
 

@@ -774,9 +774,9 @@ public class ZombieAnimation : MonoBehaviour{
 				}
 				else if(MyMiene.usingUtil != mine.NOT_USING_UTIL) //using utils
 				{
-					// Checks the base cost without the multiplier before applying the tool. When
-					// that fails, the store prompt is shown instead.
-					if(!CanUseProp())
+					// Checks the cost the tool charges before applying it. When that fails, the
+					// store prompt is shown instead.
+					if(!CanUseProp(MyMiene.usingUtil))
 					  MyMiene.GotoStoreTips();
 					else
 					  useUtil(MyMiene.usingUtil);
@@ -1163,12 +1163,13 @@ public class ZombieAnimation : MonoBehaviour{
 	}
 
 	/// <summary>
-	/// True when gold covers the base cost of a tool for this type; tool multipliers are not
-	/// applied.
+	/// True when gold covers what useUtil charges for the tool on this type: the base cost times
+	/// the tool's multiplier (0 gun 1.3, 1 whip 1.1, 2 mallet 1, 3 water 1.2), truncated.
 	/// </summary>
-	public virtual bool CanUseProp()
+	public virtual bool CanUseProp(int utileType)
 	{
-		int mConsume  = GameConstants.PropConsume[m_type];
+		float[] multipliers = new float[4]{ 1.3f, 1.1f, 1, 1.2f };
+		int mConsume  = UnityScript.Lang.UnityBuiltins.parseInt(GameConstants.PropConsume[m_type] * multipliers[utileType]);
 		if(GameGlobal.g_statistics.m_GoldCount < mConsume)
 			return false;
 		else return true;

@@ -82,7 +82,8 @@ public class MineTests
 		Assert.Null(GameObject.Find("/mine/" + miner.name + "/Plane"));
 		Assert.Equal(tools + 1, Stat(GameGlobal.g_statistics.m_ToolCount, stone));
 		Assert.Equal(1, Main.m_AddStoneNum[stone]);
-		Assert.Contains("interface/graveyard/properties/icon_", g.Screen());
+		// The stone flies to its counter face on, as large as its picture.
+		Assert.Matches(@"/mine/Plane image/640x960/scene/interface/graveyard/properties/icon_\w+ \(\d+,\d+ 64x64\)", g.Screen());
 		g.Do("wait 3");
 		Assert.DoesNotContain("interface/graveyard/properties/icon_", g.Screen());
 	}
@@ -104,6 +105,14 @@ public class MineTests
 		g.Do("tap /mine/TipsNo", "wait 0.1");
 		Assert.DoesNotContain("金币不足", Labels(g));
 		Assert.Equal(3, s.m_GoldCount);
+
+		// The gun (a rank 4 mine's) charges its cost times 1.3: 5 on this zombie, so 4 coins ask for the store too.
+		MineManager.g_mineScene.rank = 4;
+		s.m_Consume = s.m_Income - 4;
+		g.Do("tap /mine/icon_gun", "wait 0.1", "tap /mine/" + miner.name, "wait 1");
+		Assert.Contains("金币不足，需要转到商店购买金币吗?", Labels(g));
+		g.Do("tap /mine/TipsNo", "tap /mine/icon_papaw", "wait 0.1");
+		MineManager.g_mineScene.rank = 1;
 
 		s.m_Consume = s.m_Income - 100;
 		g.Do("tap /mine/" + miner.name);
