@@ -132,7 +132,6 @@ public class BrimstoneAnimation : MonoBehaviour {
 						MineManager.AddMineZombie(zombie.m_ZombieType);
 						
 						i--;
-						MineManager.AddMineZombie(zombie.m_ZombieType);
 						
 					}
 

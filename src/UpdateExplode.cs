@@ -58,10 +58,8 @@ public class UpdateExplode : MonoBehaviour
                         zl = ((ZombieAnimation)(zm.m_GameObject.GetComponent(typeof(ZombieAnimation))));
                         zl.setZombieStatus(6);
                         ZombieMainList.RemoveZombieFromG(zm);
-                        // A zombie in the mine state is handed to MineManager twice.
                         MineManager.AddMineZombie(zm.m_ZombieType);
                         j--;
-                        MineManager.AddMineZombie(zm.m_ZombieType);
                     }
                 }
             }

@@ -197,6 +197,39 @@ public class PowerTests
 	}
 
 	[Fact]
+	public void ASulfurBurstOrALevelUpFireworkHandsEachZombieItCatchesToTheMineOnce()
+	{
+		// Every burst reaches the whole field and every hit catches, as the tuning scene could set them.
+		var range = (int[])GameConstants.HitRange.Clone();
+		var rate = (float[])GameConstants.CatchRate.Clone();
+		try
+		{
+			for (int i = 0; i < range.Length; i++) GameConstants.HitRange[i] = 100000;
+			for (int i = 0; i < rate.Length; i++) GameConstants.CatchRate[i] = 10;
+			foreach (var firework in new[] { false, true })
+			{
+				// No more zombies come, and those on the field stand where they are.
+				var g = GameRun.Battle().Do("wait 8");
+				ZombieMainList.isStop = true;
+				int caught = Walking().Count;
+				Assert.True(caught > 0);
+				Stat.m_ToolCount[3] = 1;
+				if (firework) ((FortHandle)GameObject.Find("/graveyard").GetComponent(typeof(FortHandle))).UpdateEffect();
+				else g.Do("wait 0.1", "tap /Main/stone3");
+				g.Do("wait 5");
+				Assert.Empty(Walking());
+				Assert.Equal(caught, Enumerable.Range(0, 12).Sum(t => System.Convert.ToInt32(Stat.m_CatchCount[t])));
+				Assert.Equal(System.Math.Min(caught, MineManager.g_mineScene.zombieCageMax), MineManager.g_mineScene.zombieCount);
+			}
+		}
+		finally
+		{
+			range.CopyTo(GameConstants.HitRange, 0);
+			rate.CopyTo(GameConstants.CatchRate, 0);
+		}
+	}
+
+	[Fact]
 	public void PressingStone3Or4WithNoneLeftKeepsTheButtonForAStoneGotLater()
 	{
 		var g = GameRun.Battle();
