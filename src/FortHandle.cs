@@ -649,7 +649,7 @@ public class FortHandle : MonoBehaviour
 	//提示进入工具店
 	public void GotoStoreTips()
 	{
-		// The game stays paused while the dialog is shown. Each answer unpauses it.
+		// The game stays paused while the dialog is shown. "No" unpauses it; after "yes" the shop keeps it paused until it closes.
 		ZombieMainList.isPause = true;
 		gameObject.AddComponent(typeof(BoolTips));
 		BoolTips  scriptNow = (BoolTips)this.GetComponent(typeof(BoolTips));
@@ -666,7 +666,6 @@ public class FortHandle : MonoBehaviour
 	{
 		Main objectTemp = (Main)GameObject.FindWithTag("GameController").GetComponent("Main");
 		objectTemp.CreateShop();
-		ZombieMainList.isPause = false;
 		// After visiting the store the prompt stays quiet for 20 s; after declining, for 2 s.
 		StartCoroutine(WaitForTime(20));
 	}
