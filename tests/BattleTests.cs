@@ -44,6 +44,7 @@ public class BattleTests
 		Assert.Equal(Stat.m_Score, Shown(g, "/graveyard/score", 8));
 		Assert.Equal(1, Shown(g, "/graveyard/level", 2));
 		Assert.Equal(60, Shown(g, "/Main/countdown", 2));
+		Assert.Equal("image/640x960/scene/interface/graveyard/bullet_0001", Texture(g, "/Main/slingshot/slingshot_bullet"));
 		Assert.False(Errors());
 	}
 
@@ -152,6 +153,10 @@ public class BattleTests
 		g.Do("wait 2.5", "tap 480 300", "wait 1.5", "tap /graveyard/TipsYes", "wait 0.5");
 		Assert.NotNull(GameObject.Find("/shop"));
 		Assert.Null(GameObject.Find("/graveyard/TipsYes"));
+		// The zombies wait while the shop is open; closing it lets them walk on.
+		Assert.True(ZombieMainList.isPause);
+		g.Do("tap /shop/shop_close", "wait 0.5");
+		Assert.False(ZombieMainList.isPause);
 	}
 
 	[Fact]
