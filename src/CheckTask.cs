@@ -89,9 +89,14 @@ public class CheckTask : MonoBehaviour{
 	
 	/// <summary>
 	/// The targets are truncated to int when saved. This method writes all three chains together,
-	/// so a chain that did not change is written again with its current values.
+	/// so a chain that did not change is written again with its current values. A chain whose goal
+	/// is done moves on to its next goal first, as the banner's end would, so it is not saved done.
 	/// </summary>
 	public virtual void SaveTaskDone (){
+		if (m_Task1IsDone || m_Task2IsDone || m_Task3IsDone)
+		{
+			SetNewTask();
+		}
 		PlayerPrefs.SetInt(DataGlobal.g_TaskIndex[0],m_Task1Index);
 		PlayerPrefs.SetInt(DataGlobal.g_TaskDoneCount[0],((int)(m_Task1Done)));
 		PlayerPrefs.SetInt(DataGlobal.g_TaskIndex[1],m_Task2Index);

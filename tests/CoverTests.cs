@@ -5,9 +5,9 @@ using Xunit;
 
 public class CoverTests
 {
-	static GameRun Cover(RuntimePlatform platform = RuntimePlatform.Android)
+	static GameRun Cover(RuntimePlatform platform = RuntimePlatform.Android, string data = null)
 	{
-		return new GameRun(platform: platform).Do("wait 1");
+		return new GameRun(data, platform).Do("wait 1");
 	}
 
 	static bool Shows(GameRun g, string path) { return g.Screen().Contains(path + " "); }
@@ -44,10 +44,13 @@ public class CoverTests
 	[Fact]
 	public void TheMissionBoardShowsTheThreeTasksWithTheirPercentages()
 	{
-		var g = Cover().Do("tap /Cover/popUpMenu_board/Arrow_1", "wait 2", "tap /Cover/popUpMenu_board/Mission", "wait 0.1");
+		// A saved game: the first chain's first task is a third done (one gold retaliation of three).
+		var saved = TaskTests.Saved(("taskindex1", 0), ("taskcount1", 3), ("Key_100", 1));
+		var g = Cover(data: saved).Do("tap /Cover/popUpMenu_board/Arrow_1", "wait 2", "tap /Cover/popUpMenu_board/Mission", "wait 0.1");
 		var labels = GUI.Calls.Where(c => c.Kind == "label").Select(c => c.Text).ToList();
 		Assert.Equal(6, labels.Count);
-		Assert.Equal(3, labels.Count(t => t == "0%"));
+		Assert.Contains("33%", labels);
+		Assert.Equal(2, labels.Count(t => t == "0%"));
 		Assert.All(labels.Take(3), t => Assert.False(string.IsNullOrEmpty(t)));
 		g.Do("tap /Cover/popUpMenu_board/Mission", "wait 0.1");
 		Assert.Null(GameObject.Find("/Cover/Mission_board"));

@@ -7,13 +7,19 @@ public class TaskTests
 {
 	const string Fanfare = "sound Music/ogg格式/4系统/系统/完成任务/礼花炮";
 
-	// The battle started with these values already saved in the data folder, as an earlier run leaves them.
-	static GameRun Battle(RuntimePlatform platform, params (string key, int value)[] saved)
+	// A data folder with these values already saved, as an earlier run leaves them.
+	public static string Saved(params (string key, int value)[] saved)
 	{
 		var data = Path.Combine(Path.GetTempPath(), "zombie-test-" + Path.GetRandomFileName());
 		Application.persistentDataPath = data;
 		foreach (var (key, value) in saved) PlayerPrefs.SetInt(key, value);
-		return new GameRun(data, platform, level: 2);
+		return data;
+	}
+
+	// The battle started from such a folder.
+	static GameRun Battle(RuntimePlatform platform, params (string key, int value)[] saved)
+	{
+		return new GameRun(Saved(saved), platform, level: 2);
 	}
 
 	static string[] Labels() { return GUI.Calls.Where(c => c.Kind == "label").Select(c => c.Text).ToArray(); }
@@ -26,8 +32,9 @@ public class TaskTests
 	[Fact]
 	public void ThreeTaskChainsAreCheckedWhilePlaying()
 	{
-		// A first start: entering the battle completes the third chain's first task.
-		var g = new GameRun(level: 1).Do("wait 1", "tap /Cover/Start", "wait 1.5");
+		// Entering the battle for the first time completes the third chain's first task; the first chain's
+		// first task is a third done (one gold retaliation of three).
+		var g = new GameRun(Saved(("taskindex1", 0), ("taskcount1", 3), ("Key_100", 1)), level: 1).Do("wait 1", "tap /Cover/Start", "wait 1.5");
 		Assert.Equal(2, Player.LoadedLevel);
 		Assert.Contains("第一次进入游戏", Labels());
 		Assert.True(Drawn("/cn/mission_complete"));
@@ -38,9 +45,16 @@ public class TaskTests
 		Assert.True(Drawn("/cn/mission_new"));
 		Assert.Equal(61, PlayerPrefs.GetInt("taskindex3"));
 
-		// One shot with the first fort completes it, and the next one follows.
-		g.Do("wait 2", "tap 480 300", "wait 7");
+		// One shot with the first fort completes it, and the next one follows, even when the battle is
+		// left for the mine before the banner ends.
+		g.Do("wait 2", "tap 480 300");
+		for (int i = 0; i < 150 && !Drawn("/cn/mission_complete"); i++) g.Do("wait 0.03");
+		Assert.True(Drawn("/cn/mission_complete"));
+		g.Do("tap /graveyard/enter_mine", "wait 1");
+		Assert.NotNull(GameObject.Find("/mine"));
 		Assert.Equal(62, PlayerPrefs.GetInt("taskindex3"));
+		Assert.NotEqual(100000, PlayerPrefs.GetInt("taskcount3"));
+		g.Do("wait 2", "tap /mine/icon_game", "wait 6");
 		Assert.Equal(DataGlobal.g_TasksValue[60] + DataGlobal.g_TasksValue[61], Stat.m_ExperienceCount);
 
 		// The pause menu shows the three tasks with their percentages.
@@ -48,6 +62,7 @@ public class TaskTests
 		var tasks = new[] { DataGlobal.g_TaskDescription[0], DataGlobal.g_TaskDescription[30], DataGlobal.g_TaskDescription[62] };
 		Assert.Equal(tasks, Tasks());
 		var percentages = Percentages();
+		Assert.Equal(33, percentages[0]);
 
 		// The next start restores the three chains; the cover's mission board shows the same.
 		g.Do("quit");
@@ -88,6 +103,10 @@ public class TaskTests
 			g.Do("wait 0.5");
 			Assert.DoesNotContain("操作达人", Labels());
 		}
+
+		// The third chain jumps from task 79 to 83, past its twentieth step: its medal comes from there on.
+		Battle(RuntimePlatform.Android, ("taskindex3", 83), ("taskcount3", 100)).Do("wait 4");
+		Assert.Equal(1, PlayerPrefs.GetInt("achievement1"));
 	}
 
 	[Fact]
@@ -138,6 +157,10 @@ public class TaskTests
 		Assert.Null(GameObject.Find("/ShareTaskUI(Clone)"));
 		Assert.False(ZombieMainList.isPause);
 		Assert.Equal(4, Stat.m_ShardImageCount);
+
+		// In English the task's name stands apart from the words after it.
+		Battle(RuntimePlatform.IPhonePlayer, ("Key_92", 1), ("taskindex3", 66), ("taskcount3", 1), ("Key_106", 1)).Do("wait 0.5");
+		Assert.Contains(DataGlobal.g_TaskDescription_EN[66] + " mission in ", Share.m_TaskContent);
 	}
 
 	[Fact]
