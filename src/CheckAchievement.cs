@@ -69,12 +69,13 @@ public class CheckAchievement	:	MonoBehaviour
 			m_Task3Count = 30;
 		}
 		// Milestones use exact equality and else-if, so each group can earn at most one per check,
-		// and only while the count equals the value.
+		// and only while the count equals the value. Chain 3 jumps from 79 to 83, so its 20th is
+		// earned from 20 on.
 		if (m_Task3Count == 10 && m_EveryIsDone[0] == 0)
 		{
 			SaveDataByIndex(0);
 		}
-		else if (m_Task3Count == 20 && m_EveryIsDone[1] == 0)
+		else if (m_Task3Count >= 20 && m_EveryIsDone[1] == 0)
 		{
 			SaveDataByIndex(1);
 		}
