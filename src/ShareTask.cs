@@ -95,7 +95,7 @@ public class ShareTask : MonoBehaviour
                 this.m_strTitleHead = "Congratulations! You have finished the ";
                 this.m_strTitleTail = " mission! Share it with your friends, and you will get 500 coins.";
                 this.m_strContentHead = "I finished the ";
-                this.m_strContentTail = "mission in Zombie Time+. Come to challenge me!";
+                this.m_strContentTail = " mission in Zombie Time+. Come to challenge me!";
             }
             else if (language_type == 3)
             {
@@ -103,7 +103,7 @@ public class ShareTask : MonoBehaviour
                 this.m_strTitleHead = "Congratulations! You have finished the ";
                 this.m_strTitleTail = " mission! Share it with your friends, and you will get 500 coins.";
                 this.m_strContentHead = "I finished the ";
-                this.m_strContentTail = "mission in Zombie Time+. Come to challenge me!";
+                this.m_strContentTail = " mission in Zombie Time+. Come to challenge me!";
             }
             else
             {
@@ -111,7 +111,7 @@ public class ShareTask : MonoBehaviour
                 this.m_strTitleHead = "Congratulations! You have finished the ";
                 this.m_strTitleTail = " mission! Share it with your friends, and you will get 500 coins.";
                 this.m_strContentHead = "I finished the ";
-                this.m_strContentTail = "mission in Zombie Time+. Come to challenge me!";
+                this.m_strContentTail = " mission in Zombie Time+. Come to challenge me!";
             }
         }
         else
@@ -120,7 +120,7 @@ public class ShareTask : MonoBehaviour
             this.m_strTitleHead = "Congratulations! You have finished the ";
             this.m_strTitleTail = " mission! Share it with your friends, and you will get 500 coins.";
             this.m_strContentHead = "I finished the ";
-            this.m_strContentTail = "mission in Zombie Time+. Come to challenge me!";
+            this.m_strContentTail = " mission in Zombie Time+. Come to challenge me!";
         }
         // Only iPhone and Android build a native share control. On other platforms only the
         // textures load and the share buttons do nothing.
