@@ -12,16 +12,15 @@ public class IntroView : MonoBehaviour {
 	private string RATE_RES_DIRETORY_ROOT_CN = "image/640x960/scene/interface/evaluate/cn/";
 
 	/// <summary>
-	/// Returns false and shows nothing if there is no /Cover object. The popup count is sent to
-	/// analytics even then.
+	/// Returns false and shows nothing if there is no /Cover object. Only a shown popup is counted
+	/// in analytics.
 	/// </summary>
 	public static bool CreateIntroView(){
-
-		Statistical.UmengBuyProperty("rate_click", "评星对话框弹出次数");
 
 		GameObject Cover = GameObject.Find("/Cover");
 		if(Cover == null)
 			return false;
+		Statistical.UmengBuyProperty("rate_click", "评星对话框弹出次数");
 		GameObject introViewPref = (GameObject) Resources.Load("Prefabs/IntroView", typeof(GameObject));
 		// The spawn position is set again as a local position once the view is under Cover.
 		GameObject introViewObj = (GameObject) Instantiate(introViewPref, new Vector3(0,4.520813f,0),Quaternion.identity);
@@ -102,7 +101,7 @@ public class IntroView : MonoBehaviour {
 	}
 	
     public virtual void ClickNo(GameObject go){
-		Statistical.UmengBuyProperty("rate_click", "用户点击“稍后评价”的次数");
+		Statistical.UmengBuyProperty("rate_click", "用户点击“不需要，谢谢”的次数");
 		MineManager.g_mineScene.pushIntroView = false;
 		Destroy(this.gameObject);
 	}
@@ -112,7 +111,7 @@ public class IntroView : MonoBehaviour {
 	/// pushIntroView is left true, so the dialog can appear again.
 	/// </summary>
 	public virtual void ClickLater(GameObject go){
-		Statistical.UmengBuyProperty("rate_click", "用户点击“不需要，谢谢”的次数");
+		Statistical.UmengBuyProperty("rate_click", "用户点击“稍后评价”的次数");
 		Destroy(this.gameObject);
 	}
 	    
@@ -125,9 +124,9 @@ public class IntroView : MonoBehaviour {
         Vector3 labelPostion = Camera.mainCamera.WorldToScreenPoint(gameObject.transform.position);
 		Rect labelrect = new Rect();
 		labelrect.x = labelPostion.x - labelWidth / 2;
-		// GUI y grows downward while screen y grows upward. This flips y against a 480-pixel
+		// GUI y grows downward while screen y grows upward. This flips y against the screen
 		// height, centres the label and lifts it by 20.
-		labelrect.y = 480 - labelPostion.y - labelHeight / 2 - 20;
+		labelrect.y = Screen.height - labelPostion.y - labelHeight / 2 - 20;
 		labelrect.width = labelWidth;
 		labelrect.height = labelHeight;
 		if(GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN){

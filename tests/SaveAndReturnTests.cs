@@ -121,6 +121,11 @@ public class SaveAndReturnTests
 		g.Do("pause", "resume", "wait 0.1");
 		Assert.Contains("/Cover/IntroView(Clone)/Btn1 image/640x960/scene/interface/evaluate/cn/btn_rateme_0001", g.Screen());
 		Assert.Contains("请到电子市场评价本游戏", g.Screen());
+		// The text sits on the board (11 units tall), above the buttons.
+		var text = GUI.Calls.First(c => c.Kind == "label" && c.Text.StartsWith("请到")).Rect;
+		var top = Camera.main.WorldToScreenPoint(GameObject.Find("/Cover/IntroView(Clone)/IntroView_bg").transform.position + new Vector3(0, 5.5f, 0));
+		var button = Camera.main.WorldToScreenPoint(GameObject.Find("/Cover/IntroView(Clone)/Btn1").transform.position);
+		Assert.InRange(text.y, UnityEngine.Screen.height - top.y, UnityEngine.Screen.height - button.y - text.height);
 
 		g.Do("tap /Cover/IntroView(Clone)/Btn1", "wait 0.1");
 		Assert.True(g.Printed("store rating page opened"));
@@ -142,6 +147,8 @@ public class SaveAndReturnTests
 		Assert.Null(GameObject.Find("/Cover/IntroView(Clone)"));
 		g.Do("pause", "resume", "wait 0.1");
 		Assert.NotNull(GameObject.Find("/Cover/IntroView(Clone)"));
+		// Only the prompt shown is counted, not the tries on the splash.
+		Assert.Equal(1, Player.Log.Count(l => l == "umeng event rate_click: 评星对话框弹出次数"));
 	}
 
 	[Fact]
@@ -152,6 +159,7 @@ public class SaveAndReturnTests
 		g.Do("pause", "resume", "wait 0.1", "tap /Cover/IntroView(Clone)/Btn3", "wait 0.1");
 		Assert.Null(GameObject.Find("/Cover/IntroView(Clone)"));
 		Assert.True(MineManager.g_mineScene.pushIntroView);
+		Assert.True(g.Printed("umeng event rate_click: 用户点击“稍后评价”的次数"));
 		Assert.Equal(200, GameGlobal.g_statistics.m_Income);
 		g.Do("pause", "resume", "wait 0.1");
 		Assert.Null(GameObject.Find("/Cover/IntroView(Clone)"));
@@ -161,6 +169,7 @@ public class SaveAndReturnTests
 		g.Do("pause", "resume", "wait 0.1", "tap /Cover/IntroView(Clone)/Btn2", "wait 0.1");
 		Assert.Null(GameObject.Find("/Cover/IntroView(Clone)"));
 		Assert.False(MineManager.g_mineScene.pushIntroView);
+		Assert.True(g.Printed("umeng event rate_click: 用户点击“不需要，谢谢”的次数"));
 		Assert.Equal(200, GameGlobal.g_statistics.m_Income);
 	}
 
