@@ -61,6 +61,21 @@ public class TuningTests : IDisposable
 		Assert.Equal(250, GameConstants.HitRange[6]);
 		Assert.Equal(40f, GameConstants.ProduceMaxTime);
 		Assert.Contains("<m_Catch>2.5</m_Catch>", File.ReadAllLines(file)[0]);
+
+		// Under a comma-decimal locale the fields show 2,5 and read back the same, start after start.
+		var culture = System.Globalization.CultureInfo.CurrentCulture;
+		System.Globalization.CultureInfo.CurrentCulture = new System.Globalization.CultureInfo("de-DE");
+		try
+		{
+			Assert.Contains("gui field (160,60 50x30) 2,5", Start(data).Screen());
+			Start(data);
+		}
+		finally
+		{
+			System.Globalization.CultureInfo.CurrentCulture = culture;
+		}
+		Assert.Equal(0.025f, GameConstants.CatchRate[0], 6);
+		Assert.Contains("<m_Catch>2.5</m_Catch>", File.ReadAllLines(file)[0]);
 	}
 
 	[Fact]

@@ -191,8 +191,8 @@ namespace UnityScript.Lang
 
 	public static class UnityBuiltins
 	{
-		public static int parseInt(string value) { return int.Parse(value, CultureInfo.InvariantCulture); }
+		public static int parseInt(string value) { return int.Parse(value, CultureInfo.CurrentCulture); }
 		public static int parseInt(float value) { return (int)value; }
-		public static float parseFloat(string value) { return float.Parse(value, CultureInfo.InvariantCulture); }
+		public static float parseFloat(string value) { return float.Parse(value, CultureInfo.CurrentCulture); }
 	}
 }
