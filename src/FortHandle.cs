@@ -649,7 +649,8 @@ public class FortHandle : MonoBehaviour
 	//提示进入工具店
 	public void GotoStoreTips()
 	{
-		// The game stays paused while the dialog is shown. "No" unpauses it; after "yes" the shop keeps it paused until it closes.
+		// The game stays paused while the dialog is shown. "No" unpauses it; after "yes" the shop
+		// keeps it paused until it closes.
 		ZombieMainList.isPause = true;
 		gameObject.AddComponent(typeof(BoolTips));
 		BoolTips  scriptNow = (BoolTips)this.GetComponent(typeof(BoolTips));
