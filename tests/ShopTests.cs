@@ -193,6 +193,7 @@ public class ShopTests
 		Assert.Equal(4, MineManager.g_mineScene.rank);
 		Assert.Equal("376,276 300x120", Rect(g, "能量石头"));
 		Assert.Equal("376,606 300x120", Rect(g, "硫磺石头"));
+		Assert.Contains(Gui(g), l => l.EndsWith("/icon_close_0001"));
 	}
 
 	[Fact]
