@@ -141,7 +141,7 @@ public class Pause : MonoBehaviour {
 			// Written as !(ratio > 0) so that NaN as well as negatives shows as 0.
 			if (!(ratio > 0))
 				ratio = 0;
-			c.SetText(ratio + "%");
+			c.SetText(ratio.ToString("G7") + "%");
 			m_PauseDrawLayer.AddChild(c);
 		}
 		

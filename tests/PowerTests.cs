@@ -304,7 +304,8 @@ public class PowerTests
 	[Fact]
 	public void PauseStopsTheZombiesAndShowsTheTasks_ContinueGoesOn_SoundAndMusicAreSaved_ReturnGoesBackToTheCover()
 	{
-		var g = GameRun.Battle().Do("wait 3");
+		// A saved game whose first chain has 3 of its task's 10 done (PlayerPrefs Key_101).
+		var g = GameRun.Battle(TaskTests.Saved(("taskindex1", 6), ("taskcount1", 10), ("Key_101", 3))).Do("wait 3");
 		var check = (CheckTask)GameObject.Find("/Main").GetComponent(typeof(CheckTask));
 		TapButton(g, "/graveyard/pause");
 		g.Do("wait 0.1");
@@ -316,6 +317,7 @@ public class PowerTests
 			Assert.Contains(GUI.Calls, c => c.Kind == "texture" && c.Text.EndsWith("/misson_iocn000" + (chain - 10)));
 		}
 		Assert.Equal(3, labels.Count(l => l.EndsWith("%")));
+		Assert.Contains("30%", labels);
 		var zombie = Walking().First();
 		var still = zombie.m_GameObject.transform.position;
 		g.Do("wait 1");
