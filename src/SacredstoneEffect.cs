@@ -98,8 +98,8 @@ public class SacredstoneEffect : MonoBehaviour
         // Frame 0 is already shown, so Update advances from frame 1.
         mFrameIndex++;
         step = 1;
-        // The AudioSource is only added while sound is on, and PlayMusicEffect checks the same
-        // flag before touching music.
+        // The AudioSource is only added while sound is on, and PlayMusicEffect plays it only when
+        // it was added and the sound is still on.
         if (GameGlobal.g_statistics.m_SoundOn != 0)
         {
             gameObject.AddComponent(typeof(AudioSource));
@@ -111,7 +111,7 @@ public class SacredstoneEffect : MonoBehaviour
 
     public virtual void PlayMusicEffect()
     {
-        if (GameGlobal.g_statistics.m_SoundOn != 0)
+        if (GameGlobal.g_statistics.m_SoundOn != 0 && music != null)
         {
             music.Play();
         }

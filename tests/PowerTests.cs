@@ -245,6 +245,23 @@ public class PowerTests
 	}
 
 	[Fact]
+	public void ASacredStoneStartedWithTheSoundOffEndsWhenThePauseMenuTurnsTheSoundOn()
+	{
+		var g = GameRun.Battle().Do("wait 1");
+		Stat.m_SoundOn = 0;
+		Stat.m_ToolCount[4] = 1;
+		g.Do("tap /Main/stone4", "wait 0.1");
+		TapButton(g, "/graveyard/pause");
+		g.Do("wait 0.1");
+		TapMenu(g, "icon_sound_0001");
+		Assert.Equal(1, Stat.m_SoundOn);
+		TapMenu(g, "icon_continue_0001");
+		g.Do("wait 4");
+		Assert.Null(GameObject.Find("/graveyard").GetComponent(typeof(SacredstoneEffect)));
+		Assert.False(Errors());
+	}
+
+	[Fact]
 	public void WithTheSoundOffTheLaserIsBuiltInSilence()
 	{
 		var g = GameRun.Battle();
