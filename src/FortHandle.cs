@@ -825,7 +825,7 @@ public class FortHandle : MonoBehaviour
 		}
 
 		// The slot for an id holds the id itself; the streak walk compares neighbouring slots.
-		mShootRing[id] = id;
+		mShootRing[id % 128] = id;
 
 		ShootContinuousCheck();
 	}
@@ -890,7 +890,7 @@ public class FortHandle : MonoBehaviour
 		}
 
 		// Hit slots hold 1 and misses hold 0.
-		mHitRing[id] = 1;
+		mHitRing[id % 128] = 1;
 		ShootContinuousCheck();
 	} 
 
@@ -914,10 +914,10 @@ public class FortHandle : MonoBehaviour
 			endIndex = 127;
 		// Walks back from two slots before the max id. Each step where a hit follows a non-hit
 		// adds to the count, which becomes the gold streak.
-		i = endIndex - 1;
+		i = (endIndex + 127) % 128;
 		while(i != startIndex)
 		{
-			if(mHitRing[i + 1] - mHitRing[i] == 1)
+			if(mHitRing[(i + 1) % 128] - mHitRing[i] == 1)
 			{
 				count ++;
 				i --;
