@@ -81,9 +81,8 @@ public class StoneBurst : MonoBehaviour
     }
 
     /// <summary>
-    /// Loads the bundle for the given stone type and starts the one-shot burst. The E_STONE_FOUR
-    /// branch sets no bundle name, so the URL ends with an empty file name. For that type the frame
-    /// names still follow the sulfur pattern.
+    /// Loads the bundle for the given stone type and starts the one-shot burst. E_STONE_FOUR plays
+    /// the sulfur frames, so it loads the sulfur bundle.
     /// </summary>
     public virtual IEnumerator LoadDifferenceStone(StoneType type)
     {
@@ -112,6 +111,7 @@ public class StoneBurst : MonoBehaviour
                 {
                     if (stoneType == StoneType.E_STONE_FOUR)
                     {
+                        text2 = StoneBurst.SULF_NAME;
                     }
                 }
             }
