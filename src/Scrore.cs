@@ -41,6 +41,22 @@ public class Scrore : MonoBehaviour {
 			m_PropCounts[i].transform.localScale = new Vector3(tempTexture.width / 320f, 1, tempTexture.height / 320f);
 			m_PropCounts[i].renderer.material.mainTexture = m_LevelScoresTexture[0];
 		}
+		// The score, level, level-score and countdown digits are copies of clone too, each row
+		// running left from clone's place, units first.
+		CreateDigits(m_Scores, m_ScoreTexture[0]);
+		CreateDigits(m_Levels, m_LevelTexture[0]);
+		CreateDigits(m_LevelScores, m_LevelScoresTexture[0]);
+		CreateDigits(m_Times, m_LevelTexture[0]);
+	}
+	
+	private void CreateDigits(GameObject[] digits, Texture texture)
+	{
+		for (int i = 0; i < digits.Length; i++) {
+			digits[i] = (GameObject)Instantiate(clone, clone.transform.position - new Vector3(i*2.194588f, 0, 0), Quaternion.identity);
+			digits[i].transform.Rotate(new Vector3(90, 180, 0));
+			digits[i].transform.localScale = new Vector3(texture.width / 320f, 1, texture.height / 320f);
+			digits[i].renderer.material.mainTexture = texture;
+		}
 	}
 	
 	public virtual void Start() {
@@ -90,25 +106,22 @@ public class Scrore : MonoBehaviour {
 		int count,count1,count2;
 		count = count1 = count2 = 0;
 		for (int i = 0; i < 4; i++) {
-			count = Convert.ToInt32(temp[i]);
-			count1 = Convert.ToInt32(temp1[i]);
-			count2 = Convert.ToInt32(temp2[i]);
+			count = Convert.ToInt32(temp[i + 1]);
+			count1 = Convert.ToInt32(temp1[i + 1]);
+			count2 = Convert.ToInt32(temp2[i + 1]);
 			
-			// Count is owned plus bought minus used, clamped to 0.
+			// Count is owned plus bought minus used, clamped to 0..99.
 			cur = count + count1 - count2;
 			if (cur <= 0) {
 				cur = 0;
 			}
+			if (cur > 99)
+				cur = 99;
 			
-			// Item i shows only its i-th decimal digit, e.g. item 1 with count 25 shows 2; both
-			// rows get the same digit.
-			if (i == 0)
-				cur = cur % 10;
-			else
-				cur = (int)(cur / Math.Pow(10, i) % 10);
-			
-			m_PropCounts[i].renderer.material.mainTexture = m_LevelScoresTexture[cur];
-			m_PropCounts[(i+4)].renderer.material.mainTexture = m_LevelScoresTexture[cur];
+			// Stone i+1 shows its units on digit i and its tens on digit i+4, as Main's counters
+			// do; e.g. a count of 25 shows 5 and 2.
+			m_PropCounts[i].renderer.material.mainTexture = m_LevelScoresTexture[cur % 10];
+			m_PropCounts[(i+4)].renderer.material.mainTexture = m_LevelScoresTexture[cur / 10];
 		}
 	}
 	
