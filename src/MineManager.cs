@@ -137,7 +137,7 @@ public class MineManager : MonoBehaviour
 					// positionType is trusted as a slot index from the saved file.
 					zombieLocs[g_mineScene.records[i].positionType].isUse = true;
 					zombieRemain--;
-					remainPos(g_mineScene.records[i].zombieType,true);
+					remainPos(g_mineScene.records[i].positionType,true);
 				}
 			}
 		}
@@ -145,31 +145,31 @@ public class MineManager : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// Types 0-3 count as small, 4-7 middle, 8-11 big; isPlus true takes a slot of that size, false
-	/// gives one back. Other types change nothing.
+	/// num is a slot: 10-19 are small, 5-9 middle, 0-4 big; isPlus true takes a slot of that size,
+	/// false gives one back. Other numbers change nothing.
 	/// </summary>
 	public static void remainPos(int num ,bool isPlus)
 	{
 		if(isPlus)
 		{
-			if(num>=0&&num<=3)
+			if(num>=10&&num<=19)
 			{
 				zombieRemainSmall--;
-			}else if(num>=4&&num<=7)
+			}else if(num>=5&&num<=9)
 			{
 				zombieRemainMiddle--;
-			}else if(num>=8&&num<=11)
+			}else if(num>=0&&num<=4)
 			{
 				zombieRemainBig--;	
 			}
 		}else{
-			if(num>=0&&num<=3)
+			if(num>=10&&num<=19)
 			{
 				zombieRemainSmall++;
-			}else if(num>=4&&num<=7)
+			}else if(num>=5&&num<=9)
 			{
 				zombieRemainMiddle++;
-			}else if(num>=8&&num<=11)
+			}else if(num>=0&&num<=4)
 			{
 				zombieRemainBig++;	
 			}	
@@ -566,7 +566,7 @@ public class MineManager : MonoBehaviour
 		g_mineScene.zombieMineCount--;
 		
 		freeMineZombieLocByNum(zombie.positionType);
-		remainPos(zombie.zombieType,false);
+		remainPos(zombie.positionType,false);
 		
 		isCageFull();
 		
@@ -633,7 +633,7 @@ public class MineManager : MonoBehaviour
 			mine first = mineObject.GetComponent(typeof(mine)) as mine;
 			first.setMineZombieCount(g_mineScene.zombieMineCount,g_mineScene.zombieMineMax);
 			freeMineZombieLocByNum(zombie.positionType);
-			remainPos(zombie.zombieType,false);
+			remainPos(zombie.positionType,false);
 		}else{
 			g_mineScene.zombieCageCount--;
 			
@@ -769,7 +769,14 @@ public class MineManager : MonoBehaviour
 		if(xmlString!=null&&xmlString.ToString()!=string.Empty)
 		{
 			MineScene data=null;
-			g_mineSceneTemp = (MineScene)( (DeserializeObject(xmlString,data)) as MineScene);
+			try
+			{
+				g_mineSceneTemp = (MineScene)( (DeserializeObject(xmlString,data)) as MineScene);
+			}
+			catch(InvalidOperationException)
+			{
+				// A file cut short or malformed is read as no scene, so a new mine is made below.
+			}
 		}
 		
 		if(g_mineSceneTemp!=null)

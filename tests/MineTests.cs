@@ -166,6 +166,33 @@ public class MineTests
 		Assert.True(g.Printed("sound Music/ogg格式/5其他画面音效/火炉烧僵尸/火炉删除角色"));
 	}
 
+	// Each size's count of free mine slots: big (0-4), middle (5-9), small (10-19); and what MineManager keeps.
+	static string FreeSlots()
+	{
+		var free = string.Join(" ", new[] { 0, 5, 10 }.Select(f => MineManager.zombieLocs.Skip(f).Take(f == 10 ? 10 : 5).Count(l => !l.isUse)));
+		return free + " | " + MineManager.zombieRemainBig + " " + MineManager.zombieRemainMiddle + " " + MineManager.zombieRemainSmall;
+	}
+
+	[Fact]
+	public void AMinerInASlotOfAnotherSizeGivesThatSlotBack()
+	{
+		// A rank 2 mine with six big miners: the sixth takes a middle slot.
+		var g = Battle(8, 8, 8, 8, 8);
+		var scene = MineManager.g_mineScene;
+		scene.rank = 2; scene.zombieMineMax = 10; scene.zombieCageMax = 10; scene.zombieMax = 20;
+		MineManager.AddMineZombie(8);
+		foreach (var z in scene.records.Take(6).ToArray()) MineManager.PlaceZombieInMine(z);
+		Assert.InRange(Record(5).positionType, 5, 9);
+		Assert.Equal("0 4 10 | 0 4 10", FreeSlots());
+		MineManager.SaveMineZombies();
+		MineManager.PutZombieIntoCage(Record(5));
+		Assert.Equal("0 5 10 | 0 5 10", FreeSlots());
+
+		// Loaded again as saved, the slots are counted by their size too.
+		new GameRun(g.Data, level: 2).Do("wait 1");
+		Assert.Equal("0 4 10 | 0 4 10", FreeSlots());
+	}
+
 	[Fact]
 	public void TheStoveFireBurnsAndAnimatesWhileAMinerIsHeldOverIt()
 	{
@@ -267,5 +294,13 @@ public class MineTests
 		Assert.Contains("franklyn/goldbrick/franklyn_flank_goldbrick_000", output);
 		Assert.Contains("interface/diggings/prompt", output);
 		Assert.Contains("corpse/akuma/akuma_front", output);
+
+		// A save cut short, as an interrupted write leaves it: the game goes on with a new rank 1 mine.
+		var file = Path.Combine(g.Data, "MineZombies.xml");
+		File.WriteAllText(file, File.ReadAllText(file).Substring(0, 200));
+		g = new GameRun(g.Data, level: 2).Do("wait 1", "tap /graveyard/enter_mine", "wait 3");
+		Assert.Contains("Materials/num_5", Shown(g, "/mine/mine_top/zomb_count_all0"));
+		Assert.Equal(0, MineManager.g_mineScene.zombieCount);
+		Assert.DoesNotContain(Player.Log, l => l.StartsWith("error:"));
 	}
 }
