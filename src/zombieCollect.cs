@@ -96,7 +96,7 @@ public class zombieCollect : MonoBehaviour
                 // j is reset for every record, so the j check passes whenever curPage is at least
                 // 1. The length check is what actually stops the loop.
                 int j = 0;
-                if (j < curPage * 5 && collectZombieList.length <= 20 && collectZombieList.length >= 0)
+                if (j < curPage * 5 && collectZombieList.length < 20 && collectZombieList.length >= 0)
                 {
                     collectZombieList.Add(MineManager.g_mineScene.records[i]);
                     j++;
@@ -478,6 +478,8 @@ public class zombieCollect : MonoBehaviour
                     OnTouchUp();
                 }
             }
+            else if (isZombieDown)
+                OnTouchUp();
         }
     }
     /// <summary>

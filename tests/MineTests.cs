@@ -155,6 +155,10 @@ public class MineTests
 		Assert.Equal(6, scene.zombieCageCount);
 		Assert.Contains("没有足够空间", Labels(g));
 		g.Do("tap /mine/TipsSure", "wait 0.1");
+		// Released off every picture, at the screen's edge, the drag ends the same way.
+		g.Do("down " + cage + "collect_door1", "move 600 300", "up 0 300", "wait 1");
+		Assert.Contains("没有足够空间", Labels(g));
+		g.Do("tap /mine/TipsSure", "wait 0.1");
 
 		// Onto the stove: burnt after a yes.
 		var fire = GameObject.Find("/mine/stove/stove_fire");
