@@ -384,7 +384,7 @@ public class MagicBook : MonoBehaviour
         }
     }
 
-    private int hit;
+    private int hit = -1;
 
     /** Input handling */
     public virtual void Update()
