@@ -51,6 +51,8 @@ public class CheckAchievement	:	MonoBehaviour
 	
 	private void SaveDataByIndex(int flag)
 	{
+		// A second milestone of the same check waits for the next check, after this one is shown.
+		if (!m_IsShow) return;
 		m_Index = flag;
 		// Pauses checking, so only one achievement waits to be announced at a time. Update
 		// re-enables checking after the announcement.
