@@ -66,8 +66,7 @@ public class BoolTips : MonoBehaviour {
 			GuiSkin = Resources.Load("skin/ShopSureSkin") as GUISkin;
 		}
 		
-		// Each part gets a distinct name because ClickEvent matches taps by comparing the hit
-		// object's name with its own.
+		// Each part gets a distinct name.
 		mTipsBG = GameObject.CreatePrimitive(PrimitiveType.Cube);
 		mTipsBG.renderer.material.shader = Shader.Find("Unlit/Transparent");
 		mTipsBG.renderer.material.mainTexture = TextureBG;

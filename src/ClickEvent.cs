@@ -10,6 +10,9 @@ public class ClickEvent : MonoBehaviour {
 
 	private bool  mEnable = true;
 	
+	// Set by a press on this button; only then does a release count.
+	private bool  mPressed = false;
+	
 	public RaycastHit hitRay;
 	
 	public ICallable m_Func ;
@@ -33,20 +36,23 @@ public class ClickEvent : MonoBehaviour {
 			
 			ray3 = Camera.main.ScreenPointToRay(Input.mousePosition);
 			
-			// Matches by name, not by object, so any object with the same name also reacts.
-			if( Physics.Raycast( (Ray)ray3 , out hitRay ,100) &&  ( hitRay.transform ).name == ( gameObject ).name ){
+			// Matches this very object, so another object with the same name does not react.
+			if( Physics.Raycast( (Ray)ray3 , out hitRay ,100) &&  ( hitRay.transform ) == ( gameObject ).transform ){
+				mPressed = true;
 				OnTouchDown();
 			}
 			
-		}else if(Input.GetMouseButtonUp(0))
+		}else if(Input.GetMouseButtonUp(0) && mPressed)
 		{
-			
+			mPressed = false;
 			ray3 = Camera.main.ScreenPointToRay(Input.mousePosition);
 			
-			// The release only has to land on the button; the press does not have to start there.
-			if( Physics.Raycast( (Ray)ray3 , out hitRay ,100) &&  ( hitRay.transform ).name == ( gameObject ).name ){
+			// The release must land on the button too; elsewhere it only puts the default texture back.
+			if( Physics.Raycast( (Ray)ray3 , out hitRay ,100) &&  ( hitRay.transform ) == ( gameObject ).transform ){
 				OnTouchUp();
 			}
+			else
+				gameObject.renderer.material.mainTexture = m_texDefault;
 			
 		}
 		

@@ -69,6 +69,15 @@ public class CoverTests
 		Assert.Contains("/Cover/help_board/help_score_pref ", g.Screen());
 		g.Do("tap /Cover/help_board/arms");
 		Assert.Contains("help_fort_pref/text7 image/640x960/scene/interface/cover/cn/arms_word_0001", g.Screen());
+
+		// Pressed, then released off the button, over the cover's background: the button is put back, and
+		// neither it nor the background acts.
+		g.Do("down /Cover/help_board/operation");
+		Assert.Contains("/Cover/help_board/operation image/640x960/scene/interface/cover/cn/icon_operatinginstructions_0002", g.Screen());
+		g.Do("up 60 300", "wait 0.5");
+		Assert.Contains("/Cover/help_board/operation image/640x960/scene/interface/cover/cn/icon_operatinginstructions_0001", g.Screen());
+		Assert.Contains("help_fort_pref/text7", g.Screen());
+		Assert.Equal(1, Player.LoadedLevel);
 	}
 
 	[Fact]
