@@ -697,8 +697,10 @@ public class Table : MonoBehaviour
 	public virtual void DestroyCell ()
 	{
 		// The cell objects are destroyed and both arrays emptied. Row names are reused by the next
-		// SetShopType.
+		// SetShopType, so each is switched off at once: Destroy waits for the frame's end, and a
+		// name lookup in this frame must find the new rows.
 		for (int i = 0; i < m_CellArray.Count; i++) {
+			((GameObject)m_CellArray[i]).SetActive (false);
 			GameObject.Destroy ((GameObject)m_CellArray[i]);
 		}
 		m_CellArray = null;
@@ -1222,9 +1224,7 @@ public class Table : MonoBehaviour
 							TransformAllCell (Utils.ChangeYToOtherScreen (280) - rect.y);
 						}
 					}else {
-						// Since 180 is added on both sides, this holds whenever the last row's top
-						// is below 0.
-						if (rect.y + Utils.ChangeYToOtherScreen (180) > Utils.ChangeYToOtherScreen (180)) {
+						if (rect.y > Utils.ChangeYToOtherScreen (180)) {
 							TransformAllCell (position.y - m_MoveY);
 						}else {
 							TransformAllCell (Utils.ChangeYToOtherScreen (180) - rect.y);
