@@ -51,6 +51,8 @@ public class CCRotateSprite  : CCNode{
 		// Column 3 is the translation, which moves the GUI origin to the rect's top-left corner.
 		m.SetColumn(3, new Vector4(GetRect().x, GetRect().y, 0, 1));
 		GUI.matrix = m;
+		if(null!=m_Texture)
+			GUI.DrawTexture(new Rect(0, 0, GetRect().width, GetRect().height), m_Texture);
 		// Restoring the identity keeps later GUI calls from inheriting the translation.
 		GUI.matrix = Matrix4x4.identity;
 	}
