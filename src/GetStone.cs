@@ -6,6 +6,8 @@ public class GetStone : MonoBehaviour {
     private GameObject mStone;
 	private Texture2D mStoneTexture;
 	public static int mStoneType;
+	// This stone's own type, so a later stone made before this one's Start does not change it.
+	private int mType;
 	public static float scale_div = 320f;
 
 	private Vector3 mFortPosition = new Vector3(0f, -2f, 10.5f);
@@ -15,10 +17,10 @@ public class GetStone : MonoBehaviour {
 	/// Main.m_AddStoneNum right away, not when it reaches the fort.
 	/// </summary>
 	public static void CreateGetStoneAnim(GameObject go) {
-		go.AddComponent(typeof(GetStone));
+		GetStone stone = (GetStone)go.AddComponent(typeof(GetStone));
 		ZombieAnimation mZombieAnimation = (ZombieAnimation)go.GetComponent(typeof(ZombieAnimation));
-		// Type is kept in a static field and read later by LoadTexture in Start.
-		mStoneType = mZombieAnimation.m_zombieMine.Product;
+		// The static field is read by the caller right after; LoadTexture reads the stone's own in Start.
+		mStoneType = stone.mType = mZombieAnimation.m_zombieMine.Product;
 		GameObject mMain = GameObject.FindWithTag("GameController");
 		Main mMainScrpt = (Main)mMain.GetComponent("Main");
 		Main.m_AddStoneNum[mZombieAnimation.m_zombieMine.Product] += 1;
@@ -28,7 +30,7 @@ public class GetStone : MonoBehaviour {
 	public virtual void LoadTexture(){
 		// Only product types 0 to 4 load an icon. Any other value leaves mStoneTexture null, and
 		// Start reads its size.
-		switch(mStoneType){
+		switch(mType){
 			case 0:
 				mStoneTexture = Resources.Load(TEXTURE_DIR + "icon_powerstone_0001" ) as Texture2D;
 				break;
