@@ -141,7 +141,7 @@ public class Loading : MonoBehaviour
 			if ( m_ScaleZ >= m_MaxZ )
 				m_ScaleZ = m_MaxZ;
 			SetSize( m_ScaleX, m_ScaleZ );
-			if ( m_ScaleX == m_MaxZ || m_ScaleZ == m_MaxZ ) {
+			if ( m_ScaleX == m_MaxX && m_ScaleZ == m_MaxZ ) {
 				m_ShowLoading = true;
 				m_Receive.SendMessage( m_Method, inner );
 				m_LeftRect = new Rect( 0.0f, 0.0f, Screen.width, Screen.height );
