@@ -144,11 +144,11 @@ public class CCSpriteItem : CCSprite {
         else
             rect = m_Rect;
         rect = m_Rect;
-        // Here width and height grow by only half the pad. With a pad of 20, a 100-wide rect
-        // starts 10 further left and becomes 110 wide.
+        // The pad is split across both sides, as in GetTouchRect. With a pad of 20, a 100-wide rect
+        // starts 10 further left and becomes 120 wide.
         if (null != m_TouchRect)
             rect = new Rect(rect.x - m_TouchRect.width / 2, rect.y - m_TouchRect.height / 2,
-                            rect.width + m_TouchRect.width / 2, rect.height + m_TouchRect.height / 2);
+                            rect.width + m_TouchRect.width, rect.height + m_TouchRect.height);
 		
 		if (Input.GetMouseButtonDown(0))
 		{
@@ -172,11 +172,11 @@ public class CCSpriteItem : CCSprite {
 				if (null != m_Receiver && m_TouchDown)
                 {
 		            m_Receiver.SendMessage(m_MethodName, m_Object);
-                    // The flag is cleared only after a callback. A release outside the rect leaves
-                    // it set for the next release inside.
                     m_TouchDown = false;
                 }
             }
+            // Any release ends the press, so a later release inside needs a new press inside.
+            m_TouchDown = false;
 			// Only the field is reset, not the material. OnDraw draws m_Texture, so the default
 			// image shows from the next draw.
 			m_Texture = m_DefaultTexture;
