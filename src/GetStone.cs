@@ -19,7 +19,8 @@ public class GetStone : MonoBehaviour {
 	public static void CreateGetStoneAnim(GameObject go) {
 		GetStone stone = (GetStone)go.AddComponent(typeof(GetStone));
 		ZombieAnimation mZombieAnimation = (ZombieAnimation)go.GetComponent(typeof(ZombieAnimation));
-		// The static field is read by the caller right after; LoadTexture reads the stone's own in Start.
+		// The caller reads the static type right after this; LoadTexture reads the stone's own
+		// type in Start.
 		mStoneType = stone.mType = mZombieAnimation.m_zombieMine.Product;
 		GameObject mMain = GameObject.FindWithTag("GameController");
 		Main mMainScrpt = (Main)mMain.GetComponent("Main");

@@ -136,7 +136,8 @@ public class Pause : MonoBehaviour {
 			c.SetRectAuto(new Rect(m_RatioRect.x, m_RatioRect.y, m_RatioRect.width, m_RatioRect.height));
 			rect = c.GetRect();
 			c.SetRect(new Rect(rect.x, rect.y + i * Utils.ChangeHeightToOtherScreen(86), rect.width, rect.height));
-			// Ratio is a fraction scaled to a whole percent, truncated as on the mission board, e.g. 0.35 shows "35%".
+			// Ratio is a fraction scaled to a whole percent, truncated as on the mission board, e.g.
+			// 0.35 shows "35%".
 			float ratio = tempChecktask.GetRatioByIndex(tempChecktask.GetIndexByType(10 + (i + 1))) * 100;
 			// Written as !(ratio > 0) so that NaN as well as negatives shows as 0.
 			if (!(ratio > 0))
