@@ -630,7 +630,8 @@ public class Main : MonoBehaviour
             }
         }
         else if( tag == m_FortAddTag ) {
-            m_FortHandle = GameObject.Find( "/graveyard" ).GetComponent( typeof(FortHandle) ) as FortHandle;
+            GameObject graveyard = GameObject.Find( "/graveyard" );
+            m_FortHandle = graveyard != null ? graveyard.GetComponent( typeof(FortHandle) ) as FortHandle : null;
              
             if( m_FortHandle != null && FortHandle.m_fortAdd.renderer.enabled ) {
                 if( !m_FortHandle.m_isChange ) {
@@ -656,7 +657,8 @@ public class Main : MonoBehaviour
             }
         }
         else if( tag == m_FortReduceTag ) {
-            this.m_FortHandle = GameObject.Find( "/graveyard" ).GetComponent( typeof(FortHandle) ) as FortHandle;
+            GameObject graveyard = GameObject.Find( "/graveyard" );
+            this.m_FortHandle = graveyard != null ? graveyard.GetComponent( typeof(FortHandle) ) as FortHandle : null;
             if( this.m_FortHandle != null ) {
                 if( !this.m_FortHandle.m_isChange && FortHandle.m_fortReduce.renderer.enabled ) {
                     GameGlobal.g_statistics.m_CurFort--;
