@@ -14,10 +14,7 @@ public class operationTip : MonoBehaviour {
     private float m_Start = 1.0f;
     private int m_curframe;
     private int m_frameCnt = 20;
-    /// <summary>
-    /// The cast makes this 2, not 2.5.
-    /// </summary>
-    private int m_totalTime = (int)2.5f;
+    private float m_totalTime = 2.5f;
     private float m_stepAlpha;
     private float m_intervalTime;
 
@@ -26,8 +23,7 @@ public class operationTip : MonoBehaviour {
         m_resPathCn = GameGlobal.g_GraveyardPath + "/cn/";
 
         m_stepAlpha = 1.0f / m_frameCnt;
-        // This is integer division, so 2 / 20 gives 0, and the interval is 0 seconds, which means
-        // the alpha changes every frame.
+        // 2.5 / 20 gives 0.125 seconds between alpha steps, so a fade takes about 2.5 seconds.
         m_intervalTime = m_totalTime / m_frameCnt;
     }
 
