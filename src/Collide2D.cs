@@ -33,8 +33,8 @@ public class Collide2D : MonoBehaviour {
     //--------------test---------------------------
     
     public static bool  circleTestCollide( SharpCircle c1 ,   SharpCircle c2) {
-        // This compares with r1² + r2², not (r1 + r2)², so it does not agree with collideCircles.
-        return Length(c1.ceter, c2.ceter) <= (c1.radius * c1.radius + c2.radius * c2.radius) ? true : false;
+        // As collideCircles: the squared distance against the squared radius sum.
+        return Length(c1.ceter, c2.ceter) <= (c1.radius + c2.radius) * (c1.radius + c2.radius) ? true : false;
     }
 	
     /// <summary>
