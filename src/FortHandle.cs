@@ -880,18 +880,18 @@ public class FortHandle : MonoBehaviour
 
 	public void HitTaskTest(int id)
 	{
-		if(id > mShootMaxID)
+		if(id > mHitMaxID)
 		{	
 			mHitMaxID = id;
 		}
-		else if(id < mShootMinID)
+		else if(id < mHitMinID)
 		{
 			mHitMinID = id;
 		}
 
 		// Hit slots hold 1 and misses hold 0.
 		mHitRing[id % 128] = 1;
-		ShootContinuousCheck();
+		HitContinuousCheck();
 	} 
 
 	public void HitFailTest(int id)
