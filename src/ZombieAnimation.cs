@@ -874,6 +874,7 @@ public class ZombieAnimation : MonoBehaviour{
 					// The cage is full. The zombie returns to its slot and the full-cage dialog is
 					// shown.
 					zombieCollect.fullTips(new ActionCallable(sureFunc)); 
+					if(m_SmogObject != null) m_SmogObject.renderer.enabled = true;
 				}
 			}
 			else
