@@ -211,9 +211,13 @@ public class StoneBurst : MonoBehaviour
         instanced.transform.localScale = new Vector3(0.55937f, 0f, 0.50312f);
 
         instanced.renderer.material.shader = Shader.Find("Unlit/Transparent");
-        for (i = 0; i < this.m_ProtectiveTexture.Length; i++)
+        // With no bundle the frames stay null and the shield still plays, as the burst and ice do.
+        if (null != this.assetBundle)
         {
-            this.m_ProtectiveTexture[i] = this.assetBundle.Load(RuntimeServices.op_Addition("herostones_use_b_000", i + 1)) as Texture;
+            for (i = 0; i < this.m_ProtectiveTexture.Length; i++)
+            {
+                this.m_ProtectiveTexture[i] = this.assetBundle.Load(RuntimeServices.op_Addition("herostones_use_b_000", i + 1)) as Texture;
+            }
         }
         instanced.renderer.material.mainTexture = this.m_ProtectiveTexture[this.m_PlayIndex];
 
@@ -330,15 +334,16 @@ public class StoneBurst : MonoBehaviour
 	//最后释放本场景的资源
 	public virtual void DisposeRes()
 	{
-		// Both the request and the bundle must be present. Unload(true) also frees the textures
+		// The request is disposed even when it gave no bundle. Unload(true) also frees the textures
 		// already loaded from the bundle, so any material still using them loses its image.
-		if(null != this.assetBundle && download != null)
+		if(download != null)
 		{
 			download.Dispose();
 			download = null;
 			
 			//释放一个资源
-			assetBundle.Unload(true);
+			if(null != this.assetBundle)
+				assetBundle.Unload(true);
             assetBundle = null;			
 		}
 	}
