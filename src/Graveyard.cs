@@ -346,10 +346,10 @@ public class Graveyard : MonoBehaviour
 		i = 1;
 		while (i < m_titleeTexture.Length+1)
 		{
-			// Only language values 0 and 1 set a path. Any other value reuses the previous path.
+			// Chinese takes the cn titles, and every other language the English ones.
 			if(GameGlobal.g_statistics.m_Language == 0)
 					s = GameGlobal.g_GraveyardPath + "/title" +"/cn"+ "/title_00" + i / 10 + i % 10;
-			else if(GameGlobal.g_statistics.m_Language == 1)
+			else
 				  s = GameGlobal.g_GraveyardPath + "/title" + "/title_00" + i / 10 + i % 10;
 			
 			m_titleeTexture [i - 1] = (Texture2D)Resources.Load (s) as Texture2D;
@@ -357,7 +357,7 @@ public class Graveyard : MonoBehaviour
 		}
 		if(GameGlobal.g_statistics.m_Language == 0)
 			m_NewTaskFlagTexture = (Texture2D)Resources.Load(GameGlobal.g_GraveyardPath + "/cn/new_stop");
-		else if(GameGlobal.g_statistics.m_Language == 1)
+		else
 			m_NewTaskFlagTexture = (Texture2D)Resources.Load(GameGlobal.g_GraveyardPath + "/new_stop");
 
 	}

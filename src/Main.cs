@@ -518,7 +518,7 @@ public class Main : MonoBehaviour
             m_RechargeTexture[ 1 ] = Resources.Load( GameGlobal.g_GraveyardPath + "/cn/icon_recharge_up_0002" ) as Texture;
             m_RechargeTexture[ 2 ] = Resources.Load( GameGlobal.g_GraveyardPath + "/cn/icon_recharge_down_0001" ) as Texture;
         }
-        else if( GameGlobal.g_statistics.m_Language == 1 ) {
+        else {
             m_RechargeTexture[ 0 ] = Resources.Load( GameGlobal.g_GraveyardPath + "/icon_recharge_up_0001" ) as Texture;
             m_RechargeTexture[ 1 ] = Resources.Load( GameGlobal.g_GraveyardPath + "/icon_recharge_up_0002" ) as Texture;
             m_RechargeTexture[ 2 ] = Resources.Load( GameGlobal.g_GraveyardPath + "/icon_recharge_down_0001" ) as Texture;

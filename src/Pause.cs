@@ -76,11 +76,10 @@ public class Pause : MonoBehaviour {
 		m_SoundTexture[2] = Resources.Load(GameGlobal.g_GraveyardPath + "/icon_sound_0001") as Texture2D;
 		m_SoundTexture[3] = Resources.Load(GameGlobal.g_GraveyardPath + "/icon_sound_0002") as Texture2D;
 
-		// Only language values 0 and 1 load a flag texture; any other value leaves
-		// m_NewTaskTexture null.
+		// Chinese loads the cn flag texture; every other language loads the English one.
 		if (GameGlobal.g_statistics.m_Language == 0)
 			m_NewTaskTexture = Resources.Load(GameGlobal.g_GraveyardPath + "/cn/new") as Texture2D;
-		else if (GameGlobal.g_statistics.m_Language == 1)
+		else
 			m_NewTaskTexture = Resources.Load(GameGlobal.g_GraveyardPath + "/new") as Texture2D;
 	}
 	// Use this for initialization

@@ -149,7 +149,7 @@ public class Shop : MonoBehaviour
             for (i=0; i<m_ItemStoreTexture.Length; i++) m_ItemStoreTexture[i] = Resources.Load(GameGlobal.g_DiggingsPath + "/cn/icon_itemstore_000" + (i + 1)) as Texture;//物品商店文字
             for (i=0; i<m_ChangeStyleTexture.Length; i++) m_ChangeStyleTexture[i] = Resources.Load(GameGlobal.g_DiggingsPath + "/cn/icon_changestyle_000" + (i + 1)) as Texture;//切换文字
         }
-        else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+        else
         {
             for (i=0; i<m_BackTexture.Length; i++) m_BackTexture[i] = Resources.Load(m_BackPath + (i + 1)) as Texture;//返回文字
             for (i=0; i<m_RechargeTexture.Length; i++) m_RechargeTexture[i] = Resources.Load(m_RechargePath + (i + 1)) as Texture;//充值文字

@@ -130,11 +130,11 @@ public class ShopSure : MonoBehaviour
         int i = 0;
         if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
         {
-            // Chinese uses the cn subfolder paths, and English uses the root paths.
+            // Chinese uses the cn subfolder paths, and every other language the root paths.
             for (i=0; i < m_OkButtonTexture.Length; i++) m_OkButtonTexture[i] = Resources.Load(GameGlobal.g_DiggingsPath + "/cn/icon_yes_000" + (i + 1)) as Texture;//确定
             for (i=0; i < m_CancleButtonTexture.Length; i++) m_CancleButtonTexture[i] = Resources.Load(GameGlobal.g_DiggingsPath + "/cn/icon_no_000" + (i + 1)) as Texture;//取消
         }
-        else if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageEN)
+        else
         {
             for (i=0; i < m_OkButtonTexture.Length; i++) m_OkButtonTexture[i] = Resources.Load(GameGlobal.g_DiggingsPath + "/icon_yes_000" + (i + 1)) as Texture;//确定
             for (i=0; i < m_CancleButtonTexture.Length; i++) m_CancleButtonTexture[i] = Resources.Load(GameGlobal.g_DiggingsPath + "/icon_no_000" + (i + 1)) as Texture;//取消

@@ -140,8 +140,8 @@ public class Table : MonoBehaviour
 		int i = 0;
 		m_BG = Resources.Load (m_BGPath) as Texture;
 		m_Stone = Resources.Load (m_StonePath) as Texture;
-		// Language 0 loads button art from the cn subfolder and language 1 from the default paths.
-		// For any other value the button arrays stay empty.
+		// Language 0 loads button art from the cn subfolder and every other language from the
+		// default paths.
 		if (GameGlobal.g_statistics.m_Language == 0) {
 			i = 0;
 			while (i < Extensions.get_length (m_Buys)){
@@ -158,7 +158,7 @@ public class Table : MonoBehaviour
 				m_Unequips[i] = Resources.Load (GameGlobal.g_DiggingsPath + "/cn/icon_unequip_000" + (i+1)) as Texture;
 				i++;
 			}
-		}else if (GameGlobal.g_statistics.m_Language == 1) {
+		}else {
 			i = 0;
 			while (i < Extensions.get_length (m_Buys)){
 				m_Buys [i] = Resources.Load (m_BuyPath + (i+1)) as Texture;

@@ -43,7 +43,7 @@ public class TaskInfo : MonoBehaviour
             m_TaskDoneTexture[0] = Resources.Load(GameGlobal.g_GraveyardPath + "/cn/mission_complete") as Texture2D;
             m_TaskDoneTexture[1] = Resources.Load(GameGlobal.g_GraveyardPath + "/cn/mission_new") as Texture2D;
         }
-        else if (GameGlobal.g_statistics.m_Language == 1)
+        else
         {
             m_TaskDoneTexture[0] = Resources.Load(GameGlobal.g_GraveyardPath + "/mission_complete") as Texture2D;
             m_TaskDoneTexture[1] = Resources.Load(GameGlobal.g_GraveyardPath + "/mission_new") as Texture2D;

@@ -113,6 +113,14 @@ public class CoverTests
 		Assert.Equal(3, PlayerPrefs.GetInt("Key_92"));
 		Assert.Contains("/Cover/Cover_title image/640x960/scene/interface/cover/title ", g.Screen());
 		Assert.Equal(DataGlobal.g_StoneTitle_EN, DataGlobal.GetStoneTitle());
+
+		// The battle, its shop and its pause menu come up in Korean with the English art.
+		g.Do("tap /Cover/Start", "wait 3", "tap /Main/enter_recharge", "wait 0.5");
+		Assert.Contains("/Main/enter_recharge image/640x960/scene/interface/graveyard/icon_recharge_up_000", g.Screen());
+		Assert.NotNull(GameObject.Find("/shop"));
+		g.Do("tap /shop/shop_close", "wait 0.5", "tap /graveyard/pause", "wait 0.5");
+		Assert.NotNull(GameObject.Find("/pause"));
+		Assert.DoesNotContain(Player.Log, l => l.StartsWith("error:"));
 	}
 
 	[Fact]
