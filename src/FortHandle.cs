@@ -570,6 +570,7 @@ public class FortHandle : MonoBehaviour
 							if(GameGlobal.g_statistics.m_GoldCount > 0 && GameGlobal.g_statistics.m_GoldCount < GameGlobal.g_statistics.m_CurFort + 1)
 							{
 								GameGlobal.g_statistics.m_CurFort = GameGlobal.g_statistics.m_GoldCount - 1;
+								m_curFort = GameGlobal.g_statistics.m_CurFort;
 								ChangFort();
 								m_isChange = true;
 							}
@@ -585,12 +586,13 @@ public class FortHandle : MonoBehaviour
 			else
 			{
 				// Pressing with no coins shows the store prompt once. m_isTipOn blocks repeats
-				// until the coroutine clears it.
+				// until the coroutine clears it. The press fires nothing, then or later.
 				if(!m_isTipOn && m_isDown)
 				{
 					GotoStoreTips();
 					m_isTipOn = true;
 				}
+				m_isShot = false;
 				m_fortDown.renderer.material.mainTexture = m_slingShotDown[0];
 				m_fortUp.renderer.material.mainTexture = m_slingShotUp[0];
 			}

@@ -157,6 +157,12 @@ public class BattleTests
 		Assert.True(ZombieMainList.isPause);
 		g.Do("tap /shop/shop_close", "wait 0.5");
 		Assert.False(ZombieMainList.isPause);
+
+		// A press with no coins fires nothing when the next refill comes.
+		Stat.m_Consume = Stat.m_Income;
+		g.Do("wait 2.5", "tap 480 300", "wait 1.5", "tap /graveyard/TipsNo", "wait 61");
+		Assert.Equal(20, Shown(g, "/Main/gold", 6));
+		Assert.Empty(ZombieMainList.s_BulletList);
 	}
 
 	[Fact]

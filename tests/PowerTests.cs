@@ -68,6 +68,11 @@ public class PowerTests
 	public void AFullGaugeTurnsTheSlingshotIntoTheLaser_APressFiresTheBeamAlongItsLine_ThenTheSlingshotComesBack()
 	{
 		var g = GameRun.Battle().Do("wait 2");
+		// A shot that leaves too little for fort 1 drops to fort 0, which the laser gives back below.
+		g.Do("tap /Main/add_bullet", "wait 0.7");
+		Stat.m_Consume = Stat.m_Income - 3;
+		g.Do("tap 480 200", "wait 1");
+		Assert.Equal(0, Stat.m_CurFort);
 		// The gauge full, as the hits fill it (each purified zombie adds one).
 		Stat.m_PowerValue = (int)DataGlobal.g_MaxEnergyValue;
 		g.Do("wait 0.1");
@@ -110,7 +115,7 @@ public class PowerTests
 		Assert.Null(GameObject.Find("/Main/laserFort(Clone)"));
 		Assert.Null(GameObject.Find("/Main/LaserChange(Clone)"));
 		Assert.True(Shows(g, "/Main/slingshot/slingshot_up "));
-		Assert.True(Stat.m_CurFort < 7);
+		Assert.Equal(0, Stat.m_CurFort);
 		Assert.False(Errors());
 	}
 
