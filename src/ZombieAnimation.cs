@@ -936,9 +936,9 @@ public class ZombieAnimation : MonoBehaviour{
 		if (m_isInMine) if (Input.GetMouseButtonDown(0))
 		{
 			hitobj = Camera.main.ScreenPointToRay(Input.mousePosition);
-			// The touch starts only when the ray hits this zombie by name, no drag is running and
-			// no tip dialog is open.
-			if (Physics.Raycast((Ray)hitobj, out hitRay, 100) && hitRay.transform.name == gameObject.name && !isZombieDown && !BoolTips.isShowTips )
+			// The touch starts only when the ray hits this zombie by name, no drag is running, no
+			// tip dialog is open and the zombie is not being purified (it has left the mine).
+			if (Physics.Raycast((Ray)hitobj, out hitRay, 100) && hitRay.transform.name == gameObject.name && !isZombieDown && !BoolTips.isShowTips && m_status != 5)
 			{
 
 				StartCoroutine_Auto(OnTouchDown());

@@ -268,14 +268,21 @@ public class MineTests
 	[Fact]
 	public void AToolThatPurifiesAMinerCountsOneShotWhateverTheBurns()
 	{
-		var g = Mine(5);
+		var g = Mine(5, 5);
 		var s = GameGlobal.g_statistics;
 		s.m_BurnCount[5] = 7;
 		s.m_Income = 100000;
 		var miner = Miner(Record(0));
 		g.Do("tap /mine/icon_papaw");
-		for (int i = 0; i < 400 && MineManager.g_mineScene.zombieCount > 0; i++) g.Do("tap /mine/" + miner.name, "wait 2");
-		Assert.Equal(0, MineManager.g_mineScene.zombieCount);
+		for (int i = 0; i < 400 && MineManager.g_mineScene.zombieCount > 1; i++)
+		{
+			g.Do("tap /mine/" + miner.name);
+			for (int t = 0; t < 20 && MineManager.g_mineScene.zombieCount > 1; t++) g.Do("wait 0.1");
+		}
+		// While it is purified, a tap on its edge beside the purify picture starts nothing: the other miner stays.
+		var at = Camera.main.WorldToScreenPoint(miner.transform.position);
+		g.Do(string.Format("tap {0:0} {1:0}", at.x + 25, Screen.height - at.y), "wait 2");
+		Assert.Equal(new[] { 1, 1 }, new[] { MineManager.g_mineScene.zombieCount, MineManager.g_mineScene.zombieMineCount });
 		Assert.Equal(1, Stat(s.m_ShotCount, 5));
 		Assert.Equal(7, Stat(s.m_BurnCount, 5));
 	}
