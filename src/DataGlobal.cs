@@ -3,7 +3,6 @@ using System;
 [Serializable]
 public class DataGlobal
 {
-    // Static fields
     [NonSerialized]
     public static string[] g_StoneTitle = new string[5]{ "能量石头", "英雄石头", "冰晶石头", "硫磺石头", "升级矿场" };
     [NonSerialized]
