@@ -4,7 +4,6 @@ using System;
 [Serializable]
 public class DrawPlane1 : CCNode
 {
-    // Methods
     public DrawPlane1()
     {
     }
