@@ -29,15 +29,15 @@ public class ClickEvent : MonoBehaviour {
 			return ;
 		
 
-		object  ray3 = null;
+		Ray ray;
 		
 		if(Input.GetMouseButtonDown(0))
 		{
 			
-			ray3 = Camera.main.ScreenPointToRay(Input.mousePosition);
+			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			
 			// Matches this very object, so another object with the same name does not react.
-			if( Physics.Raycast( (Ray)ray3 , out hitRay ,100) &&  ( hitRay.transform ) == ( gameObject ).transform ){
+			if( Physics.Raycast( ray , out hitRay ,100) &&  ( hitRay.transform ) == ( gameObject ).transform ){
 				mPressed = true;
 				OnTouchDown();
 			}
@@ -45,10 +45,10 @@ public class ClickEvent : MonoBehaviour {
 		}else if(Input.GetMouseButtonUp(0) && mPressed)
 		{
 			mPressed = false;
-			ray3 = Camera.main.ScreenPointToRay(Input.mousePosition);
+			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			
 			// The release must land on the button too; elsewhere it only puts the default texture back.
-			if( Physics.Raycast( (Ray)ray3 , out hitRay ,100) &&  ( hitRay.transform ) == ( gameObject ).transform ){
+			if( Physics.Raycast( ray , out hitRay ,100) &&  ( hitRay.transform ) == ( gameObject ).transform ){
 				OnTouchUp();
 			}
 			else
