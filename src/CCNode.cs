@@ -62,8 +62,7 @@ public class CCNode : MonoBehaviour {
 	{
         if (null != m_Parent)
         {
-            CCNode node = m_Parent as CCNode;
-            Rect rr = node.GetRect();
+            Rect rr = m_Parent.GetRect();
             m_Rect = new Rect(rect.x + rr.x, rect.y + rr.y , rect.width, rect.height);
         }
         else
