@@ -152,7 +152,7 @@ public class CCPlaneClick : CCPlaneSprite {
             return;
         }
         // get touch position
-        Vector2 press = (Vector2)Input.mousePosition;
+        Vector2 press = Input.mousePosition;
         // Input.mousePosition has its origin at the bottom-left, while rects use GUI top-left
         // coordinates. With a screen height of 800, a mouse y of 100 becomes 700.
         press.y = Screen.height - press.y;
@@ -160,7 +160,7 @@ public class CCPlaneClick : CCPlaneSprite {
         Rect rect = new Rect();
         if (null != GetParent())
         {
-            CCNode parent = GetParent() as CCNode;
+            CCNode parent = GetParent();
             Rect rr = parent.GetRect();
             rect = new Rect(m_Rect.x + rr.x, m_Rect.y + rr.y, m_Rect.width, m_Rect.height);
         }
