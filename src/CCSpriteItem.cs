@@ -131,13 +131,13 @@ public class CCSpriteItem : CCSprite {
         {
             return;
         }
-		Vector2 press = (Vector2)Input.mousePosition;
+		Vector2 press = Input.mousePosition;
 		press.y = Screen.height - press.y;
         // judge whether to handle the touching event
         Rect rect = new Rect();
         if(null!=GetParent())
         {
-            CCNode parent = GetParent() as CCNode;
+            CCNode parent = GetParent();
             Rect rr = parent.GetRect();
             rect = new Rect(m_Rect.x+rr.x, m_Rect.y+rr.y, m_Rect.width, m_Rect.height);
         }
