@@ -45,7 +45,7 @@ public class CCLayer : CCNode
 			// Children draw inside this group, so their rects are relative to the layer's top-left
 			// corner.
 			UnityEngine.GUI.BeginGroup(base.GetRect());
-			for (i = 0; (i < ((System.Collections.ICollection)childArray).Count); i++)
+			for (i = 0; (i < childArray.Count); i++)
 			{
 				// This layer's own visibility is checked once per child; a hidden layer still
 				// opens and closes an empty group.
