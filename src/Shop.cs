@@ -194,10 +194,9 @@ public class Shop : MonoBehaviour
             return;
         }
 
-        int _tag = tag;
         // Toggles between the item list and the style list; the button then shows the label of the
         // other list, the one a tap would switch to.
-        if (_tag == m_ChangeTag)//切换
+        if (tag == m_ChangeTag)//切换
         {
             if (TableType.E_ITEM_INDEX==m_TableJS.GetTableType())
             {
@@ -210,7 +209,7 @@ public class Shop : MonoBehaviour
                 m_ChangeSprite.SetTextures(m_ChangeStyleTexture[0], m_ChangeStyleTexture[1]);
             }
         }
-        else if (_tag == m_RechargeTag)//充值
+        else if (tag == m_RechargeTag)//充值
         {
             // The recharge button acts as a back button while the recharge list is open; going
             // back reapplies the table's current type.
@@ -227,7 +226,7 @@ public class Shop : MonoBehaviour
                 m_RechargeSprite.SetTextures(m_BackTexture[0], m_BackTexture[1]);
             }
         }
-        else if (_tag == m_CloseTag)//关闭
+        else if (tag == m_CloseTag)//关闭
         {
 			ZombieMainList.isPause = false;
             mine.ClosePopup();
