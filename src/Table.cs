@@ -750,7 +750,6 @@ public class Table : MonoBehaviour
 	
 	public virtual void CheckRect (Vector2 position)
 	{
-		Table tabl = this;
 		GameObject bg = null;
 		if (m_RechargeShow) {
 			gameObjectName = m_RechargeName;
@@ -795,14 +794,14 @@ public class Table : MonoBehaviour
 					m_Audio.clip = Resources.Load ("Music/ogg格式/4系统/系统/选择/按钮") as AudioClip;
 					if (GameGlobal.g_statistics.m_SoundOn == 1) m_Audio.Play ();
 					if (i == m_CurrentCellIndex) {
-						tabl.DownTransform (gameObjectName, m_CurrentCellIndex);
+						DownTransform (gameObjectName, m_CurrentCellIndex);
 						
 					}else {
-						tabl.DownTransform (gameObjectName, m_CurrentCellIndex);
-						tabl.UpTransform (gameObjectName, i);
+						DownTransform (gameObjectName, m_CurrentCellIndex);
+						UpTransform (gameObjectName, i);
 					}
 				}else {
-					tabl.UpTransform (gameObjectName, i);
+					UpTransform (gameObjectName, i);
 					m_Audio = GameObject.FindGameObjectWithTag("GameController").GetComponent (typeof(AudioSource)) as AudioSource;
 					m_Audio.clip = Resources.Load ("Music/ogg格式/4系统/系统/选择/按钮") as AudioClip;
 					if (GameGlobal.g_statistics.m_SoundOn == 1) m_Audio.Play ();
