@@ -1093,10 +1093,9 @@ public class Table : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// This adds the offset to the y of every part of every row. The name says speed, but it is a
-	/// plain pixel shift; positive moves down.
+	/// This adds the offset, in pixels, to the y of every part of every row; positive moves down.
 	/// </summary>
-	public virtual void TransformAllCell (float speed)
+	public virtual void TransformAllCell (float offset)
 	{
 		CCNode cellLabelCCSprite = null;
 		CCSprite cellSprite = null;
@@ -1118,35 +1117,35 @@ public class Table : MonoBehaviour
 		for (int i = 0; i < m_CellArray.length; i++) {
 			cellSprite = (CCSprite) GameObject.Find ("/"+ gameObjectName + (i+1) + "/bg").GetComponent (typeof(CCSprite));
 			rect = cellSprite.GetRect ();
-			cellSprite.SetRect (new Rect(rect.x, rect.y + speed, rect.width, rect.height));
+			cellSprite.SetRect (new Rect(rect.x, rect.y + offset, rect.width, rect.height));
 			//title
 			cellLabelCCSprite = (CCLabel) GameObject.Find ("/"+ gameObjectName + (i+1) + "/title").GetComponent (typeof(CCLabel));
 			rect = cellLabelCCSprite.GetRect();
-			cellLabelCCSprite.SetRect(new Rect (rect.x, rect.y + speed, rect.width, rect.height));
+			cellLabelCCSprite.SetRect(new Rect (rect.x, rect.y + offset, rect.width, rect.height));
 			//icon
 			cellLabelCCSprite = (CCSprite) GameObject.Find ("/"+ gameObjectName + (i+1) + "/icon").GetComponent (typeof(CCSprite));
 			rect = cellLabelCCSprite.GetRect();
-			cellLabelCCSprite.SetRect (new Rect(rect.x, rect.y + speed, rect.width, rect.height));
+			cellLabelCCSprite.SetRect (new Rect(rect.x, rect.y + offset, rect.width, rect.height));
 			//content
 			cellLabelCCSprite = (CCLabel) GameObject.Find ("/"+ gameObjectName + (i+1) + "/content").GetComponent (typeof(CCLabel));
 			rect = cellLabelCCSprite.GetRect();
-			cellLabelCCSprite.SetRect(new Rect (rect.x, rect.y + speed, rect.width, rect.height));
+			cellLabelCCSprite.SetRect(new Rect (rect.x, rect.y + offset, rect.width, rect.height));
 			//price
 			cellLabelCCSprite = (CCLabel) GameObject.Find ("/"+ gameObjectName + (i+1) + "/price").GetComponent (typeof(CCLabel));
 			rect = cellLabelCCSprite.GetRect();
-			cellLabelCCSprite.SetRect(new Rect (rect.x, rect.y + speed, rect.width, rect.height));
+			cellLabelCCSprite.SetRect(new Rect (rect.x, rect.y + offset, rect.width, rect.height));
 			//flag
 			cellLabelCCSprite = (CCSprite) GameObject.Find ("/"+ gameObjectName + (i+1) + "/flag").GetComponent (typeof(CCSprite));
 			rect = cellLabelCCSprite.GetRect();
-			cellLabelCCSprite.SetRect (new Rect(rect.x, rect.y + speed, rect.width, rect.height));
+			cellLabelCCSprite.SetRect (new Rect(rect.x, rect.y + offset, rect.width, rect.height));
 			//button
             cellLabelCCSprite = (CCSpriteItem) GameObject.Find ("/"+ gameObjectName + (i+1) + "/button").GetComponent (typeof(CCSpriteItem));
 			rect = cellLabelCCSprite.GetRect ();
-			cellLabelCCSprite.SetRect (new Rect(rect.x, rect.y + speed, rect.width, rect.height));
+			cellLabelCCSprite.SetRect (new Rect(rect.x, rect.y + offset, rect.width, rect.height));
 			//number
 			cellLabelCCSprite = (CCLabel) GameObject.Find ("/"+ gameObjectName + (i+1) + "/number").GetComponent (typeof(CCLabel));
 			rect = cellLabelCCSprite.GetRect();
-			cellLabelCCSprite.SetRect (new Rect(rect.x, rect.y + speed, rect.width, rect.height));
+			cellLabelCCSprite.SetRect (new Rect(rect.x, rect.y + offset, rect.width, rect.height));
 		}
 	}	
 	
