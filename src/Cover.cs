@@ -298,19 +298,16 @@ private void IniMissionBoard(){
   
   
   // x = 0 is the middle of the screen in world space.
-  float px1 = 0;	//world space coordinate, which is at middle of the screen
   Vector3 px2 = mission_board.transform.position;
-  px2.x = px1;
+  px2.x = 0;
   mission_board.transform.position = px2;
   
-  float px4 = 1.621193f;
   Vector3 px5 = mission_board.transform.localPosition;
-  px5.z = px4;
+  px5.z = 1.621193f;
   mission_board.transform.localPosition = px5;
   
-  int opx1 = 1;
   Vector3 opx2 = mission_board.transform.localPosition;
-  opx2.y = opx1;
+  opx2.y = 1;
   mission_board.transform.localPosition = opx2;
 
   obj = GameObject.Find("/Cover/Mission_board/Mission_board_bg");
@@ -364,19 +361,16 @@ private void IniHelpBoard(){
   btn.setBtnTexture(arms[0], arms[1]);
   btn.setClickFunc(new ClickCallable(HandleDown));
   
-float px1 = startX;
 Vector3 px2 = help_board.transform.position;
-px2.x = px1;
+px2.x = startX;
 help_board.transform.position = px2;
   
-float px4 = -0.04769329f;
 Vector3 px5 = help_board.transform.localPosition;
-px5.z = px4;
+px5.z = -0.04769329f;
 help_board.transform.localPosition = px5;
   
-int opx1 = 1;
 Vector3 opx2 = help_board.transform.localPosition;
-opx2.y = opx1;
+opx2.y = 1;
 help_board.transform.localPosition = opx2;
 }
 
@@ -403,9 +397,8 @@ public virtual void Awake()
   	obj = GameObject.Find("/Cover/Cover_bg");
   	obj.renderer.material.mainTexture = background;
 	// Stretches the background to the full screen width in scene units.
-	float spx1 = Screen.width/scale_div;
 	Vector3 spx2 = obj.transform.localScale;
-	spx2.x = spx1;
+	spx2.x = Screen.width/scale_div;
 	obj.transform.localScale = spx2;
   	btn = (ClickEvent)obj.GetComponent(typeof(ClickEvent));
   	// The background, the title and the start label all start the game when tapped.
@@ -438,18 +431,16 @@ public virtual void Awake()
   	obj.renderer.material.mainTexture = billboard_bg;
 	
 // The ranking and language boards are centred horizontally.
-int vpx1 = 0;
 Vector3 vpx2 = ranking_board.transform.position;
-vpx2.x = vpx1;
+vpx2.x = 0;
 ranking_board.transform.position = vpx2;
 
   langSelect_board = GameObject.Find("/Cover/lang_board");
   obj = GameObject.Find("/Cover/lang_board/lang_board_bg");
   obj.renderer.material.mainTexture = language_bg;
 	
-int vpx4 = 0;
 Vector3 vpx5 = langSelect_board.transform.position;
-vpx5.x = vpx4;
+vpx5.x = 0;
 langSelect_board.transform.position = vpx5;
   
   //箭头对象
@@ -469,9 +460,8 @@ langSelect_board.transform.position = vpx5;
 	
  // Keeps the preference button against the right edge of the screen, using the value 10 passed to
  // MoveToBounderRight.
- float cpx1 = Utils.MoveToBounderRight(obj.transform.localScale.x, 10);  
  Vector3 cpx2 = obj.transform.position;
- cpx2.x = cpx1;
+ cpx2.x = Utils.MoveToBounderRight(obj.transform.localScale.x, 10);
  obj.transform.position = cpx2;
 
   //弹出菜单部分
@@ -504,9 +494,8 @@ langSelect_board.transform.position = vpx5;
   popleft = boundRight - ((m_popMenuBG.transform.localScale.x*scale_div)/2) / scal_log;
 		
 // The menu starts hidden, which matches isPush = true.
-float opx8 = pushleft;
 Vector3 opx9 = popup_board.transform.position;
-opx9.x = opx8;
+opx9.x = pushleft;
 popup_board.transform.position = opx9;
 
   //偏好菜单
@@ -573,9 +562,8 @@ popup_board.transform.position = opx9;
   
   Debug.Log("preference_bg.width = "+preference_bg.width);
   
- float epx1 = Utils.MoveToBounderRight(obj.transform.localScale.x, 10);
  Vector3 epx2 = setting_board.transform.position;
- epx2.x = epx1;
+ epx2.x = Utils.MoveToBounderRight(obj.transform.localScale.x, 10);
  setting_board.transform.position = epx2;
   
   //语言菜单
@@ -934,9 +922,8 @@ switch(item){
 // Places the page at the help background's local position, raised by one on y.
 o0.transform.localRotation = Quaternion.identity;
 o0.transform.localPosition=helpBG.transform.localPosition; 
- float spx1 = o0.transform.localPosition.y+1;
  Vector3 spx2 = o0.transform.localPosition;
- spx2.y = spx1;
+ spx2.y = o0.transform.localPosition.y+1;
  o0.transform.localPosition = spx2;
 }
 
@@ -976,14 +963,12 @@ public virtual void Update()
 		    setting_board.SetActiveRecursively(false);
 			// The menu moves speed = 10 world units per second. When it passes its end position it
 			// is set back exactly onto it, the arrows change image, and the movement stops.
-			float spx1 = popup_board.transform.position.x + speed*Time.deltaTime;
 			Vector3 spx2 = popup_board.transform.position;
-			spx2.x = spx1;
+			spx2.x = popup_board.transform.position.x + speed*Time.deltaTime;
 			popup_board.transform.position = spx2;
       		if(popup_board.transform.position.x > pushleft){
-				float opx1 = pushleft;
 				Vector3 opx2 = popup_board.transform.position;
-				opx2.x = opx1;
+				opx2.x = pushleft;
 				popup_board.transform.position = opx2;
         		arrows_plane[0].SetImage(arrow[0]);
 				arrows_plane[1].SetImage(arrow[0]);
@@ -991,15 +976,13 @@ public virtual void Update()
       		}
     	}
     	else{
-			float epx1 = popup_board.transform.position.x - speed*Time.deltaTime;
 			Vector3 epx2 = popup_board.transform.position;
-			epx2.x = epx1;
+			epx2.x = popup_board.transform.position.x - speed*Time.deltaTime;
 			popup_board.transform.position = epx2;
 
       		if(popup_board.transform.position.x < popleft){
-				float spx1 = popleft;
 				Vector3 spx2 = popup_board.transform.position;
-				spx2.x = spx1;
+				spx2.x = popleft;
 				popup_board.transform.position = spx2;
         		arrows_plane[0].SetImage(arrow[1]);
 				arrows_plane[1].SetImage(arrow[1]);
