@@ -57,7 +57,7 @@ private string root2_cn = GameGlobal.g_RootPath+"/interface/cover/set/cn/";	//�
 private AnimPlane[] commands=new AnimPlane[18];   			//封面的按钮
 private AnimPlane[] arrows_plane=new AnimPlane[2];   		//箭头的按钮
 
-private float is_; //计算图形大小的系数
+private float sizeFactor; //计算图形大小的系数
 
 
 private GameObject popup_board;       						//弹出菜单界面
@@ -387,8 +387,8 @@ public virtual void Awake()
   	LoadRes();
 	LoadResLang();
 	
-	// is_ is 0.5 on the 320x480 screen profile and 1 on every other profile.
-	is_ = (Utils.GetScreenResProfile()!=GameConstants.KScreenRes320480)?1:0.5f;
+	// sizeFactor is 0.5 on the 320x480 screen profile and 1 on every other profile.
+	sizeFactor = (Utils.GetScreenResProfile()!=GameConstants.KScreenRes320480)?1:0.5f;
 	scal_log = Utils.GetWPDiv();
 	scale_div = Utils.GetScaleDiv();
 	
