@@ -68,7 +68,6 @@ public class SceneLoading : MonoBehaviour {
 		} else {
 			if (elapse >= 0.05f) {
 				renderer.material.mainTexture = m_LoadingTextures[m_Index];
-				Texture2D tex = (Texture2D)renderer.material.mainTexture;
 				m_Index ++;
 				
 				if (m_Index >= m_LoadingTextures.Length) {
