@@ -149,10 +149,9 @@ public class AppController : MonoBehaviour {
     //判断是否弹出评论界面
     public  virtual void checkPopIntroView()
     {
-        bool isOpen = true;
         // Shown at most once per run, only while the player still allows it and after more than 30
         // minutes of play.
-        if (!IntroViewPopup && MineManager.g_mineScene.pushIntroView == isOpen && MineManager.g_mineScene.playTime > 30)
+        if (!IntroViewPopup && MineManager.g_mineScene.pushIntroView && MineManager.g_mineScene.playTime > 30)
         {
             if(Application.platform == RuntimePlatform.IPhonePlayer)
                 IntroRate.IntroRateView();
