@@ -7,7 +7,6 @@ using UnityEngine;
 [Serializable]
 public class ClickEffect : MonoBehaviour
 {
-    // Fields
     private Rect m_Rect;
     private Texture m_ClickTexture;
     private Texture m_DefaultTexture;
@@ -15,7 +14,6 @@ public class ClickEffect : MonoBehaviour
     private GameObject m_Receiver;
     private object m_Object;
 
-    // Methods
     public ClickEffect()
     {
     }
