@@ -445,7 +445,7 @@ public class StoneBurst : MonoBehaviour
                         // of m_AddValue in degrees. m_AddValue goes up by one per frame, not per
                         // second, so the sway speed depends on frame rate. At m_AddValue 90 a
                         // flake with DisX 10 sits at x = 10.
-                        float num5 = this.m_DisX[i] * Mathf.Sin(this.m_AddValue * 3.1415927f / 180);
+                        float num5 = this.m_DisX[i] * Mathf.Sin(this.m_AddValue * Mathf.PI / 180);
                         position = this.m_Plane.transform.position;
                         position.x = num5;
                         this.m_Plane.transform.position = position;
