@@ -90,26 +90,25 @@ public class StoneBurst : MonoBehaviour
         string text2 = string.Empty;
         int i = 0;
         this.m_StoneType = type;
-        StoneType stoneType = type;
-        if (stoneType == StoneType.E_STONE_ONE)
+        if (type == StoneType.E_STONE_ONE)
         {
             text2 = StoneBurst.HERO_NAME;
         }
         else
         {
-            if (stoneType == StoneType.E_STONE_TWO)
+            if (type == StoneType.E_STONE_TWO)
             {
                 text2 = StoneBurst.ICE_NAME;
             }
             else
             {
-                if (stoneType == StoneType.E_STONE_THREE)
+                if (type == StoneType.E_STONE_THREE)
                 {
                     text2 = StoneBurst.SULF_NAME;
                 }
                 else
                 {
-                    if (stoneType == StoneType.E_STONE_FOUR)
+                    if (type == StoneType.E_STONE_FOUR)
                     {
                         text2 = StoneBurst.SULF_NAME;
                     }
@@ -131,20 +130,19 @@ public class StoneBurst : MonoBehaviour
         instanced.renderer.material.shader = Shader.Find("Unlit/Transparent");
         for (i = 0; i < this.m_StoneTexture.Length; i++)
         {
-            StoneType stoneType2 = type;
-            if (stoneType2 == StoneType.E_STONE_ONE)
+            if (type == StoneType.E_STONE_ONE)
             {
                 text = RuntimeServices.op_Addition("herostones_use_a_000", i + 1);
             }
             else
             {
-                if (stoneType2 == StoneType.E_STONE_TWO)
+                if (type == StoneType.E_STONE_TWO)
                 {
                     text = RuntimeServices.op_Addition("icegems_use_a_000", i + 1);
                 }
                 else
                 {
-                    if (stoneType2 == StoneType.E_STONE_THREE)
+                    if (type == StoneType.E_STONE_THREE)
                     {
                         // The last sulfur frame loads index i instead of i + 1, so the final two
                         // frames use the same image name.
@@ -159,7 +157,7 @@ public class StoneBurst : MonoBehaviour
                     }
                     else
                     {
-                        if (stoneType2 == StoneType.E_STONE_FOUR)
+                        if (type == StoneType.E_STONE_FOUR)
                         {
                             text = RuntimeServices.op_Addition("sulfurgem_use_000", i + 1);
                         }
