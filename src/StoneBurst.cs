@@ -86,36 +86,36 @@ public class StoneBurst : MonoBehaviour
     /// </summary>
     public virtual IEnumerator LoadDifferenceStone(StoneType type)
     {
-        string text = string.Empty;
-        string text2 = string.Empty;
+        string frameName = string.Empty;
+        string bundleName = string.Empty;
         int i = 0;
         this.m_StoneType = type;
         if (type == StoneType.E_STONE_ONE)
         {
-            text2 = StoneBurst.HERO_NAME;
+            bundleName = StoneBurst.HERO_NAME;
         }
         else
         {
             if (type == StoneType.E_STONE_TWO)
             {
-                text2 = StoneBurst.ICE_NAME;
+                bundleName = StoneBurst.ICE_NAME;
             }
             else
             {
                 if (type == StoneType.E_STONE_THREE)
                 {
-                    text2 = StoneBurst.SULF_NAME;
+                    bundleName = StoneBurst.SULF_NAME;
                 }
                 else
                 {
                     if (type == StoneType.E_STONE_FOUR)
                     {
-                        text2 = StoneBurst.SULF_NAME;
+                        bundleName = StoneBurst.SULF_NAME;
                     }
                 }
             }
         }
-        this.download = new WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("jar:file://", Application.dataPath), "!/assets/"), text2));
+        this.download = new WWW(RuntimeServices.op_Addition(RuntimeServices.op_Addition(RuntimeServices.op_Addition("jar:file://", Application.dataPath), "!/assets/"), bundleName));
         yield return this.download;
         this.assetBundle = this.download.assetBundle;
 
@@ -132,13 +132,13 @@ public class StoneBurst : MonoBehaviour
         {
             if (type == StoneType.E_STONE_ONE)
             {
-                text = RuntimeServices.op_Addition("herostones_use_a_000", i + 1);
+                frameName = RuntimeServices.op_Addition("herostones_use_a_000", i + 1);
             }
             else
             {
                 if (type == StoneType.E_STONE_TWO)
                 {
-                    text = RuntimeServices.op_Addition("icegems_use_a_000", i + 1);
+                    frameName = RuntimeServices.op_Addition("icegems_use_a_000", i + 1);
                 }
                 else
                 {
@@ -148,18 +148,18 @@ public class StoneBurst : MonoBehaviour
                         // frames use the same image name.
                         if (i == this.m_StoneTexture.Length - 1)
                         {
-                            text = RuntimeServices.op_Addition("sulfurgem_use_000", i);
+                            frameName = RuntimeServices.op_Addition("sulfurgem_use_000", i);
                         }
                         else
                         {
-                            text = RuntimeServices.op_Addition("sulfurgem_use_000", i + 1);
+                            frameName = RuntimeServices.op_Addition("sulfurgem_use_000", i + 1);
                         }
                     }
                     else
                     {
                         if (type == StoneType.E_STONE_FOUR)
                         {
-                            text = RuntimeServices.op_Addition("sulfurgem_use_000", i + 1);
+                            frameName = RuntimeServices.op_Addition("sulfurgem_use_000", i + 1);
                         }
                     }
                 }
@@ -168,7 +168,7 @@ public class StoneBurst : MonoBehaviour
             // but the burst still plays, showing blank frames.
             if (null != this.assetBundle)
             {
-                this.m_StoneTexture[i] = this.assetBundle.Load(text) as Texture;
+                this.m_StoneTexture[i] = this.assetBundle.Load(frameName) as Texture;
             }
             else
             {
