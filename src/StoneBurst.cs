@@ -192,7 +192,6 @@ public class StoneBurst : MonoBehaviour
 
     public virtual IEnumerator LoadStoneProtective()
     {
-        string text = string.Empty;
         int i = 0;
         this.download = new WWW(Utils.GetAssetBundlePath(StoneBurst.HERO_NAME));
         yield return this.download;
