@@ -246,16 +246,16 @@ public class StoneBurst : MonoBehaviour
         instanced.renderer.material.mainTexture = this.m_IceEffectTexture[1];
 
 
-        GameObject m_Plane1 = null;
-        m_Plane1 = GameObject.CreatePrimitive(PrimitiveType.Plane);
-        m_Plane1.transform.parent = gameObject.transform;
-        m_Plane1.transform.localEulerAngles = Vector3.zero;
-        m_Plane1.transform.Rotate(new Vector3(0, 180, 0));
+        GameObject plane = null;
+        plane = GameObject.CreatePrimitive(PrimitiveType.Plane);
+        plane.transform.parent = gameObject.transform;
+        plane.transform.localEulerAngles = Vector3.zero;
+        plane.transform.Rotate(new Vector3(0, 180, 0));
 
-        m_Plane1.transform.position = new Vector3(0, 0, 2);
-        m_Plane1.transform.localScale = new Vector3(1, 1, 1);
-        m_Plane1.renderer.material.mainTexture = this.m_IceEffectTexture[1];
-        m_Plane1.renderer.material.shader = Shader.Find("Unlit/Transparent");
+        plane.transform.position = new Vector3(0, 0, 2);
+        plane.transform.localScale = new Vector3(1, 1, 1);
+        plane.renderer.material.mainTexture = this.m_IceEffectTexture[1];
+        plane.renderer.material.shader = Shader.Find("Unlit/Transparent");
 
         this.m_IceEffect = true;
         InitPlane();
