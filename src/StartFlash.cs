@@ -29,10 +29,10 @@ public class StartFlash : MonoBehaviour
         this.m_Start = 1f;
         this.m_frameCnt = 20;
         this.m_totalTime = 11;
-        this.m_stepAlpha = 1f / (float)this.m_frameCnt;
+        this.m_stepAlpha = 1f / this.m_frameCnt;
         // 11 / 20 is integer division and yields 0, so the interval is 0 and alpha steps once
         // every frame.
-        this.m_intervalTime = (float)(this.m_totalTime / this.m_frameCnt);
+        this.m_intervalTime = this.m_totalTime / this.m_frameCnt;
     }
 
     public virtual void Update()
@@ -59,7 +59,7 @@ public class StartFlash : MonoBehaviour
                 }
             }
             // At step 5 while fading out, alpha is 1 - 5 * 0.05 = 0.75.
-            float num = this.m_Start + (float)this.m_Increase * (float)this.m_curframe * this.m_stepAlpha;
+            float num = this.m_Start + this.m_Increase * this.m_curframe * this.m_stepAlpha;
             Color color = base.gameObject.renderer.material.color;
             color.a = num;
             base.gameObject.renderer.material.color = color;
