@@ -171,8 +171,8 @@ public class SacredstoneEffect : MonoBehaviour
                     Destroy(mExplod);
                     step = 2;
                     PlayMusicEffect();
-                    GameObject monoDriver = Resources.Load("Prefabs/Sacredstone_Pref", typeof(GameObject)) as GameObject;
-                    mRightLight = Instantiate(monoDriver, new Vector3(26.94919f, 17.14328f, -2f), Quaternion.identity) as GameObject;
+                    GameObject lightPrefab = Resources.Load("Prefabs/Sacredstone_Pref", typeof(GameObject)) as GameObject;
+                    mRightLight = Instantiate(lightPrefab, new Vector3(26.94919f, 17.14328f, -2f), Quaternion.identity) as GameObject;
                     mRightLight.renderer.material.mainTexture = Sacredstone_b;
 
                     // 0.5235988 radians is 30 degrees, so each beam moves about 0.577 units
@@ -180,7 +180,7 @@ public class SacredstoneEffect : MonoBehaviour
                     mTan = Mathf.Tan(0.5235988f);
                     mRightLight.transform.parent = gameObject.transform;
                     mRightLight.transform.Rotate(new Vector3(60, 90, 270));
-                    mLeftLight = Instantiate(monoDriver, new Vector3(-26.94919f, 17.14328f, -2f), Quaternion.identity) as GameObject;
+                    mLeftLight = Instantiate(lightPrefab, new Vector3(-26.94919f, 17.14328f, -2f), Quaternion.identity) as GameObject;
                     mLeftLight.renderer.material.mainTexture = Sacredstone_b;
                     mLeftLight.transform.parent = gameObject.transform;
                     mLeftLight.transform.Rotate(new Vector3(300, 90, 270));
