@@ -103,7 +103,7 @@ public class SacredstoneEffect : MonoBehaviour
         if (GameGlobal.g_statistics.m_SoundOn != 0)
         {
             gameObject.AddComponent(typeof(AudioSource));
-            music = ((AudioSource)(gameObject.GetComponent(typeof(AudioSource))) as AudioSource);
+            music = gameObject.GetComponent(typeof(AudioSource)) as AudioSource;
             music.clip = (Resources.Load(RuntimeServices.op_Addition(MUSIC_DIR, "2正常游戏/11神圣石/激光 (3)")) as AudioClip);
             music.loop = false;
         }
@@ -275,7 +275,7 @@ public class SacredstoneEffect : MonoBehaviour
                     zl = (ZombieAnimation)n.m_GameObject.GetComponent(typeof(ZombieAnimation));
                     zl.setZombieStatus(5);
                     ZombieMainList.RemoveZombieFromG(n);
-                    GameGlobal.g_statistics.m_Income = (int)(GameGlobal.g_statistics.m_Income + GameConstants.ZombieCoins[n.m_ZombieType]);
+                    GameGlobal.g_statistics.m_Income = GameGlobal.g_statistics.m_Income + GameConstants.ZombieCoins[n.m_ZombieType];
                     GameGlobal.g_statistics.m_Score += GameConstants.HitScore[n.m_ZombieType];
                     GameGlobal.g_statistics.m_PowerValue += 1;
                     i--;
