@@ -23,9 +23,9 @@ public class UpdateExplode : MonoBehaviour
     public static void CreateUpdateEffect(GameObject parent)
     {
         parent.AddComponent(typeof(UpdateExplode));
-        UpdateExplode go = ((UpdateExplode)(parent.GetComponent(typeof(UpdateExplode))));
-        go.mFortHandle = ((FortHandle)(parent.GetComponent(typeof(FortHandle))));
-        go.isStart = true;
+        UpdateExplode updateExplode = ((UpdateExplode)(parent.GetComponent(typeof(UpdateExplode))));
+        updateExplode.mFortHandle = ((FortHandle)(parent.GetComponent(typeof(FortHandle))));
+        updateExplode.isStart = true;
     }
 
     public virtual void UpdateHitTest(Vector2 hitPoint)
