@@ -48,7 +48,7 @@ public class UpdateExplode : MonoBehaviour
                     zl = ((ZombieAnimation)(zm.m_GameObject.GetComponent(typeof(ZombieAnimation))));
                     zl.setZombieStatus(5);
                     ZombieMainList.RemoveZombieFromG(zm);
-                    GameGlobal.g_statistics.m_Income = (int)(GameGlobal.g_statistics.m_Income + GameConstants.ZombieCoins[zm.m_ZombieType]);
+                    GameGlobal.g_statistics.m_Income = GameGlobal.g_statistics.m_Income + GameConstants.ZombieCoins[zm.m_ZombieType];
                     j--;
                 }
                 else
