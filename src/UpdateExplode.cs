@@ -75,9 +75,8 @@ public class UpdateExplode : MonoBehaviour
         deltaTime += Time.deltaTime;
         if (!(deltaTime < intervalTime))
         {
-            GameObject o = null;
             // With int bounds, x ranges from -11 to 10 and y from -5 to 8.
-            o = mFortHandle.ExplosionWithPos(new Vector3(UnityEngine.Random.Range(-11, 11), UnityEngine.Random.Range(-5, 9), -7f), gameObject.transform);
+            GameObject o = mFortHandle.ExplosionWithPos(new Vector3(UnityEngine.Random.Range(-11, 11), UnityEngine.Random.Range(-5, 9), -7f), gameObject.transform);
             UpdateHitTest(PlaneUtils.getPlane2DPosition(o, null));
             count++;
             deltaTime = 0;
