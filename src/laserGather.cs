@@ -29,8 +29,8 @@ public class laserGather : MonoBehaviour {
         gameObject.renderer.material.mainTexture = m_explosionAnimation[0];
     }
 
-    public virtual void SetData(FortHandle go) {
-        m_fortHandle = go;
+    public virtual void SetData(FortHandle fortHandle) {
+        m_fortHandle = fortHandle;
     }
 
     public virtual void Update() {
