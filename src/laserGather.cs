@@ -60,9 +60,9 @@ public class laserGather : MonoBehaviour {
             m_fortHandle.m_laser = go;
             // The use count for the current fort is incremented before the bullet is added; the
             // stored value is cast to int, so a fractional count would be truncated.
-            int val = (int)GameGlobal.g_statistics.m_FortCount[(int)GameGlobal.g_statistics.m_CurFort];
+            int val = (int)GameGlobal.g_statistics.m_FortCount[GameGlobal.g_statistics.m_CurFort];
             val++;
-            GameGlobal.g_statistics.m_FortCount[(int)GameGlobal.g_statistics.m_CurFort] = val;
+            GameGlobal.g_statistics.m_FortCount[GameGlobal.g_statistics.m_CurFort] = val;
             ZombieMainList.Bullet bullet = ZombieMainList.addBullet(go, FortHandle.shotAngle,
                 GameGlobal.g_statistics.m_CurFort);
             bullet.m_status = ZombieMainList.BS_EXPLOD;
