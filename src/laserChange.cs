@@ -121,8 +121,8 @@ public class laserChange : MonoBehaviour
     	// The ratio is dx/dy, so atan gives the angle measured from the y axis, not the x axis.
     	// When dy is zero the ratio is infinite and atan gives plus or minus pi/2; when both dx
     	// and dy are zero it is NaN.
-    	float rad = (centerPos.x - pos.x) / (centerPos.y - pos.y);
-    	float tempCornerLeft = Mathf.Atan(rad);
+    	float ratio = (centerPos.x - pos.x) / (centerPos.y - pos.y);
+    	float tempCornerLeft = Mathf.Atan(ratio);
     	
     	float distance = (centerPos.y - pos.y)*(centerPos.y - pos.y) + (centerPos.x - pos.x)*(centerPos.x - pos.x);
     	distance = Mathf.Pow(distance, 0.5f);
@@ -141,8 +141,8 @@ public class laserChange : MonoBehaviour
     {
     	Pos ret = new Pos();
     	Vector2 centerPos = new Vector2(-ZombieMainList.s_srcPos.x, -ZombieMainList.s_srcPos.y);
-    	float rad = (centerPos.x - pos.x) / (centerPos.y - pos.y);
-    	float tempCornerLeft = Mathf.Atan(rad);
+    	float ratio = (centerPos.x - pos.x) / (centerPos.y - pos.y);
+    	float tempCornerLeft = Mathf.Atan(ratio);
     	
     	float distance = (centerPos.y - pos.y)*(centerPos.y - pos.y) + (centerPos.x - pos.x)*(centerPos.x - pos.x);
     	distance = Mathf.Pow(distance, 0.5f);
