@@ -122,13 +122,13 @@ public class laserChange : MonoBehaviour
     	// When dy is zero the ratio is infinite and atan gives plus or minus pi/2; when both dx
     	// and dy are zero it is NaN.
     	float ratio = (centerPos.x - pos.x) / (centerPos.y - pos.y);
-    	float tempCornerLeft = Mathf.Atan(ratio);
+    	float pointAngle = Mathf.Atan(ratio);
     	
     	float distance = (centerPos.y - pos.y)*(centerPos.y - pos.y) + (centerPos.x - pos.x)*(centerPos.x - pos.x);
     	distance = Mathf.Pow(distance, 0.5f);
     	// The returned angle is both the placement angle and the direction that Update later moves
     	// the part along, through sin and cos.
-    	ret.angle = m_angle + tempCornerLeft;
+    	ret.angle = m_angle + pointAngle;
     	ret.pos = new Vector2(centerPos.x + distance*Mathf.Sin(ret.angle), centerPos.y + distance*Mathf.Cos(ret.angle));
     	return ret;
     }
@@ -142,11 +142,11 @@ public class laserChange : MonoBehaviour
     	Pos ret = new Pos();
     	Vector2 centerPos = new Vector2(-ZombieMainList.s_srcPos.x, -ZombieMainList.s_srcPos.y);
     	float ratio = (centerPos.x - pos.x) / (centerPos.y - pos.y);
-    	float tempCornerLeft = Mathf.Atan(ratio);
+    	float pointAngle = Mathf.Atan(ratio);
     	
     	float distance = (centerPos.y - pos.y)*(centerPos.y - pos.y) + (centerPos.x - pos.x)*(centerPos.x - pos.x);
     	distance = Mathf.Pow(distance, 0.5f);
-    	ret.angle = m_angle + tempCornerLeft;
+    	ret.angle = m_angle + pointAngle;
     	ret.pos = new Vector2(centerPos.x - distance*Mathf.Sin(ret.angle), centerPos.y - distance*Mathf.Cos(ret.angle));
     	return ret;
     }
