@@ -2,7 +2,6 @@ using System;
 using System.Collections;
 using Boo.Lang.Runtime;
 using UnityEngine;
-using ad=Main;
 using UnityScript.Lang;
 [Serializable]
 public class CheckTask : MonoBehaviour{
@@ -37,7 +36,7 @@ public class CheckTask : MonoBehaviour{
 	private bool m_Task1IsDone;
 	private bool m_Task2IsDone;
 	private bool m_Task3IsDone;
-	private ad main;
+	private Main main;
 	public bool m_Playing;
 	public AudioSource m_Audio;
 	/// <summary>
@@ -80,7 +79,7 @@ public class CheckTask : MonoBehaviour{
 		}
 		// This lookup must finish before Update or SetNewTask runs, because both of them call main
 		// without a null check.
-		main = ((ad)gameObject.GetComponent("Main"));
+		main = ((Main)gameObject.GetComponent("Main"));
 		if (m_Audio != null)
 		{
 			m_Audio.clip = Resources.Load("Music/ogg格式/4系统/系统/完成任务/礼花炮") as AudioClip;
