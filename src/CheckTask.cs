@@ -142,7 +142,7 @@ public class CheckTask : MonoBehaviour{
 		int count = 0;
 		int killCount = 0;
 		int i = 0;
-		switch (((int)(index)))
+		switch (index)
 		{
 			case 0:
 			{
