@@ -639,15 +639,15 @@ public class CheckTask : MonoBehaviour{
 				UnityScript.Lang.Array toolCount = GameGlobal.g_statistics.m_ToolCount;
 				UnityScript.Lang.Array buy = GameGlobal.g_statistics.m_BuyTool1Count;
 				UnityScript.Lang.Array use = GameGlobal.g_statistics.m_UseTool1Count;
-				int m_AllToolCount = 0;
+				int allToolCount = 0;
 				int countBuy = 0;
 				int countUse = 0;
 				for (i = 0; i < 4; i++)
 				{
-					m_AllToolCount = RuntimeServices.UnboxInt32(toolCount[i+1]);
+					allToolCount = RuntimeServices.UnboxInt32(toolCount[i+1]);
 					countBuy = RuntimeServices.UnboxInt32(buy[i+1]);
 					countUse = RuntimeServices.UnboxInt32(use[i+1]);
-					count = count+m_AllToolCount+countBuy-countUse;
+					count = count+allToolCount+countBuy-countUse;
 				}
 				ratio = (float)count/(33*4*3);
 				break;
