@@ -152,10 +152,9 @@ public class CheckAchievement	:	MonoBehaviour
 	
 	public virtual void Update()
 	{
-		CheckAchievement self = this;
 		if (m_IsShow)
 		{
-			self.CheckDone();
+			CheckDone();
 		}
 		else
 		{
