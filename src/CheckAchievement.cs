@@ -49,16 +49,16 @@ public class CheckAchievement	:	MonoBehaviour
 		}
 	}
 	
-	private void SaveDataByIndex(int flag)
+	private void SaveDataByIndex(int index)
 	{
 		// A second milestone of the same check waits for the next check, after this one is shown.
 		if (!m_IsShow) return;
-		m_Index = flag;
+		m_Index = index;
 		// Pauses checking, so only one achievement waits to be announced at a time. Update
 		// re-enables checking after the announcement.
 		m_IsShow = false;
-		m_EveryIsDone[flag] = 1;
-		PlayerPrefs.SetInt(m_SaveName + flag, 1);
+		m_EveryIsDone[index] = 1;
+		PlayerPrefs.SetInt(m_SaveName + index, 1);
 	}
 	
 	private void CheckDone()
