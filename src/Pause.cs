@@ -77,7 +77,7 @@ public class Pause : MonoBehaviour {
 		m_SoundTexture[3] = Resources.Load(GameGlobal.g_GraveyardPath + "/icon_sound_0002") as Texture2D;
 
 		// Chinese loads the cn flag texture; every other language loads the English one.
-		if (GameGlobal.g_statistics.m_Language == 0)
+		if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
 			m_NewTaskTexture = Resources.Load(GameGlobal.g_GraveyardPath + "/cn/new") as Texture2D;
 		else
 			m_NewTaskTexture = Resources.Load(GameGlobal.g_GraveyardPath + "/new") as Texture2D;
