@@ -204,14 +204,13 @@ public class Pause : MonoBehaviour {
 		if (GameGlobal.g_statistics.m_SoundOn == 1)
 			m_Audio.Play();
 		
-		int curtag = tag;
 		// Continue clears the pause flags, restores the main buttons and destroys this panel.
-		if (curtag == m_ContinueTag) {
+		if (tag == m_ContinueTag) {
 			ZombieMainList.isPause = false;
 			DataGlobal.g_ShowOther = false;
 			tempMain.ChangeAllButtonState(false);
 			Destroy(gameObject);
-		} else if (curtag == m_SoundTag) {
+		} else if (tag == m_SoundTag) {
 			if (GameGlobal.g_statistics.m_SoundOn == 1) {
 				GameGlobal.g_statistics.m_SoundOn = 0;
 				m_Sound.SetTextures(m_SoundTexture[2], m_SoundTexture[3]);
@@ -221,7 +220,7 @@ public class Pause : MonoBehaviour {
 			}
 			// Persisted immediately so the choice survives a restart; music uses a separate key.
 			PlayerPrefs.SetInt("Key_90", GameGlobal.g_statistics.m_SoundOn);
-		} else if (curtag == m_MusicTag) {
+		} else if (tag == m_MusicTag) {
 			AudioSource bgaudio = tempMain.m_BGAudio;
 			if (GameGlobal.g_statistics.m_MusicOn == 1) {
 				GameGlobal.g_statistics.m_MusicOn = 0;
@@ -237,7 +236,7 @@ public class Pause : MonoBehaviour {
 				bgaudio.Play();
 			}
 			PlayerPrefs.SetInt("Key_91", GameGlobal.g_statistics.m_MusicOn);
-		} else if (curtag == m_RetureTag) {
+		} else if (tag == m_RetureTag) {
 			// Return marks time as up and sets all twelve speeds to 10 before Main is told to go
 			// to the cover.
 			GameGlobal.g_isTimeUp = true;
