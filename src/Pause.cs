@@ -91,8 +91,8 @@ public class Pause : MonoBehaviour {
 		
 		// Requires an object tagged "GameController" carrying a CheckTask component, or the casts
 		// below fail.
-		GameObject tempController1 = GameObject.FindWithTag("GameController");
-		CheckTask tempChecktask = (CheckTask)tempController1.GetComponent("CheckTask");
+		GameObject gameController = GameObject.FindWithTag("GameController");
+		CheckTask tempChecktask = (CheckTask)gameController.GetComponent("CheckTask");
 		
 		o = GameObject.Find("/pause/bg");
 		a = (CCSprite)o.GetComponent(typeof(CCSprite));
