@@ -153,7 +153,7 @@ public class ShareTask : MonoBehaviour
     /// </summary>
     public virtual void onClick(GameObject go)
     {
-        if (((UnityEngine.Object)go).name == "close")
+        if (go.name == "close")
         {
             if (Application.platform == RuntimePlatform.IPhonePlayer)
             {
@@ -174,7 +174,7 @@ public class ShareTask : MonoBehaviour
             // never given a bundle.
             this.assetBundle.Unload(true);
         }
-        else if (((UnityEngine.Object)go).name == "facebook")
+        else if (go.name == "facebook")
         {
             GameGlobal.g_statistics.m_ShardImageCount = GameGlobal.g_statistics.m_ShardImageCount + 1;
             Statistical.UmengBuyProperty("share_click", "用户点击facebook分享次数");
@@ -187,7 +187,7 @@ public class ShareTask : MonoBehaviour
                 AndroidPlugin.ShareTS();
             }
         }
-        else if (((UnityEngine.Object)go).name == "twiter")
+        else if (go.name == "twiter")
         {
             GameGlobal.g_statistics.m_ShardImageCount = GameGlobal.g_statistics.m_ShardImageCount + 1;
             Statistical.UmengBuyProperty("share_click", "用户点击twiter分享次数");
@@ -200,7 +200,7 @@ public class ShareTask : MonoBehaviour
                 AndroidPlugin.ShareTS();
             }
         }
-        else if (((UnityEngine.Object)go).name == "sina")
+        else if (go.name == "sina")
         {
             if (Application.platform == RuntimePlatform.IPhonePlayer)
             {
@@ -213,7 +213,7 @@ public class ShareTask : MonoBehaviour
             GameGlobal.g_statistics.m_ShardImageCount = GameGlobal.g_statistics.m_ShardImageCount + 1;
             Statistical.UmengBuyProperty("share_click", "用户点击sina分享次数");
         }
-        else if (((UnityEngine.Object)go).name == "qq")
+        else if (go.name == "qq")
         {
             if (Application.platform == RuntimePlatform.IPhonePlayer)
             {
