@@ -141,8 +141,7 @@ public class ShareTask : MonoBehaviour
         this.share_to = Resources.Load(RuntimeServices.op_Addition(obj, "share")) as Texture2D;
         this.title = Resources.Load(RuntimeServices.op_Addition(obj, "comgratulations")) as Texture2D;
         GameObject gameObject = GameObject.FindWithTag("GameController");
-        Main component = (Main)gameObject.GetComponent("Main");
-        this.mainJS = component;
+        this.mainJS = (Main)gameObject.GetComponent("Main");
         // Must be matched by ChangeAllButtonState(false) when the popup closes.
         this.mainJS.ChangeAllButtonState(true);
     }
@@ -244,8 +243,7 @@ public class ShareTask : MonoBehaviour
         float y = base.gameObject.transform.position.y + this.delta_z;
         Transform transform = base.gameObject.transform;
         Vector3 position = base.gameObject.transform.position;
-        float single = y;
-        position.y = single;
+        position.y = y;
         transform.position = position;
     }
 
@@ -254,8 +252,7 @@ public class ShareTask : MonoBehaviour
         float y = base.gameObject.transform.position.y - this.delta_z;
         Transform transform = base.gameObject.transform;
         Vector3 position = base.gameObject.transform.position;
-        float single = y;
-        position.y = single;
+        position.y = y;
         transform.position = position;
     }
 
@@ -306,8 +303,7 @@ public class ShareTask : MonoBehaviour
         float single = base.gameObject.transform.position.z - 5f;
         Transform transforms = base.gameObject.transform;
         Vector3 vector3 = base.gameObject.transform.position;
-        float single1 = single;
-        vector3.z = single1;
+        vector3.z = single;
         transforms.position = vector3;
     }
 
