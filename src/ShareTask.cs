@@ -79,7 +79,7 @@ public class ShareTask : MonoBehaviour
         int language_type = GameGlobal.g_statistics.m_Language;
         // Language 0 gets the Chinese text and the cn folder. Every other value, including unknown
         // ones, gets the English text.
-        if (language_type == 0)
+        if (language_type == (int)Language.E_LanguageCN)
         {
             obj = this.resPathCn;
             this.m_strTitleHead = "恭喜你完成了 ";
@@ -87,9 +87,9 @@ public class ShareTask : MonoBehaviour
             this.m_strContentHead = "我在《驱魔达人》中完成了 ";
             this.m_strContentTail = " 任务，谁来挑战我?";
         }
-        else if (language_type != 1)
+        else if (language_type != (int)Language.E_LanguageEN)
         {
-            if (language_type == 2)
+            if (language_type == (int)Language.E_LanguageJP)
             {
                 obj = this.resPath;
                 this.m_strTitleHead = "Congratulations! You have finished the ";
@@ -97,7 +97,7 @@ public class ShareTask : MonoBehaviour
                 this.m_strContentHead = "I finished the ";
                 this.m_strContentTail = " mission in Zombie Time+. Come to challenge me!";
             }
-            else if (language_type == 3)
+            else if (language_type == (int)Language.E_LanguageKO)
             {
                 obj = this.resPath;
                 this.m_strTitleHead = "Congratulations! You have finished the ";
