@@ -47,16 +47,16 @@ public class shareUI : MonoBehaviour {
 
         string path = null;
         switch (GameGlobal.g_statistics.m_Language) {
-            case 0:
+            case (int)Language.E_LanguageCN:
                 path = resPathCn;
                 break;
-            case 1:
+            case (int)Language.E_LanguageEN:
                 path = resPath;
                 break;
-            case 2:
+            case (int)Language.E_LanguageJP:
                 path = resPath;
                 break;
-            case 3:
+            case (int)Language.E_LanguageKO:
                 path = resPath;
                 break;
             default:
