@@ -227,8 +227,7 @@ public void saveData() {
 				{
 					var valData = field[j] as string;
 					var d = arrZombie[j] as Zombie;
-					var t = i;
-					switch(t)
+					switch(i)
 					{
 						case  0 :  d.m_Blood = UnityBuiltins.parseInt(valData);  break;
 						case  1 : d.m_Catch = UnityBuiltins.parseFloat(valData);  break;
@@ -258,8 +257,7 @@ public void saveData() {
 			for(var k = 0; k < m_StoneName.Count; ++k)
 				{
 					data = field[k] as string;
-					var s = k;
-					switch(s)
+					switch(k)
 					{
 						case  0 : 	d.m_Stone1 = UnityBuiltins.parseFloat(data);  break;
 						case  1 : 	d.m_Stone2 = UnityBuiltins.parseFloat(data);  break;
@@ -277,8 +275,7 @@ public void saveData() {
 				{
 					var valData = field[j] as string;
 					var b = arrBullet[j] as Bullet;
-					var t = i;
-					switch(t)
+					switch(i)
 					{
 						case  0 : b.m_Harm = UnityBuiltins.parseInt(valData);  break;
 						case  1 : b.m_CatchRange = UnityBuiltins.parseInt(valData);  break;
@@ -407,8 +404,7 @@ public void loadData() {
 			var field = m_ZombieStoneValue[i] as Array;
 			for(var j = 0; j < field.Count; ++j)
 				{
-					var t = j;
-					switch(t)
+					switch(j)
 					{
 						case  0 : field[j] = d.m_Stone1 + "";  break;
 						case  1 : field[j] = d.m_Stone2 + "";  break;
