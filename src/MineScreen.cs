@@ -577,19 +577,18 @@ public class mine : MonoBehaviour
 		if (usingUtil != NOT_USING_UTIL)
 		{
 			GameObject icon = null;
-			// The cases follow PropsType (gun 0, thong 1, papaw 2, water 3).
 			switch (usingUtil)
 			{
-			case 3:
+			case (int)PropsType.water:
 				icon = GameObject.Find("/mine/icon_water");
 				break;
-			case 1:
+			case (int)PropsType.thong:
 				icon = GameObject.Find("/mine/icon_thong");
 				break;
-			case 2:
+			case (int)PropsType.papaw:
 				icon = GameObject.Find("/mine/icon_papaw");
 				break;
-			case 0:
+			case (int)PropsType.gun:
 				icon = GameObject.Find("/mine/icon_gun");
 				break;
 			}
