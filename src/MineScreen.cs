@@ -170,7 +170,6 @@ public class mine : MonoBehaviour
 	public virtual void LoadBtnTexture(Texture2D[] texts, string path, int count)
 	{
 		int i = 0;
-		i = 0;
 		while (i < count)
 		{
 			texts[i] = Resources.Load(path + i) as Texture2D;
@@ -410,7 +409,6 @@ public class mine : MonoBehaviour
 		int i = 0;
 		GameObject icon = null;
 		ClickEvent clickEvent = null;
-		i = 0;
 		while (i < mIcons.length)
 		{
 			object obj = mIcons[i];
