@@ -85,26 +85,26 @@ public class Stove : MonoBehaviour
         wheelObj.renderer.material.mainTexture = texture;
         // Language 0 to 3 pick a holyfire folder, and any other value falls back to the cn folder,
         // as Start does.
-        int macroCaseVariable = GameGlobal.g_statistics.m_Language;
-        if (RuntimeServices.EqualityOperator(macroCaseVariable, 0))
+        int language = GameGlobal.g_statistics.m_Language;
+        if (RuntimeServices.EqualityOperator(language, 0))
         {
             texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_CN_DIR), "holyfire_0001")) as Texture2D);
         }
         else
         {
-            if (RuntimeServices.EqualityOperator(macroCaseVariable, 1))
+            if (RuntimeServices.EqualityOperator(language, 1))
             {
                 texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_EN_DIR), "holyfire_0001")) as Texture2D);
             }
             else
             {
-                if (RuntimeServices.EqualityOperator(macroCaseVariable, 2))
+                if (RuntimeServices.EqualityOperator(language, 2))
                 {
                     texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_JP_DIR), "holyfire_0001")) as Texture2D);
                 }
                 else
                 {
-                    if (RuntimeServices.EqualityOperator(macroCaseVariable, 3))
+                    if (RuntimeServices.EqualityOperator(language, 3))
                     {
                         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_KO_DIR), "holyfire_0001")) as Texture2D);
                     }
@@ -151,8 +151,8 @@ public class Stove : MonoBehaviour
         m_Frames3.Add(texture);
         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_FIRE_DIR), "stove_fire_0002")) as Texture2D);
         m_Frames3.Add(texture);
-        int macroCaseVariable = GameGlobal.g_statistics.m_Language;
-        if (RuntimeServices.EqualityOperator(macroCaseVariable, 0))
+        int language = GameGlobal.g_statistics.m_Language;
+        if (RuntimeServices.EqualityOperator(language, 0))
         {
             texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_CN_DIR), "holyfire_0001")) as Texture2D);
             m_Frames4.Add(texture);
@@ -161,7 +161,7 @@ public class Stove : MonoBehaviour
         }
         else
         {
-            if (RuntimeServices.EqualityOperator(macroCaseVariable, 1))
+            if (RuntimeServices.EqualityOperator(language, 1))
             {
                 texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_EN_DIR), "holyfire_0001")) as Texture2D);
                 m_Frames4.Add(texture);
@@ -170,7 +170,7 @@ public class Stove : MonoBehaviour
             }
             else
             {
-                if (RuntimeServices.EqualityOperator(macroCaseVariable, 2))
+                if (RuntimeServices.EqualityOperator(language, 2))
                 {
                     texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_JP_DIR), "holyfire_0001")) as Texture2D);
                     m_Frames4.Add(texture);
@@ -179,7 +179,7 @@ public class Stove : MonoBehaviour
                 }
                 else
                 {
-                    if (RuntimeServices.EqualityOperator(macroCaseVariable, 3))
+                    if (RuntimeServices.EqualityOperator(language, 3))
                     {
                         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_KO_DIR), "holyfire_0001")) as Texture2D);
                         m_Frames4.Add(texture);
