@@ -56,8 +56,7 @@ public class Stove : MonoBehaviour
     {
         // Calling this while the fire is already on does nothing, so a running animation does not
         // restart.
-        bool fire = true;
-        if (m_isFireOn == fire)
+        if (m_isFireOn)
         {
             return;
         }
@@ -202,8 +201,7 @@ public class Stove : MonoBehaviour
 
     public virtual void Update()
     {
-        bool fire = true;
-        if (m_isFireOn == fire)
+        if (m_isFireOn)
         {
             m_deltaTime += Time.deltaTime;
             if (!(m_deltaTime < 0.15f))
