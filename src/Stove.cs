@@ -7,13 +7,13 @@ using Array = UnityScript.Lang.Array;
 [Serializable]
 public class Stove : MonoBehaviour
 {
-    private Array m_Frames = new Array();
+    private Array m_bgFrames = new Array();
 
-    private Array m_Frames2 = new Array();
+    private Array m_wheelFrames = new Array();
 
-    private Array m_Frames3 = new Array();
+    private Array m_fireFrames = new Array();
 
-    private Array m_Frames4 = new Array();
+    private Array m_holyfireFrames = new Array();
 
     private bool m_isFireOn;
 
@@ -66,7 +66,7 @@ public class Stove : MonoBehaviour
         fireObj.renderer.enabled = true;
         // The fire sprite starts on its first frame, while the other parts keep their current
         // texture until the first tick.
-        fireObj.renderer.material.mainTexture = (m_Frames3[0] as Texture);
+        fireObj.renderer.material.mainTexture = (m_fireFrames[0] as Texture);
     }
 
     public virtual void fireOff()
@@ -139,58 +139,58 @@ public class Stove : MonoBehaviour
         // texture set at this point, before any frame is loaded.
         mMine.StoveRect = Utils.Map3DPlaneTo2D(fireObj, stove, fireObj.renderer.material.mainTexture.width, fireObj.renderer.material.mainTexture.height);
         texture = (Resources.Load(RuntimeServices.op_Addition(STOVE_DIR, "stove_0001")) as Texture2D);
-        m_Frames.Add(texture);
+        m_bgFrames.Add(texture);
         texture = (Resources.Load(RuntimeServices.op_Addition(STOVE_DIR, "stove_0002")) as Texture2D);
-        m_Frames.Add(texture);
+        m_bgFrames.Add(texture);
         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_WHEEL_DIR), "wheel_run_0001")) as Texture2D);
-        m_Frames2.Add(texture);
+        m_wheelFrames.Add(texture);
         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_WHEEL_DIR), "wheel_run_0002")) as Texture2D);
-        m_Frames2.Add(texture);
+        m_wheelFrames.Add(texture);
         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_FIRE_DIR), "stove_fire_0001")) as Texture2D);
-        m_Frames3.Add(texture);
+        m_fireFrames.Add(texture);
         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_FIRE_DIR), "stove_fire_0002")) as Texture2D);
-        m_Frames3.Add(texture);
+        m_fireFrames.Add(texture);
         int language = GameGlobal.g_statistics.m_Language;
         if (RuntimeServices.EqualityOperator(language, 0))
         {
             texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_CN_DIR), "holyfire_0001")) as Texture2D);
-            m_Frames4.Add(texture);
+            m_holyfireFrames.Add(texture);
             texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_CN_DIR), "holyfire_0002")) as Texture2D);
-            m_Frames4.Add(texture);
+            m_holyfireFrames.Add(texture);
         }
         else
         {
             if (RuntimeServices.EqualityOperator(language, 1))
             {
                 texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_EN_DIR), "holyfire_0001")) as Texture2D);
-                m_Frames4.Add(texture);
+                m_holyfireFrames.Add(texture);
                 texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_EN_DIR), "holyfire_0002")) as Texture2D);
-                m_Frames4.Add(texture);
+                m_holyfireFrames.Add(texture);
             }
             else
             {
                 if (RuntimeServices.EqualityOperator(language, 2))
                 {
                     texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_JP_DIR), "holyfire_0001")) as Texture2D);
-                    m_Frames4.Add(texture);
+                    m_holyfireFrames.Add(texture);
                     texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_JP_DIR), "holyfire_0002")) as Texture2D);
-                    m_Frames4.Add(texture);
+                    m_holyfireFrames.Add(texture);
                 }
                 else
                 {
                     if (RuntimeServices.EqualityOperator(language, 3))
                     {
                         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_KO_DIR), "holyfire_0001")) as Texture2D);
-                        m_Frames4.Add(texture);
+                        m_holyfireFrames.Add(texture);
                         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_KO_DIR), "holyfire_0002")) as Texture2D);
-                        m_Frames4.Add(texture);
+                        m_holyfireFrames.Add(texture);
                     }
                     else
                     {
                         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_CN_DIR), "holyfire_0001")) as Texture2D);
-                        m_Frames4.Add(texture);
+                        m_holyfireFrames.Add(texture);
                         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_CN_DIR), "holyfire_0002")) as Texture2D);
-                        m_Frames4.Add(texture);
+                        m_holyfireFrames.Add(texture);
                     }
                 }
             }
@@ -214,10 +214,10 @@ public class Stove : MonoBehaviour
                 // only set while all four parts exist.
                 if ((((bgObj != null) && (wheelObj != null)) && (fireObj != null)) && (holyfireObj != null))
                 {
-                    bgObj.renderer.material.mainTexture = (m_Frames[m_frameIndex] as Texture2D);
-                    wheelObj.renderer.material.mainTexture = (m_Frames2[m_frameIndex] as Texture2D);
-                    fireObj.renderer.material.mainTexture = (m_Frames3[m_frameIndex] as Texture2D);
-                    holyfireObj.renderer.material.mainTexture = (m_Frames4[m_frameIndex] as Texture2D);
+                    bgObj.renderer.material.mainTexture = (m_bgFrames[m_frameIndex] as Texture2D);
+                    wheelObj.renderer.material.mainTexture = (m_wheelFrames[m_frameIndex] as Texture2D);
+                    fireObj.renderer.material.mainTexture = (m_fireFrames[m_frameIndex] as Texture2D);
+                    holyfireObj.renderer.material.mainTexture = (m_holyfireFrames[m_frameIndex] as Texture2D);
                 }
                 m_deltaTime = 0;
             }
