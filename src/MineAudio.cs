@@ -18,10 +18,9 @@ public class MineAudio : MonoBehaviour {
 	
 	
 	public virtual void Update () {
-		bool isMusicPlaying = true;
 		deltaTime += Time.deltaTime;
 		// deltaTime keeps growing while not mining, so a sound plays at once when mining resumes.
-		if(GameGlobal.g_statistics.m_SoundOn != 0 && intervalTime <= deltaTime && MineManager.isMining () == isMusicPlaying){
+		if(GameGlobal.g_statistics.m_SoundOn != 0 && intervalTime <= deltaTime && MineManager.isMining ()){
 			intervalTime = Random.Range(1.2f, 2f);
 			music.clip = clip;
 			music.Play();
