@@ -144,8 +144,7 @@ public class  PropIcon : MonoBehaviour {
 	
 	public void SetInAction()
 	{
-		bool isOpen = true;
-		if(this.isActive == isOpen){
+		if(this.isActive){
 			this.isActive = false;
 			this.gameObject.renderer.material.mainTexture = TextureInactive;
 		}
