@@ -123,9 +123,9 @@ public class  PropIcon : MonoBehaviour {
 	public void OnTouchDown()
 	{
 		this.gameObject.renderer.material.mainTexture = TextureActive;
-		GameObject gameObject = this.gameObject.transform.parent.gameObject;
+		GameObject parent = this.gameObject.transform.parent.gameObject;
 		
-		mine mine = gameObject.GetComponent(typeof(mine)) as mine;
+		mine mine = parent.GetComponent(typeof(mine)) as mine;
 
 		
 		if(isActive == false){
