@@ -643,8 +643,7 @@ public class MineManager : MonoBehaviour
 
 	public static void  initData()
 	{
-		bool isInit = true;
-		if(m_isDataInit == isInit) return ;
+		if(m_isDataInit) return ;
 		
 		m_stones = new Array(ZOMBIE_TYPE_COUNT);
 		int i=0;
