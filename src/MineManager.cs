@@ -770,7 +770,7 @@ public class MineManager : MonoBehaviour
 			MineScene data=null;
 			try
 			{
-				g_mineSceneTemp = (MineScene)( (DeserializeObject(xmlString,data)) as MineScene);
+				g_mineSceneTemp = DeserializeObject(xmlString,data) as MineScene;
 			}
 			catch(InvalidOperationException)
 			{
