@@ -630,8 +630,8 @@ public class MineManager : MonoBehaviour
 			g_mineScene.zombieMineCount--;
 			GameObject mineObject = null;
 			mineObject = GameObject.Find("/mine");
-			mine first = mineObject.GetComponent(typeof(mine)) as mine;
-			first.setMineZombieCount(g_mineScene.zombieMineCount,g_mineScene.zombieMineMax);
+			mine mine = mineObject.GetComponent(typeof(mine)) as mine;
+			mine.setMineZombieCount(g_mineScene.zombieMineCount,g_mineScene.zombieMineMax);
 			freeMineZombieLocByNum(zombie.positionType);
 			remainPos(zombie.positionType,false);
 		}else{
