@@ -184,7 +184,7 @@ public class MineManager : MonoBehaviour
 		for(i=0;i<g_mineScene.zombieCount;i++)
 		{
 			MineZombie zombie = g_mineScene.records[i];
-			if(zombie.isInCage==0&&zombie.zombieStatus==3)
+			if(zombie.isInCage==0&&zombie.zombieStatus==(int)ZombieActionStatus.zombie_action_mining)
 			{
 				return true;
 			}
@@ -209,7 +209,7 @@ public class MineManager : MonoBehaviour
 			for(i=0;i<g_mineScene.zombieCount;i++)
 			{
 				zombie = g_mineScene.records[i];
-				if(zombie.isInCage!=1&&zombie.zombieStatus==3)
+				if(zombie.isInCage!=1&&zombie.zombieStatus==(int)ZombieActionStatus.zombie_action_mining)
 				{
 					// totalWorkTime grows in minutes from frame time, while workTime uses
 					// wall-clock minutes since lastTime, so it also counts time the game was
@@ -232,7 +232,7 @@ public class MineManager : MonoBehaviour
 	
 	public static void  ZombieGotoWork(MineZombie zombie)
 	{
-		zombie.zombieStatus = 3;
+		zombie.zombieStatus = (int)ZombieActionStatus.zombie_action_mining;
 		zombie.produceTime = (int)getProduceTime();
 		zombie.workTime=0;
 		zombie.lastTime = System.DateTime.Now;
@@ -245,7 +245,7 @@ public class MineManager : MonoBehaviour
 	{
 		zombie.isProduce = 1;
 		zombie.Product = getRandomStone(zombie.zombieType);
-		zombie.zombieStatus = 1;
+		zombie.zombieStatus = (int)ZombieActionStatus.zombie_goldbrick;
 		zombie.workTime = 0;
 	}
 	
@@ -525,7 +525,7 @@ public class MineManager : MonoBehaviour
 		record.zombieType = type;
 		record.isProduce = 0;  //is it producted
 		record.num = g_mineScene.zombieCount;
-		record.zombieStatus = 3;
+		record.zombieStatus = (int)ZombieActionStatus.zombie_action_mining;
 		g_mineScene.records[g_mineScene.zombieCount] = record;
 		
 		g_mineScene.zombieCageCount++;
@@ -743,7 +743,7 @@ public class MineManager : MonoBehaviour
 		float time = 0;
 		for(i=0;i<g_mineScene.zombieCount;i++)
 		{
-			if(g_mineScene.records[i].isInCage ==0&&g_mineScene.records[i].zombieStatus==3)
+			if(g_mineScene.records[i].isInCage ==0&&g_mineScene.records[i].zombieStatus==(int)ZombieActionStatus.zombie_action_mining)
 			{
 				float tempTime = g_mineScene.records[i].produceTime-g_mineScene.records[i].workTime;
 				if(tempTime<=time) continue;
