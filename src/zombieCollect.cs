@@ -589,10 +589,10 @@ public class zombieCollect : MonoBehaviour
         {//Load
             GameObject MineObj = null;
             MineObj = GameObject.Find("/mine");
-            mine org = (mine)MineObj.GetComponent(typeof(mine));
+            mine mine = (mine)MineObj.GetComponent(typeof(mine));
 
-            org.PlaceZombieIntoMine(mMoveZombie);
-            org.setMineZombieCount(MineManager.g_mineScene.zombieMineCount,MineManager.g_mineScene.zombieMineMax);
+            mine.PlaceZombieIntoMine(mMoveZombie);
+            mine.setMineZombieCount(MineManager.g_mineScene.zombieMineCount,MineManager.g_mineScene.zombieMineMax);
             // The monster leaves the list only after it is placed in the mine. occupyPos is
             // refreshed before loadImg and hideObj read the new count.
             collectZombieList.Remove(mMoveZombie);
