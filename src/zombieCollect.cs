@@ -339,7 +339,7 @@ public class zombieCollect : MonoBehaviour
             }
         }
 
-        object ray = null;
+        Ray ray;
         int pos = 0;
 
         if (Input.GetMouseButtonDown(0))
@@ -352,7 +352,7 @@ public class zombieCollect : MonoBehaviour
 
             // A door counts only while its slot picture is visible, so empty or hidden slots
             // cannot start a drag.
-            if (Physics.Raycast((Ray)ray, out hitRay, 100))
+            if (Physics.Raycast(ray, out hitRay, 100))
                 if (((hitRay.transform.name == door1.name) && img1.renderer.enabled) || ((hitRay.transform.name == door2.name) && img2.renderer.enabled) || ((hitRay.transform.name == door3.name) && img3.renderer.enabled) || ((hitRay.transform.name == door4.name) && img4.renderer.enabled) || ((hitRay.transform.name == door5.name) && img5.renderer.enabled))
                 {
                     // No new drag starts while one is running or a tip is on screen.
@@ -431,7 +431,7 @@ public class zombieCollect : MonoBehaviour
         {
             ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 
-            if (Physics.Raycast((Ray)ray, out hitRay, 100))
+            if (Physics.Raycast(ray, out hitRay, 100))
             {
                 if (isZombieDown)
                 {
