@@ -369,7 +369,7 @@ public class zombieCollect : MonoBehaviour
                                 mMoveZombie = (MineZombie)collectZombieList[curPage * 5 - 5];
                                 // Type 11 is the one that maps to "akuma" in switchList and gets
                                 // the special drag texture.
-                                if (mMoveZombie.zombieType == 11)
+                                if (mMoveZombie.zombieType == (int)ZombieType.zombie_akuma)
                                     isAkuma = true;
                                 else
                                     isAkuma = false;
@@ -381,7 +381,7 @@ public class zombieCollect : MonoBehaviour
                             if (pos > curPage * 5 - 4 && curPage * 5 - 4 >= 0)
                             {
                                 mMoveZombie = (MineZombie)collectZombieList[curPage * 5 - 4];
-                                if (mMoveZombie.zombieType == 11)
+                                if (mMoveZombie.zombieType == (int)ZombieType.zombie_akuma)
                                     isAkuma = true;
                                 else
                                     isAkuma = false;
@@ -393,7 +393,7 @@ public class zombieCollect : MonoBehaviour
                             if (pos > curPage * 5 - 3 && curPage * 5 - 3 >= 0)
                             {
                                 mMoveZombie = (MineZombie)collectZombieList[curPage * 5 - 3];
-                                if (mMoveZombie.zombieType == 11)
+                                if (mMoveZombie.zombieType == (int)ZombieType.zombie_akuma)
                                     isAkuma = true;
                                 else
                                     isAkuma = false;
@@ -405,7 +405,7 @@ public class zombieCollect : MonoBehaviour
                             if (pos > curPage * 5 - 2 && curPage * 5 - 2 >= 0)
                             {
                                 mMoveZombie = (MineZombie)collectZombieList[curPage * 5 - 2];
-                                if (mMoveZombie.zombieType == 11)
+                                if (mMoveZombie.zombieType == (int)ZombieType.zombie_akuma)
                                     isAkuma = true;
                                 else
                                     isAkuma = false;
@@ -417,7 +417,7 @@ public class zombieCollect : MonoBehaviour
                             if (pos > curPage * 5 - 1 && curPage * 5 - 1 >= 0)
                             {
                                 mMoveZombie = (MineZombie)collectZombieList[curPage * 5 - 1];
-                                if (mMoveZombie.zombieType == 11)
+                                if (mMoveZombie.zombieType == (int)ZombieType.zombie_akuma)
                                     isAkuma = true;
                                 else
                                     isAkuma = false;
