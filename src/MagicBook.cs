@@ -389,7 +389,6 @@ public class MagicBook : MonoBehaviour
     /** Input handling */
     public virtual void Update()
     {
-        var self = this;
         var mousePos = (Vector2) Input.mousePosition;
         mousePos.y = Screen.height - mousePos.y;
 
@@ -410,14 +409,14 @@ public class MagicBook : MonoBehaviour
             hit = Utils.HitTest(mousePos, hitRects);
             if (hit >= 0)
             {
-                self.HandleDown(hit);
+                HandleDown(hit);
             }
         }
         else
         {
             if (Input.GetMouseButtonUp(0) && hit >= 0)
             {
-                self.HandleUp(hit);
+                HandleUp(hit);
             }
         }
     }
