@@ -394,7 +394,6 @@ public class MagicBook : MonoBehaviour
 
         var i = 0;
         var hitRects = new Rect[3];
-        i = 0;
         for (; i < hitRects.Length; i++)
         {
             if ((null != commands[i]))
