@@ -26,8 +26,8 @@ public class UtilsDialog : MonoBehaviour
         GameObject temp=gameObject.transform.parent.gameObject;
         mine m_mine = (mine)temp.GetComponent(typeof(mine));
         // Values 0 to 3 pick a tool; any other value blanks both labels.
-        int flag = m_mine.usingUtil;
-        if (3 == flag)
+        int util = m_mine.usingUtil;
+        if (3 == util)
         {
             // Language 0 selects the Chinese text; every other value falls back to English.
             if(0==GameGlobal.g_statistics.m_Language)
@@ -41,7 +41,7 @@ public class UtilsDialog : MonoBehaviour
 	            m_content = "Consume: High Success rate: High Produce: Fast";
 			}
         }
-        else if (1 == flag)
+        else if (1 == util)
         {
             if(0==GameGlobal.g_statistics.m_Language)
 			{
@@ -54,7 +54,7 @@ public class UtilsDialog : MonoBehaviour
 	            m_content = "Consume: Medium Success rate: Medium Produce: Medium";
 			}
         }
-        else if (2 == flag)
+        else if (2 == util)
         {
             if(0==GameGlobal.g_statistics.m_Language)
 			{
@@ -67,7 +67,7 @@ public class UtilsDialog : MonoBehaviour
 	            m_content = "Consume: Low Success rate: Low Produce: Slow";
 			}
         }
-        else if (0 == flag)
+        else if (0 == util)
         {
             if(0==GameGlobal.g_statistics.m_Language)
 			{
