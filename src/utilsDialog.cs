@@ -27,7 +27,7 @@ public class UtilsDialog : MonoBehaviour
         mine m_mine = (mine)temp.GetComponent(typeof(mine));
         // Values 0 to 3 pick a tool; any other value blanks both labels.
         int util = m_mine.usingUtil;
-        if (3 == util)
+        if ((int)PropsType.water == util)
         {
             // Language 0 selects the Chinese text; every other value falls back to English.
             if(0==GameGlobal.g_statistics.m_Language)
@@ -41,7 +41,7 @@ public class UtilsDialog : MonoBehaviour
 	            m_content = "Consume: High Success rate: High Produce: Fast";
 			}
         }
-        else if (1 == util)
+        else if ((int)PropsType.thong == util)
         {
             if(0==GameGlobal.g_statistics.m_Language)
 			{
@@ -54,7 +54,7 @@ public class UtilsDialog : MonoBehaviour
 	            m_content = "Consume: Medium Success rate: Medium Produce: Medium";
 			}
         }
-        else if (2 == util)
+        else if ((int)PropsType.papaw == util)
         {
             if(0==GameGlobal.g_statistics.m_Language)
 			{
@@ -67,7 +67,7 @@ public class UtilsDialog : MonoBehaviour
 	            m_content = "Consume: Low Success rate: Low Produce: Slow";
 			}
         }
-        else if (0 == util)
+        else if ((int)PropsType.gun == util)
         {
             if(0==GameGlobal.g_statistics.m_Language)
 			{
