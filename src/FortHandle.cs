@@ -403,7 +403,7 @@ public class FortHandle : MonoBehaviour
 
 		for(int i = 0;i < ZombieMainList.s_BulletList.Count;i++)
 		{
-			ZombieMainList.Bullet tempBullet = (ZombieMainList.Bullet)ZombieMainList.s_BulletList[i];
+			ZombieMainList.Bullet tempBullet = ZombieMainList.s_BulletList[i];
 			if((tempBullet.m_status == ZombieMainList.BS_NORMAL) && (tempBullet.m_bullet != null))
 			{
 				// Edge bounce: reverse the axis and put the bullet one step back inside the edge.
@@ -701,7 +701,7 @@ public class FortHandle : MonoBehaviour
 		//遍历子弹池列表
 		for(i = 0;i < ZombieMainList.s_BulletList.Count;i ++)
 		{
-			ZombieMainList.Bullet bt = (ZombieMainList.Bullet)ZombieMainList.s_BulletList[i];
+			ZombieMainList.Bullet bt = ZombieMainList.s_BulletList[i];
 			//对正常状态下的子弹
 			if ((bt.m_type != ZombieMainList.BT_LASER) && (bt.m_status != ZombieMainList.BS_NORMAL))
 			{
@@ -712,7 +712,7 @@ public class FortHandle : MonoBehaviour
 			{
 				for (k = 0; k < ZombieMainList.ZombieList.Count; k++)
 				{
-					zr = (ZombieMainList.ZombieNormal)ZombieMainList.ZombieList[k];
+					zr = ZombieMainList.ZombieList[k];
 					if (zr.m_status == ZombieMainList.ZS_WALK)
 					{
 						if (ZombieHit.LaserHitTest(bt,shotAngle,zr) == bHit)
@@ -736,7 +736,7 @@ public class FortHandle : MonoBehaviour
 				for(j = 0; j < ZombieMainList.ZombieList.Count; j ++)
 				{
 					//处于走路状态下的僵尸
-					zr = (ZombieMainList.ZombieNormal)ZombieMainList.ZombieList[j];
+					zr = ZombieMainList.ZombieList[j];
 					int bulletCost = 0;
 					int bulletLastGold = 0;
 					if ((zr.m_status == ZombieMainList.ZS_WALK) && (bt.m_bullet != null))
@@ -752,7 +752,7 @@ public class FortHandle : MonoBehaviour
 							//收集副本
 							for(k = 0; k < ZombieMainList.ZombieList.Count; k++)
 							{
-								ZombieMainList.ZombieNormal temp = (ZombieMainList.ZombieNormal)ZombieMainList.ZombieList[k];
+								ZombieMainList.ZombieNormal temp = ZombieMainList.ZombieList[k];
 								if (ZombieHit.bulletRangeTest(bt,temp) == bHit)
 								{
 									temp.Hit(bt.m_type);
@@ -960,7 +960,7 @@ public class FortHandle : MonoBehaviour
 		{
 			//处于走路状态下的僵尸
 
-			ZombieMainList.ZombieNormal tempNormal = (ZombieMainList.ZombieNormal)ZombieMainList.ZombieList[j];
+			ZombieMainList.ZombieNormal tempNormal = ZombieMainList.ZombieList[j];
 			//子弹和当前僵尸相碰撞
 
 			if ((tempNormal.m_status == ZombieMainList.ZS_WALK) && (ZombieHit.FixPointHitTest(hitPoint,tempNormal) == bHit))
