@@ -319,7 +319,7 @@ public class Graveyard : MonoBehaviour
 		while (i < m_MineNotActivity.Length)
 		{
 			s = GameGlobal.g_GraveyardPath + "/icon_mine_wait_000" + (i + 1);
-			m_MineNotActivity[i] = (Texture2D)Resources.Load(s) as Texture2D;
+			m_MineNotActivity[i] = Resources.Load(s) as Texture2D;
 			i++;
 		}
 
@@ -331,7 +331,7 @@ public class Graveyard : MonoBehaviour
 				s = GameGlobal.g_GraveyardPath + "/icon_mine_down_0001";
 			else
 				s = GameGlobal.g_GraveyardPath + "/icon_mine_000" + (i + 1);
-			m_MineActivity[i] = (Texture2D)Resources.Load(s) as Texture2D;
+			m_MineActivity[i] = Resources.Load(s) as Texture2D;
 			i++;
 		}
 				i = 1;
@@ -340,7 +340,7 @@ public class Graveyard : MonoBehaviour
 			// i / 10 and i % 10 write the number as two digits. For example, 7 gives badge_0007
 			// and 12 gives badge_0012.
 			s = GameGlobal.g_GraveyardPath + "/title" + "/badge_00" + i / 10 + i % 10;
-			m_BadgeTexture [i - 1] = (Texture2D)Resources.Load (s) as Texture2D;
+			m_BadgeTexture [i - 1] = Resources.Load (s) as Texture2D;
 			i++;
 				}
 		i = 1;
@@ -352,7 +352,7 @@ public class Graveyard : MonoBehaviour
 			else
 				  s = GameGlobal.g_GraveyardPath + "/title" + "/title_00" + i / 10 + i % 10;
 			
-			m_titleeTexture [i - 1] = (Texture2D)Resources.Load (s) as Texture2D;
+			m_titleeTexture [i - 1] = Resources.Load (s) as Texture2D;
 			i++;
 		}
 		if(GameGlobal.g_statistics.m_Language == 0)
