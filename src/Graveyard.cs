@@ -87,9 +87,8 @@ public class Graveyard : MonoBehaviour
 	}
 	public virtual void CheckMineFull()
 	{
-		bool isfull = true;
-		// isCageFull is compared with true. Any other result removes the warning.
-		if (MineManager.isCageFull() == isfull)
+		// The warning shows while the cage is full, and goes once it is not.
+		if (MineManager.isCageFull())
 		{
 			if (m_FullTips == null)
 				CreateFullTips();
@@ -549,8 +548,7 @@ public class Graveyard : MonoBehaviour
 		if (DataGlobal.g_ShowOther)
 			return;
 		Main mScript = (Main)GameObject.FindWithTag("GameController").GetComponent("Main");
-		int t = tag;
-		if (t == m_MineTag)		// 矿井
+		if (tag == m_MineTag)		// 矿井
 		{
 			// Entering the mine is refused while the shop is open. The zombie list is stopped and
 			// saved before the loading screen starts.
@@ -569,7 +567,7 @@ public class Graveyard : MonoBehaviour
 				mScript.ChangeAllButtonState(true);
 			}
 		}
-		else if (t == m_PauseTag)	// 暂停
+		else if (tag == m_PauseTag)	// 暂停
 		{
 			// The pause button toggles. The first press creates the menu and pauses, and the
 			// second press resumes and destroys it.
@@ -593,7 +591,7 @@ public class Graveyard : MonoBehaviour
 				Destroy(m_Pause);
 			}		
 		}
-		else if (t == m_ScreenTag)	// 截屏
+		else if (tag == m_ScreenTag)	// 截屏
 		{
 			// Sharing is only offered while the game is not paused.
 			if (ZombieMainList.isPause == false)
@@ -678,8 +676,6 @@ public class Graveyard : MonoBehaviour
 	public virtual void Update()
 	{
 		
-		Graveyard graveyard = this;
-		
 		SetScore(GameGlobal.g_statistics.m_Score);
 		// The transition starts only once the zombie list is empty and the queue flag is set.
 		// m_IsTransformBG stops it restarting every frame.
@@ -737,7 +733,7 @@ public class Graveyard : MonoBehaviour
 			// The m_EXP check stops a second experience panel opening while one exists.
 			if (m_ExperienceRect.Contains(m) && m_EXP == null)
 			{
-				graveyard.ExperienceRectClick();
+				ExperienceRectClick();
 			}
 		}
 
