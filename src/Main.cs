@@ -223,7 +223,6 @@ public class Main : MonoBehaviour
     
     public virtual void  CreateGravyard()
     {
-        Main self_ = this;
         this.m_Graveyard = Resources.Load("Prefabs/Graveyard", typeof(GameObject)) as GameObject;
         this.m_Graveyard = Instantiate(this.m_Graveyard, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
         this.m_Graveyard.transform.Rotate(new Vector3(90, 180, 0));
@@ -234,7 +233,7 @@ public class Main : MonoBehaviour
         // the graveyard flow.
         StoneVisible( true );
         ChangeAllButtonState( false );
-        self_.ShowAddNum();
+        ShowAddNum();
         SaveMainData();
         MineManager.SaveMineZombies();
         if( GameGlobal.g_statistics.m_MusicOn == 1 ) {
@@ -774,9 +773,7 @@ public class Main : MonoBehaviour
     
     public virtual void  StoneBurstEnd( StoneType type )
     {
-        StoneType tempVar = type;
-        
-        if( tempVar == StoneType.E_STONE_ONE ) {	
+        if( type == StoneType.E_STONE_ONE ) {	
             
             clone = Resources.Load("Prefabs/stoneburst",typeof(GameObject)) as GameObject;
             m_HeroStone = Instantiate(clone,new Vector3(0,0,0),Quaternion.identity) as GameObject;
@@ -784,7 +781,7 @@ public class Main : MonoBehaviour
             m_HeroStoneBurst.StartCoroutine_Auto(m_HeroStoneBurst.LoadStoneProtective());
             GameConstants.HitRangeMuti = 1.5f;
         }
-        else if( tempVar == StoneType.E_STONE_TWO ) {	
+        else if( type == StoneType.E_STONE_TWO ) {	
             
             clone = Resources.Load("Prefabs/stoneburst",typeof(GameObject)) as GameObject;
             m_IceStone = Instantiate(clone,new Vector3(0,0,1),Quaternion.identity) as GameObject;
@@ -794,10 +791,10 @@ public class Main : MonoBehaviour
             m_IceStoneBurst.StartCoroutine_Auto(m_IceStoneBurst.LoadIceEffect());
             ZombieMainList.isStop = true;
         }
-        else if( tempVar == StoneType.E_STONE_THREE ) {											
+        else if( type == StoneType.E_STONE_THREE ) {											
             BrimstoneEffect.CreateBrimstoneEffect( GameObject.Find( "/graveyard" ) );
         }
-        else if( tempVar == StoneType.E_STONE_FOUR ) {
+        else if( type == StoneType.E_STONE_FOUR ) {
             
         }
     }
