@@ -142,7 +142,6 @@ public class Exp : MonoBehaviour
 
     public virtual void Update()
     {
-        Exp exp = this;
         if (this.m_Stop)
         {
             this.SettingValue();
@@ -163,7 +162,7 @@ public class Exp : MonoBehaviour
                     this.m_Index = 0;
                     this.m_Stop = true;
                     this.m_Num.SetActiveRecursively(true);
-                    exp.SettingValue();
+                    this.SettingValue();
                 }
                 else
                 {
