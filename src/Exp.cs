@@ -3,7 +3,6 @@ using UnityEngine;
 [Serializable]
 public class Exp : MonoBehaviour
 {
-    // Fields
     private GameObject[] m_Exps;
     private Texture[] m_ExpTextures;
     private Texture[] m_BGTextures;
@@ -13,7 +12,6 @@ public class Exp : MonoBehaviour
     private GameObject m_BG;
     private GameObject m_Num;
 
-    // Methods
     public Exp()
     {
         this.m_Exps = new GameObject[8];
