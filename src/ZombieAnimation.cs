@@ -800,10 +800,9 @@ public class ZombieAnimation : MonoBehaviour{
 						transform.position = curPosition;
 						
 						//可能移除火炉
-						var tmp = -22.1f;
 						Vector3 tmp2 = transform.position;
 						// While dragging, the zombie is held at z = -22.1 for every frame.
-						tmp2.z = (float)tmp;
+						tmp2.z = -22.1f;
 						transform.position = tmp2;
 						
 						
@@ -820,14 +819,13 @@ public class ZombieAnimation : MonoBehaviour{
     /// </summary>
     public virtual void OnTouchUp()
     {
-		bool flag = true;
 		isZombieDown = false;
 		
 		if(!m_isInMine) return;
 		if(m_isUseUtil) return;
 		// Swallows the release that follows a stone tap. The flag is cleared so the next drag
 		// works.
-		if(pressSign == flag)
+		if(pressSign)
 		{
 			pressSign = false;
 			return;
