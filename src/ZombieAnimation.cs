@@ -928,7 +928,7 @@ public class ZombieAnimation : MonoBehaviour{
     {
 		updatePos();
 		
-		object hitobj = null;
+		Ray hitobj;
 		// The else below binds to the inner if. The release check therefore runs only in the mine,
 		// on frames where no press started.
 		if (m_isInMine) if (Input.GetMouseButtonDown(0))
@@ -936,7 +936,7 @@ public class ZombieAnimation : MonoBehaviour{
 			hitobj = Camera.main.ScreenPointToRay(Input.mousePosition);
 			// The touch starts only when the ray hits this zombie by name, no drag is running, no
 			// tip dialog is open and the zombie is not being purified (it has left the mine).
-			if (Physics.Raycast((Ray)hitobj, out hitRay, 100) && hitRay.transform.name == gameObject.name && !isZombieDown && !BoolTips.isShowTips && m_status != 5)
+			if (Physics.Raycast(hitobj, out hitRay, 100) && hitRay.transform.name == gameObject.name && !isZombieDown && !BoolTips.isShowTips && m_status != 5)
 			{
 
 				StartCoroutine_Auto(OnTouchDown());
@@ -946,7 +946,7 @@ public class ZombieAnimation : MonoBehaviour{
 		else if (Input.GetMouseButtonUp(0))
 		{
 			hitobj = Camera.main.ScreenPointToRay(Input.mousePosition);
-			if (Physics.Raycast((Ray)hitobj, out hitRay, 100) && isZombieDown)
+			if (Physics.Raycast(hitobj, out hitRay, 100) && isZombieDown)
 			{
 
 				OnTouchUp();
