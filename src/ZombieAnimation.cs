@@ -928,15 +928,15 @@ public class ZombieAnimation : MonoBehaviour{
     {
 		updatePos();
 		
-		Ray hitobj;
+		Ray ray;
 		// The else below binds to the inner if. The release check therefore runs only in the mine,
 		// on frames where no press started.
 		if (m_isInMine) if (Input.GetMouseButtonDown(0))
 		{
-			hitobj = Camera.main.ScreenPointToRay(Input.mousePosition);
+			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			// The touch starts only when the ray hits this zombie by name, no drag is running, no
 			// tip dialog is open and the zombie is not being purified (it has left the mine).
-			if (Physics.Raycast(hitobj, out hitRay, 100) && hitRay.transform.name == gameObject.name && !isZombieDown && !BoolTips.isShowTips && m_status != 5)
+			if (Physics.Raycast(ray, out hitRay, 100) && hitRay.transform.name == gameObject.name && !isZombieDown && !BoolTips.isShowTips && m_status != 5)
 			{
 
 				StartCoroutine_Auto(OnTouchDown());
@@ -945,8 +945,8 @@ public class ZombieAnimation : MonoBehaviour{
 		}
 		else if (Input.GetMouseButtonUp(0))
 		{
-			hitobj = Camera.main.ScreenPointToRay(Input.mousePosition);
-			if (Physics.Raycast(hitobj, out hitRay, 100) && isZombieDown)
+			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
+			if (Physics.Raycast(ray, out hitRay, 100) && isZombieDown)
 			{
 
 				OnTouchUp();
