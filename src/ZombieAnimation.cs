@@ -433,7 +433,7 @@ public class ZombieAnimation : MonoBehaviour{
 				}
 				else
 				{
-					AddEffect.CreateAddEffect(gameObject, (int)GameConstants.ZombieCoins[m_type]);
+					AddEffect.CreateAddEffect(gameObject, GameConstants.ZombieCoins[m_type]);
 				}
 				LoadAndPlayMusic(MUSIC_ZM_PURIFY);
 				break;
@@ -972,7 +972,7 @@ public class ZombieAnimation : MonoBehaviour{
 					if(m_zombieFrameIndex == m_zombieFrameIndexMax)
 					{
 						if(m_isInMine)	DestroyZombie();
-						else	GoldCoin.GetGoldCoin(gameObject.transform.parent.gameObject, new Vector3(gameObject.transform.localPosition.x, 7, gameObject.transform.localPosition.z), (int)GameConstants.ZombieCoins[m_type]);
+						else	GoldCoin.GetGoldCoin(gameObject.transform.parent.gameObject, new Vector3(gameObject.transform.localPosition.x, 7, gameObject.transform.localPosition.z), GameConstants.ZombieCoins[m_type]);
 	
 						Destroy(gameObject);
 						if(m_SmogObject != null){
