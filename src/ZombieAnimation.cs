@@ -843,7 +843,7 @@ public class ZombieAnimation : MonoBehaviour{
 			else if(rect1.Contains(touchPoint))
 			{	
 				mMine.StoveFireOff();
-				if(MineManager.PutZombieIntoCage(m_zombieMine) && typeof(MineManager) != null)
+				if(MineManager.PutZombieIntoCage(m_zombieMine))
 				{
 					// Destroy takes effect at the end of the frame, so the rest of this block
 					// still runs.
@@ -892,7 +892,7 @@ public class ZombieAnimation : MonoBehaviour{
 			{	
 				mMine.StoveFireOff();
 				
-				if(MineManager.PutZombieIntoCage(m_zombieMine) && typeof(MineManager) != null)
+				if(MineManager.PutZombieIntoCage(m_zombieMine))
 				{
 					Destroy(gameObject);
 					if(m_SmogObject != null){
