@@ -38,13 +38,13 @@ public class AddNum : UnityEngine.MonoBehaviour
 		int i = 0;
 		// Objects are found by absolute path "/AddNum<m_Index>", so each popup needs a distinct
 		// scene name that matches its index.
-		s = new System.Text.StringBuilder().Append((string)"/AddNum").Append(m_Index).ToString();
+		s = new System.Text.StringBuilder().Append("/AddNum").Append(m_Index).ToString();
 		for (i = 0; (i < m_Nums.Length); i++)
 		{
-			m_Nums[i] = UnityEngine.GameObject.Find(new System.Text.StringBuilder().Append(s).Append((string)"/num/add_num").Append(i + 1).ToString());
+			m_Nums[i] = UnityEngine.GameObject.Find(new System.Text.StringBuilder().Append(s).Append("/num/add_num").Append(i + 1).ToString());
 		}
 		m_Num = UnityEngine.GameObject.Find(s);
-		m_FlagGameObject = UnityEngine.GameObject.Find(new System.Text.StringBuilder().Append(s).Append((string)"/add").ToString());
+		m_FlagGameObject = UnityEngine.GameObject.Find(new System.Text.StringBuilder().Append(s).Append("/add").ToString());
 		this.ShowAddNum(m_Falg);
 	}
 
@@ -58,16 +58,16 @@ public class AddNum : UnityEngine.MonoBehaviour
 			{
 				// Digit 0 uses a different file name from digits 1 to 9, so it is loaded apart
 				// from them.
-				s = new System.Text.StringBuilder().Append(GameGlobal.g_GraveyardPath).Append((string)"/number_fraction/number_fraction_0010").ToString();
+				s = new System.Text.StringBuilder().Append(GameGlobal.g_GraveyardPath).Append("/number_fraction/number_fraction_0010").ToString();
 			}
 			else
 			{
-				s = new System.Text.StringBuilder().Append(new System.Text.StringBuilder().Append(GameGlobal.g_GraveyardPath).Append((string)"/number_fraction/number_fraction_000").ToString()).Append(i).ToString();
+				s = new System.Text.StringBuilder().Append(new System.Text.StringBuilder().Append(GameGlobal.g_GraveyardPath).Append("/number_fraction/number_fraction_000").ToString()).Append(i).ToString();
 			}
 			m_NumTextures[i] = UnityEngine.Resources.Load(s) as Texture;
 		}
-		m_FlagTextures[0] = (Texture)UnityEngine.Resources.Load(new System.Text.StringBuilder().Append(GameGlobal.g_DiggingsPath).Append((string)"/symbol/symbol_0001").ToString());
-		m_FlagTextures[1] = (Texture)UnityEngine.Resources.Load(new System.Text.StringBuilder().Append(GameGlobal.g_DiggingsPath).Append((string)"/symbol/symbol_0002").ToString());
+		m_FlagTextures[0] = (Texture)UnityEngine.Resources.Load(new System.Text.StringBuilder().Append(GameGlobal.g_DiggingsPath).Append("/symbol/symbol_0001").ToString());
+		m_FlagTextures[1] = (Texture)UnityEngine.Resources.Load(new System.Text.StringBuilder().Append(GameGlobal.g_DiggingsPath).Append("/symbol/symbol_0002").ToString());
 	}
 
 	/// <summary>
@@ -83,7 +83,7 @@ public class AddNum : UnityEngine.MonoBehaviour
 		{
 			// A single digit hides the second digit object and draws into the first.
 			m_Nums[1].SetActiveRecursively(false);
-			m_Nums[0].renderer.material.mainTexture = (Texture)m_NumTextures[flag];
+			m_Nums[0].renderer.material.mainTexture = m_NumTextures[flag];
 		}
 		else
 		{
@@ -91,7 +91,7 @@ public class AddNum : UnityEngine.MonoBehaviour
 			{
 				// For two digits the ones digit goes into the last object and the tens digit into
 				// the one before it; for 47, m_Nums[1] gets 7 and m_Nums[0] gets 4.
-				addNumGameObject = (UnityEngine.GameObject)m_Nums[(m_Nums.Length - (i + 1))];
+				addNumGameObject = m_Nums[(m_Nums.Length - (i + 1))];
 				if ((i == 0))
 				{
 					n = flag % 10;
@@ -100,16 +100,16 @@ public class AddNum : UnityEngine.MonoBehaviour
 				{
 					n = (flag / (int)global::System.Math.Pow(10, i) % 10);
 				}
-				addNumGameObject.renderer.material.mainTexture = (Texture)m_NumTextures[n];
+				addNumGameObject.renderer.material.mainTexture = m_NumTextures[n];
 			}
 		}
 		if (m_ShowAdd)
 		{
-			m_FlagGameObject.renderer.material.mainTexture = (Texture)m_FlagTextures[0];
+			m_FlagGameObject.renderer.material.mainTexture = m_FlagTextures[0];
 		}
 		else
 		{
-			m_FlagGameObject.renderer.material.mainTexture = (Texture)m_FlagTextures[1];
+			m_FlagGameObject.renderer.material.mainTexture = m_FlagTextures[1];
 		}
 	}
 
