@@ -38,13 +38,13 @@ public class AddNum : UnityEngine.MonoBehaviour
 		int i = 0;
 		// Objects are found by absolute path "/AddNum<m_Index>", so each popup needs a distinct
 		// scene name that matches its index.
-		s = new System.Text.StringBuilder().Append("/AddNum").Append(m_Index).ToString();
+		s = "/AddNum" + m_Index;
 		for (i = 0; (i < m_Nums.Length); i++)
 		{
-			m_Nums[i] = UnityEngine.GameObject.Find(new System.Text.StringBuilder().Append(s).Append("/num/add_num").Append(i + 1).ToString());
+			m_Nums[i] = UnityEngine.GameObject.Find(s + "/num/add_num" + (i + 1));
 		}
 		m_Num = UnityEngine.GameObject.Find(s);
-		m_FlagGameObject = UnityEngine.GameObject.Find(new System.Text.StringBuilder().Append(s).Append("/add").ToString());
+		m_FlagGameObject = UnityEngine.GameObject.Find(s + "/add");
 		this.ShowAddNum(m_Falg);
 	}
 
@@ -58,16 +58,16 @@ public class AddNum : UnityEngine.MonoBehaviour
 			{
 				// Digit 0 uses a different file name from digits 1 to 9, so it is loaded apart
 				// from them.
-				s = new System.Text.StringBuilder().Append(GameGlobal.g_GraveyardPath).Append("/number_fraction/number_fraction_0010").ToString();
+				s = GameGlobal.g_GraveyardPath + "/number_fraction/number_fraction_0010";
 			}
 			else
 			{
-				s = new System.Text.StringBuilder().Append(new System.Text.StringBuilder().Append(GameGlobal.g_GraveyardPath).Append("/number_fraction/number_fraction_000").ToString()).Append(i).ToString();
+				s = GameGlobal.g_GraveyardPath + "/number_fraction/number_fraction_000" + i;
 			}
 			m_NumTextures[i] = UnityEngine.Resources.Load(s) as Texture;
 		}
-		m_FlagTextures[0] = (Texture)UnityEngine.Resources.Load(new System.Text.StringBuilder().Append(GameGlobal.g_DiggingsPath).Append("/symbol/symbol_0001").ToString());
-		m_FlagTextures[1] = (Texture)UnityEngine.Resources.Load(new System.Text.StringBuilder().Append(GameGlobal.g_DiggingsPath).Append("/symbol/symbol_0002").ToString());
+		m_FlagTextures[0] = (Texture)UnityEngine.Resources.Load(GameGlobal.g_DiggingsPath + "/symbol/symbol_0001");
+		m_FlagTextures[1] = (Texture)UnityEngine.Resources.Load(GameGlobal.g_DiggingsPath + "/symbol/symbol_0002");
 	}
 
 	/// <summary>
