@@ -15,7 +15,7 @@ public class AddNum : UnityEngine.MonoBehaviour
 
 	private float elapse;
 
-	public int m_Falg;
+	public int m_Value;
 
 	public int m_Index;
 
@@ -45,7 +45,7 @@ public class AddNum : UnityEngine.MonoBehaviour
 		}
 		m_Num = UnityEngine.GameObject.Find(s);
 		m_FlagGameObject = UnityEngine.GameObject.Find(s + "/add");
-		this.ShowAddNum(m_Falg);
+		this.ShowAddNum(m_Value);
 	}
 
 	public virtual void LoadRes()

@@ -273,7 +273,7 @@ public class Main : MonoBehaviour
                 this.m_AddNum.name = "AddNum" + i;
                 jsAddNum.m_Index = i;
                 jsAddNum.m_MaxY = -7;
-                jsAddNum.m_Falg = m_AddStoneNum[ i ];
+                jsAddNum.m_Value = m_AddStoneNum[ i ];
                 m_AddStoneNum[ i ] = 0;
             }
         }

@@ -716,7 +716,7 @@ public class ZombieAnimation : MonoBehaviour{
 		
 		numCS.m_Index = GameConstants.PowerStoneValue[m_type];
 		numCS.m_MaxY = -4;
-		numCS.m_Falg = GameConstants.PowerStoneValue[m_type];
+		numCS.m_Value = GameConstants.PowerStoneValue[m_type];
     }
 	
 
@@ -737,7 +737,7 @@ public class ZombieAnimation : MonoBehaviour{
 		
 		numCS.m_Index = intConsume;
 		numCS.m_MaxY = -6;
-		numCS.m_Falg = intConsume;	
+		numCS.m_Value = intConsume;	
 		
 	}
 	
