@@ -71,19 +71,19 @@ public class AddNum : UnityEngine.MonoBehaviour
 	}
 
 	/// <summary>
-	/// flag is the value to show and must be between 0 and 99. With only two digit objects, 100 or
+	/// num is the value to show and must be between 0 and 99. With only two digit objects, 100 or
 	/// more shows just the last two digits, and a negative value throws on the texture index.
 	/// </summary>
-	public virtual void ShowAddNum(int flag)
+	public virtual void ShowAddNum(int num)
 	{
 		int i = 0;
 		UnityEngine.GameObject addNumGameObject = null;
 		int n = 0;
-		if ((flag < 10))
+		if ((num < 10))
 		{
 			// A single digit hides the second digit object and draws into the first.
 			m_Nums[1].SetActiveRecursively(false);
-			m_Nums[0].renderer.material.mainTexture = m_NumTextures[flag];
+			m_Nums[0].renderer.material.mainTexture = m_NumTextures[num];
 		}
 		else
 		{
@@ -94,11 +94,11 @@ public class AddNum : UnityEngine.MonoBehaviour
 				addNumGameObject = m_Nums[(m_Nums.Length - (i + 1))];
 				if ((i == 0))
 				{
-					n = flag % 10;
+					n = num % 10;
 				}
 				else
 				{
-					n = (flag / (int)global::System.Math.Pow(10, i) % 10);
+					n = (num / (int)global::System.Math.Pow(10, i) % 10);
 				}
 				addNumGameObject.renderer.material.mainTexture = m_NumTextures[n];
 			}
