@@ -850,9 +850,9 @@ public class Main : MonoBehaviour
     /// <summary>
     /// The scene index is stored first because the load itself happens later in LoadingEndCallBack.
     /// </summary>
-    public virtual void  LoadScene( int flag )
+    public virtual void  LoadScene( int sceneIndex )
     {
-        this.m_SceneIndex = flag;
+        this.m_SceneIndex = sceneIndex;
         this.ShowLoading( true );
     }
 
