@@ -277,9 +277,9 @@ public class FortHandle : MonoBehaviour
 		// The offset direction comes from the static shotAngle, not from the angle argument, which
 		// only sets the rotation. With offset 3.5 at 30 degrees the target moves 1.75 in x and
 		// about 3.03 in y.
-		float sin = shotAngle * Mathf.PI / 180;
-		float disX = offset * Mathf.Sin(sin);
-		float disY = offset * Mathf.Cos(sin);
+		float rad = shotAngle * Mathf.PI / 180;
+		float disX = offset * Mathf.Sin(rad);
+		float disY = offset * Mathf.Cos(rad);
 		float xOffset = target.transform.position.x + disX;
 		float yOffset = target.transform.position.y + disY;
 		Vector3 ret = new Vector3(xOffset,yOffset,z); 
