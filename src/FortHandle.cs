@@ -114,7 +114,7 @@ public class FortHandle : MonoBehaviour
 		// Values below 7 are slingshots. The sprite names are numbered from 1, so CurFort 0 loads
 		// slingshot1. Seven and above is the laser, which hides the slingshot and shows the laser
 		// turret.
-		if(GameGlobal.g_statistics.m_CurFort < 7)
+		if(GameGlobal.g_statistics.m_CurFort < ZombieMainList.BT_LASER)
 		{
 			int temp = GameGlobal.g_statistics.m_CurFort+1;
 			upName = "slingshot" + temp + "_up_000%d";
@@ -156,7 +156,7 @@ public class FortHandle : MonoBehaviour
 	{
 		// m_curFort indexes the 7 bullet textures. For the laser it falls back to 0 so that index
 		// stays in range.
-		if(GameGlobal.g_statistics.m_CurFort >= 7)
+		if(GameGlobal.g_statistics.m_CurFort >= ZombieMainList.BT_LASER)
 			m_curFort = 0;
 		else
 			m_curFort = GameGlobal.g_statistics.m_CurFort;
@@ -302,7 +302,7 @@ public class FortHandle : MonoBehaviour
 			laserChange lc = (laserChange)lasercurrent.GetComponent(typeof(laserChange));
 			lc.setData(true,this);
 			// Setting 7 sends later shooting and aiming down the laser paths.
-			GameGlobal.g_statistics.m_CurFort = 7;
+			GameGlobal.g_statistics.m_CurFort = ZombieMainList.BT_LASER;
 		}
 	}
 
@@ -382,7 +382,7 @@ public class FortHandle : MonoBehaviour
 					m_shotTip = null;
 					shotAngle = Mathf.Atan((tempPos.x - ZombieMainList.s_srcPos.x) / (tempPos.y - ZombieMainList.s_srcPos.y)) * 180 / Mathf.PI;
 					//激光炮台的逻辑上，显示改为该炮台
-					if(GameGlobal.g_statistics.m_CurFort < 7)
+					if(GameGlobal.g_statistics.m_CurFort < ZombieMainList.BT_LASER)
 						rotateFort(shotAngle);
 					else
 					{
@@ -476,7 +476,7 @@ public class FortHandle : MonoBehaviour
 		if(m_isChange)
 		{
 			//判断是否是激光转换成其他
-			if(GameGlobal.g_statistics.m_CurFort < 7)
+			if(GameGlobal.g_statistics.m_CurFort < ZombieMainList.BT_LASER)
 			{
 				m_fortDown.renderer.enabled = false;
 				m_fortBullet.renderer.enabled = false;
@@ -504,7 +504,7 @@ public class FortHandle : MonoBehaviour
 		}
 		else if(m_isShot)
 		{
-			if(GameGlobal.g_statistics.m_CurFort >= 7)
+			if(GameGlobal.g_statistics.m_CurFort >= ZombieMainList.BT_LASER)
 			{
 				// The laser shot lasts only while the finger is held down. Only one gather effect
 				// exists at a time.
