@@ -178,7 +178,7 @@ public class Main : MonoBehaviour
             laserChange change = FortHandle.lasercurrent.GetComponent( typeof(laserChange) ) as laserChange;
             change.setData( true, this );
             
-            GameGlobal.g_statistics.m_CurFort = 7;
+            GameGlobal.g_statistics.m_CurFort = ZombieMainList.BT_LASER;
         }
     }
     
@@ -639,7 +639,7 @@ public class Main : MonoBehaviour
                     // 0..2 are reachable and a step to 3 wraps back to 0. Index 7 is excluded here
                     // because 7 is reserved for the laser set in changeToLaser.
                     if( GameGlobal.g_statistics.m_CurFort <= GameGlobal.g_statistics.m_GoldCount - 1 ) {
-                        if( GameGlobal.g_statistics.m_CurFort == 7 ) {
+                        if( GameGlobal.g_statistics.m_CurFort == ZombieMainList.BT_LASER ) {
                             GameGlobal.g_statistics.m_CurFort = 0;
                         }
                     }
@@ -904,7 +904,7 @@ public class Main : MonoBehaviour
 
         SetPropCount();
         
-        if( GameGlobal.g_statistics.m_CurFort != 7 ) {
+        if( GameGlobal.g_statistics.m_CurFort != ZombieMainList.BT_LASER ) {
             SetBlood( GameGlobal.g_statistics.m_PowerValue, true );
         }
         
