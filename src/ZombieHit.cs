@@ -75,7 +75,7 @@ public class ZombieHit : MonoBehaviour
 		}
 		// The angle is in degrees; 90 - angle turns it into the line's direction, and tan of it is
 		// the slope. An angle of 45 gives tan(45°) = 1.
-		float slope = Mathf.Tan(3.1415927f * (90f - angle) / 180f);
+		float slope = Mathf.Tan(Mathf.PI * (90f - angle) / 180f);
 		// The laser line through laserPosition is written as slope*x + y + offset = 0, so offset =
 		// -y - slope*x.
 		float offset = -laserPosition.y - slope * laserPosition.x;
