@@ -1,10 +1,10 @@
 using UnityEngine;
 	
 /// <summary>
-/// Circle with centre and radius; the centre field name is kept as declared.
+/// Circle with centre and radius.
 /// </summary>
 public class SharpCircle  {
-    public Vector2 ceter;
+    public Vector2 center;
     public float radius;
 }
 
@@ -23,7 +23,7 @@ public class Collide2D : MonoBehaviour {
     public bool collideCircles( SharpCircle c1,  SharpCircle c2) {
         // Length returns the squared distance, so it is compared with the squared radius sum. For
         // example, radii 2 and 3 touch when the squared distance is at most 25.
-        return Length(c1.ceter, c2.ceter) <= (c1.radius + c2.radius) * (c1.radius + c2.radius) ? true : false;
+        return Length(c1.center, c2.center) <= (c1.radius + c2.radius) * (c1.radius + c2.radius) ? true : false;
     }
 
     public void collidePolygonAndCircle() {
@@ -34,7 +34,7 @@ public class Collide2D : MonoBehaviour {
     
     public static bool  circleTestCollide( SharpCircle c1 ,   SharpCircle c2) {
         // As collideCircles: the squared distance against the squared radius sum.
-        return Length(c1.ceter, c2.ceter) <= (c1.radius + c2.radius) * (c1.radius + c2.radius) ? true : false;
+        return Length(c1.center, c2.center) <= (c1.radius + c2.radius) * (c1.radius + c2.radius) ? true : false;
     }
 	
     /// <summary>

@@ -23,10 +23,10 @@ public class ZombieHit : MonoBehaviour
 		GameObject zombieObject = zombie.m_GameObject;
 		SharpCircle bulletCircle = new SharpCircle();
 		SharpCircle zombieCircle = new SharpCircle();
-		bulletCircle.ceter = PlaneUtils.getPlane2DPosition(bulletObject, null);
+		bulletCircle.center = PlaneUtils.getPlane2DPosition(bulletObject, null);
 		// Integer division: a texture 65 wide gives radius 32.
 		bulletCircle.radius = bulletObject.renderer.material.mainTexture.width / 2;
-		zombieCircle.ceter = PlaneUtils.getPlane2DPosition(zombieObject, null);
+		zombieCircle.center = PlaneUtils.getPlane2DPosition(zombieObject, null);
 		zombieCircle.radius = zombieObject.renderer.material.mainTexture.width / 2;
 		return Collide2D.circleTestCollide(bulletCircle, zombieCircle);
 	}
@@ -40,9 +40,9 @@ public class ZombieHit : MonoBehaviour
 		// HitRange is indexed by bullet type, so m_type must be a valid index. The scaled value is
 		// cut to int before halving.
 		int range = (int)(GameConstants.HitRange[bullet.m_type] * GameConstants.HitRangeMuti);
-		rangeCircle.ceter = PlaneUtils.getPlane2DPosition(bulletObject, null);
+		rangeCircle.center = PlaneUtils.getPlane2DPosition(bulletObject, null);
 		rangeCircle.radius = range / 2;
-		zombieCircle.ceter = PlaneUtils.getPlane2DPosition(zombieObject, null);
+		zombieCircle.center = PlaneUtils.getPlane2DPosition(zombieObject, null);
 		zombieCircle.radius = zombieObject.renderer.material.mainTexture.width / 2;
 		return Collide2D.circleTestCollide(rangeCircle, zombieCircle);
 	}
@@ -57,12 +57,12 @@ public class ZombieHit : MonoBehaviour
 		Vector2 laserPosition = PlaneUtils.getPlane2DPosition(laserObject, null);
 		pointTest = new Vector2(laserPosition.x, laserPosition.y);
 		isLaser = true;
-		zombieCircle.ceter = PlaneUtils.getPlane2DPosition(zombieObject, null);
+		zombieCircle.center = PlaneUtils.getPlane2DPosition(zombieObject, null);
 		zombieCircle.radius = zombieObject.renderer.material.mainTexture.width / 2;
-		pointZombie = new Vector2(zombieCircle.ceter.x, zombieCircle.ceter.y);
+		pointZombie = new Vector2(zombieCircle.center.x, zombieCircle.center.y);
 		// Zombies whose centre lies on or outside the screen edges never count as hit, so a laser
 		// cannot reach anything off screen.
-		if (zombieCircle.ceter.x >= Screen.width || zombieCircle.ceter.x <= 0f || zombieCircle.ceter.y >= Screen.height || zombieCircle.ceter.y <= 0f)
+		if (zombieCircle.center.x >= Screen.width || zombieCircle.center.x <= 0f || zombieCircle.center.y >= Screen.height || zombieCircle.center.y <= 0f)
 		{
 			return false;
 		}
@@ -70,7 +70,7 @@ public class ZombieHit : MonoBehaviour
 		// beam acts as a band 200 units wide.
 		if (90f - angle == 90f)
 		{
-			distance = Mathf.Abs(laserPosition.x - zombieCircle.ceter.x);
+			distance = Mathf.Abs(laserPosition.x - zombieCircle.center.x);
 			return distance < halfWidth;
 		}
 		// The angle is in degrees; 90 - angle turns it into the line's direction, and tan of it is
@@ -79,7 +79,7 @@ public class ZombieHit : MonoBehaviour
 		// The laser line through laserPosition is written as slope*x + y + offset = 0, so offset =
 		// -y - slope*x.
 		float offset = -laserPosition.y - slope * laserPosition.x;
-		float lineValue = slope * zombieCircle.ceter.x + zombieCircle.ceter.y + offset;
+		float lineValue = slope * zombieCircle.center.x + zombieCircle.center.y + offset;
 		// Squared distance from the zombie centre to that line, compared against halfWidth squared
 		// so no square root is taken. The zombie's radius plays no part.
 		return lineValue * lineValue / (slope * slope + 1f) <= halfWidth * halfWidth;
@@ -97,9 +97,9 @@ public class ZombieHit : MonoBehaviour
 		// Random.Range with ints excludes the upper bound, so the index is 0 to 6 and HitRange
 		// needs at least 7 entries.
 		int range = GameConstants.HitRange[UnityEngine.Random.Range(0, 7)];
-		pointCircle.ceter = point;
+		pointCircle.center = point;
 		pointCircle.radius = range / 2;
-		zombieCircle.ceter = PlaneUtils.getPlane2DPosition(zombieObject, null);
+		zombieCircle.center = PlaneUtils.getPlane2DPosition(zombieObject, null);
 		zombieCircle.radius = zombieObject.renderer.material.mainTexture.width / 2;
 		return Collide2D.circleTestCollide(pointCircle, zombieCircle);
 	}
