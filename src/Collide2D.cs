@@ -44,7 +44,7 @@ public class Collide2D : MonoBehaviour {
         float x = p2.x - p1.x;
         float y = p2.y - p1.y;
         
-        return (float)(x* x + y*y);
+        return (x* x + y*y);
     }
     
     
