@@ -41,9 +41,7 @@ public class bulletAnimation : MonoBehaviour
     {
         GameGlobal.LoadBtnRes(this.explosionAnimation, this.m_animationPath, "bullet_explode000%d");
         this.elapsedTime = 0f;
-        Material material = base.gameObject.renderer.material;
-        Texture2D texture2D = this.explosionAnimation[this.frameIndex];
-        material.mainTexture = texture2D;
+        base.gameObject.renderer.material.mainTexture = this.explosionAnimation[this.frameIndex];
     }
 
     public virtual void Update()
@@ -73,9 +71,7 @@ public class bulletAnimation : MonoBehaviour
                     // Keeps the bullet's frame in step with the one shown.
                     this.bullet.m_frameIndex = this.frameIndex;
                 }
-                Material material = base.gameObject.renderer.material;
-                Texture2D texture2D = this.explosionAnimation[this.frameIndex];
-                material.mainTexture = texture2D;
+                base.gameObject.renderer.material.mainTexture = this.explosionAnimation[this.frameIndex];
             }
         }
     }
