@@ -54,18 +54,12 @@ public class BGTransition : UnityEngine.MonoBehaviour
 	public virtual void Update()
 	{
 		UnityEngine.Vector3 plane3Vector = default(UnityEngine.Vector3);
-		float plane3FloatX = 0;
 		UnityEngine.Vector3 plane2Vector = default(UnityEngine.Vector3);
-		float plane2FloatX = 0;
 		UnityEngine.Vector3 plane1Vector = default(UnityEngine.Vector3);
-		float plane1FloatX = 0;
 		UnityEngine.GameObject swapGameObject = null;
 		UnityEngine.Vector3 nVector = default(UnityEngine.Vector3);
-		float nFloatZ = 0;
 		UnityEngine.Vector3 n1Vector = default(UnityEngine.Vector3);
-		float n1FloatZ = 0;
 		UnityEngine.Vector3 n2Vector = default(UnityEngine.Vector3);
-		float n2FloatZ = 0;
 		if (m_IsStop)
 		{
 			return;
@@ -84,37 +78,30 @@ public class BGTransition : UnityEngine.MonoBehaviour
 				m_TextureIndex = 0;
 			}
 			m_IsStop = true;
-			plane3FloatX = 0;
 			plane3Vector = m_Plane3.transform.position;
-			plane3Vector.x = plane3FloatX;
+			plane3Vector.x = 0;
 			m_Plane3.transform.position = plane3Vector;
-			plane2FloatX = 19.07898f;
 			plane2Vector = m_Plane2.transform.position;
-			plane2Vector.x = plane2FloatX;
+			plane2Vector.x = 19.07898f;
 			m_Plane2.transform.position = plane2Vector;
 			// These x offsets and the z depths below fix the layer spacing and draw order; they
 			// must match the scene's plane sizes.
-			plane1FloatX = 38.20984f;
 			plane1Vector = m_Plane1.transform.position;
-			plane1Vector.x = plane1FloatX;
+			plane1Vector.x = 38.20984f;
 			m_Plane1.transform.position = plane1Vector;
-			swapGameObject = null;
 			swapGameObject = m_Plane1;
 			m_Plane1 = m_Plane3;
 			// Swaps the bg and bg1 roles so that the plane just placed at x = 0 becomes the back
 			// plane and the other becomes the next plane to scroll.
 			m_Plane3 = swapGameObject;
-			nFloatZ = 1.2f;
 			nVector = m_Plane1.transform.position;
-			nVector.z = nFloatZ;
+			nVector.z = 1.2f;
 			m_Plane1.transform.position = nVector;
-			n1FloatZ = 0.8f;
 			n1Vector = m_Plane2.transform.position;
-			n1Vector.z = n1FloatZ;
+			n1Vector.z = 0.8f;
 			m_Plane2.transform.position = n1Vector;
-			n2FloatZ = 1f;
 			n2Vector = m_Plane3.transform.position;
-			n2Vector.z = n2FloatZ;
+			n2Vector.z = 1f;
 			m_Plane3.transform.position = n2Vector;
 			// The incoming plane gets the next texture, with the index wrapping through 0, 1, 2.
 			m_Plane3.renderer.material.mainTexture = (Texture)m_Texture[m_TextureIndex];
