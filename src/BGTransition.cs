@@ -104,7 +104,7 @@ public class BGTransition : UnityEngine.MonoBehaviour
 			n2Vector.z = 1f;
 			m_Plane3.transform.position = n2Vector;
 			// The incoming plane gets the next texture, with the index wrapping through 0, 1, 2.
-			m_Plane3.renderer.material.mainTexture = (Texture)m_Texture[m_TextureIndex];
+			m_Plane3.renderer.material.mainTexture = m_Texture[m_TextureIndex];
 		}
 	}
 }
