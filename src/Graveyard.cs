@@ -113,7 +113,7 @@ public class Graveyard : MonoBehaviour
 
 		//shot pulse
 		GameGlobal.LoadBtnRes(lasershoot.m_explosionAnimation, lasershoot.m_resPath, "lasercurrent_shoot_000%d");
-		GameObject gameController = null;
+		GameObject go = null;
 
 		CCPlaneClick btnClick = null;
 
@@ -124,12 +124,12 @@ public class Graveyard : MonoBehaviour
 		iniJS = (MainZombie)gameObject.GetComponent("MainZombie");
 		m_BadgeSprite = GameObject.Find("/graveyard/badge");
 		m_TitleSptite = GameObject.Find("/graveyard/title");
-		gameController = GameObject.Find("/graveyard/pause");
-		btnClick = (CCPlaneClick)gameController.GetComponent(typeof(CCPlaneClick));
+		go = GameObject.Find("/graveyard/pause");
+		btnClick = (CCPlaneClick)go.GetComponent(typeof(CCPlaneClick));
 		btnClick.AddListenerMethod(gameObject, "OnClick", m_PauseTag);
 		btnClick.SetTouchRect(new Rect(0, 0, 15, 15));
-		gameController = GameObject.Find("/graveyard/screenshot");
-		btnClick = (CCPlaneClick)gameController.GetComponent(typeof(CCPlaneClick));
+		go = GameObject.Find("/graveyard/screenshot");
+		btnClick = (CCPlaneClick)go.GetComponent(typeof(CCPlaneClick));
 		btnClick.AddListenerMethod(gameObject, "OnClick", m_ScreenTag);
 
 		m_Mine = GameObject.Find("/graveyard/enter_mine");
@@ -144,11 +144,11 @@ public class Graveyard : MonoBehaviour
 			m_NewTaskFlag.SetActiveRecursively(false);
 		
 
-		gameController = GameObject.Find("/graveyard/experience1");
-		m_EXPProgressBar = (UIProgressBar)gameController.GetComponent("UIProgressBar");
+		go = GameObject.Find("/graveyard/experience1");
+		m_EXPProgressBar = (UIProgressBar)go.GetComponent("UIProgressBar");
 		
 		m_EXPProgressBar.transform.localScale = new Vector3(Utils.GetScaleDiv() / 320f, 1, 1);
-		m_ExperienceRect = Utils.Map3DPlaneTo2D(gameController, null, Utils.ChangeWidthToOtherScreen(160), Utils.ChangeHeightToOtherScreen(35));
+		m_ExperienceRect = Utils.Map3DPlaneTo2D(go, null, Utils.ChangeWidthToOtherScreen(160), Utils.ChangeHeightToOtherScreen(35));
 
 		m_Clood = GameObject.Find("/graveyard/clood");
 		// The cloud is placed just past the right screen edge, half its width beyond it, so it
@@ -158,8 +158,8 @@ public class Graveyard : MonoBehaviour
 		pos.x = bx;
 		m_Clood.transform.localPosition = pos;
 		
-		gameController = GameObject.Find("/graveyard/up_bg");
-		gameController.transform.localScale = new Vector3(Screen.width / Utils.GetScaleDiv(), 1, gameController.transform.localScale.z);
+		go = GameObject.Find("/graveyard/up_bg");
+		go.transform.localScale = new Vector3(Screen.width / Utils.GetScaleDiv(), 1, go.transform.localScale.z);
 		m_BG = GameObject.Find("/graveyard/bg");
 		m_BG.transform.localScale = new Vector3(Screen.width / Utils.GetScaleDiv(), 1, Screen.height / Utils.GetScaleDiv());
 		
