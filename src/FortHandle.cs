@@ -657,7 +657,7 @@ public class FortHandle : MonoBehaviour
 		gameObject.AddComponent(typeof(BoolTips));
 		BoolTips  scriptNow = (BoolTips)this.GetComponent(typeof(BoolTips));
 		//获取当前语言，配置提示信息
-		if(GameGlobal.g_statistics.m_Language == 0)
+		if(GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
 			scriptNow.setTipsText("金币不足，需要转到商店购买金币吗?",0);
 		else
 			scriptNow.setTipsText("Coins insufficient. Turn to the store to buy some coins ?",0);

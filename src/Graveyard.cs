@@ -65,7 +65,7 @@ public class Graveyard : MonoBehaviour
 		m_FullTips = GameObject.CreatePrimitive(PrimitiveType.Quad);
 		m_FullTips.renderer.material.shader = Shader.Find("Unlit/Transparent");
 		Texture2D tex = null;
-		if (GameGlobal.g_statistics.m_Language == 0)
+		if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
 			tex = (Texture2D)Resources.Load(GameGlobal.g_GraveyardPath + "/cn/prompt_game_full");
 		else
 			tex = (Texture2D)Resources.Load(GameGlobal.g_GraveyardPath + "/prompt_game_full");
@@ -346,7 +346,7 @@ public class Graveyard : MonoBehaviour
 		while (i < m_titleeTexture.Length+1)
 		{
 			// Chinese takes the cn titles, and every other language the English ones.
-			if(GameGlobal.g_statistics.m_Language == 0)
+			if(GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
 					s = GameGlobal.g_GraveyardPath + "/title" +"/cn"+ "/title_00" + i / 10 + i % 10;
 			else
 				  s = GameGlobal.g_GraveyardPath + "/title" + "/title_00" + i / 10 + i % 10;
@@ -354,7 +354,7 @@ public class Graveyard : MonoBehaviour
 			m_titleeTexture [i - 1] = Resources.Load (s) as Texture2D;
 			i++;
 		}
-		if(GameGlobal.g_statistics.m_Language == 0)
+		if(GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
 			m_NewTaskFlagTexture = (Texture2D)Resources.Load(GameGlobal.g_GraveyardPath + "/cn/new_stop");
 		else
 			m_NewTaskFlagTexture = (Texture2D)Resources.Load(GameGlobal.g_GraveyardPath + "/new_stop");

@@ -512,7 +512,7 @@ public class Main : MonoBehaviour
             i = i + 1;
         }
         
-        if( GameGlobal.g_statistics.m_Language == 0 ) {
+        if( GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN ) {
             m_RechargeTexture[ 0 ] = Resources.Load( GameGlobal.g_GraveyardPath + "/cn/icon_recharge_up_0001" ) as Texture;
             m_RechargeTexture[ 1 ] = Resources.Load( GameGlobal.g_GraveyardPath + "/cn/icon_recharge_up_0002" ) as Texture;
             m_RechargeTexture[ 2 ] = Resources.Load( GameGlobal.g_GraveyardPath + "/cn/icon_recharge_down_0001" ) as Texture;

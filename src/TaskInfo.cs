@@ -38,7 +38,7 @@ public class TaskInfo : MonoBehaviour
             m_IconTexture[cnt] = Resources.Load(path) as Texture2D;
         }
         //Flag
-        if (GameGlobal.g_statistics.m_Language == 0)
+        if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
         {
             m_TaskDoneTexture[0] = Resources.Load(GameGlobal.g_GraveyardPath + "/cn/mission_complete") as Texture2D;
             m_TaskDoneTexture[1] = Resources.Load(GameGlobal.g_GraveyardPath + "/cn/mission_new") as Texture2D;

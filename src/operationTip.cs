@@ -46,16 +46,16 @@ public class operationTip : MonoBehaviour {
 
         // Language 0 loads the cn folder, and every other value loads the default folder.
         switch (GameGlobal.g_statistics.m_Language) {
-            case 0:
+            case (int)Language.E_LanguageCN:
                 path = m_resPathCn + name;
                 break;
-            case 1:
+            case (int)Language.E_LanguageEN:
                 path = m_resPath + name;
                 break;
-            case 2:
+            case (int)Language.E_LanguageJP:
                 path = m_resPath + name;
                 break;
-            case 3:
+            case (int)Language.E_LanguageKO:
                 path = m_resPath + name;
                 break;
             default:
