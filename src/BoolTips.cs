@@ -50,7 +50,7 @@ public class BoolTips : MonoBehaviour {
 		TextureLable = Resources.Load(MINE_RES_DIRETORY_ROOT+"enter_bg_b") as Texture2D;
 		// Language 0 loads the button art from the cn subfolder; every other value uses the
 		// default folder.
-		if(GameGlobal.g_statistics.m_Language==0){
+		if(GameGlobal.g_statistics.m_Language==(int)Language.E_LanguageCN){
 			GameGlobal.LoadBtnRes(btnYesTex,MINE_RES_DIRETORY_ROOT_CN,"icon_yes_000%d");
 			GameGlobal.LoadBtnRes(btnNoTex,MINE_RES_DIRETORY_ROOT_CN,"icon_no_000%d");
 		}else{

@@ -47,13 +47,13 @@ public class FullTips : MonoBehaviour {
 		int lang = GameGlobal.g_statistics.m_Language;
 		// Only language 0 uses the cn button folder; languages 1 to 3 and all others use the same
 		// default one.
-		if (  lang == 0) {
+		if (  lang == (int)Language.E_LanguageCN) {
 			GameGlobal.LoadBtnRes(btnSureTex,MINE_RES_DIRETORY_ROOT+"cn/","icon_yes_000%d");
-		}else if (  lang == 1) {
+		}else if (  lang == (int)Language.E_LanguageEN) {
 			GameGlobal.LoadBtnRes(btnSureTex,MINE_RES_DIRETORY_ROOT,"icon_yes_000%d");
-		}else if (  lang == 2) {
+		}else if (  lang == (int)Language.E_LanguageJP) {
 			GameGlobal.LoadBtnRes(btnSureTex,MINE_RES_DIRETORY_ROOT,"icon_yes_000%d");
-		}else if (  lang == 3) {
+		}else if (  lang == (int)Language.E_LanguageKO) {
 			GameGlobal.LoadBtnRes(btnSureTex,MINE_RES_DIRETORY_ROOT,"icon_yes_000%d");
 		}else {
 			GameGlobal.LoadBtnRes(btnSureTex,MINE_RES_DIRETORY_ROOT,"icon_yes_000%d");
@@ -117,13 +117,13 @@ public class FullTips : MonoBehaviour {
 		 // lang argument passed is always 0.
 		 lang = GameGlobal.g_statistics.m_Language;
 
-		if (  lang == 0) 
+		if (  lang == (int)Language.E_LanguageCN) 
 			setTipsText("没有足够空间" , 0);
-		else if (  lang == 1) 
+		else if (  lang == (int)Language.E_LanguageEN) 
 			setTipsText("No enough space" , 0);
-		else if (  lang == 2) 
+		else if (  lang == (int)Language.E_LanguageJP) 
 			setTipsText("没有足够空间" , 0);
-		else if (  lang == 3) 
+		else if (  lang == (int)Language.E_LanguageKO) 
 			setTipsText("没有足够空间" , 0);
 		else 
 			setTipsText("没有足够空间" , 0);

@@ -117,7 +117,7 @@ public class MagicBook : MonoBehaviour
     {
         switch (lanType)
         {
-            case 1: // English
+            case (int)Language.E_LanguageEN:
                 title = new string[] {"littleghost", "pumpjack", "umbrella", "officezomb", "mummy", "jumpjumpzomb", "dracula", "death", "wolverine", "franklyn", "snowman", "akuma"};
 
                 overRecord =

@@ -141,19 +141,19 @@ public class mine : MonoBehaviour
 		stoveObj = GameObject.Find("/mine/stove/stove_holyfire");
 		Texture2D texture = null;
 		int language = GameGlobal.g_statistics.m_Language;
-		if (0 == language)
+		if ((int)Language.E_LanguageCN == language)
 		{
 			texture = Resources.Load(MINE_RES_DIRETORY_ROOT + STOVE_DIR + STOVE_HOLYFIRE_CN_DIR + "holyfire_0001") as Texture2D;
 		}
-		else if (1 == language)
+		else if ((int)Language.E_LanguageEN == language)
 		{
 			texture = Resources.Load(MINE_RES_DIRETORY_ROOT + STOVE_DIR + STOVE_HOLYFIRE_EN_DIR + "holyfire_0001") as Texture2D;
 		}
-		else if (2 == language)
+		else if ((int)Language.E_LanguageJP == language)
 		{
 			texture = Resources.Load(MINE_RES_DIRETORY_ROOT + STOVE_DIR + STOVE_HOLYFIRE_JP_DIR + "holyfire_0001") as Texture2D;
 		}
-		else if (3 == language)
+		else if ((int)Language.E_LanguageKO == language)
 		{
 			texture = Resources.Load(MINE_RES_DIRETORY_ROOT + STOVE_DIR + STOVE_HOLYFIRE_KO_DIR + "holyfire_0001") as Texture2D;
 		}
@@ -305,7 +305,7 @@ public class mine : MonoBehaviour
 		// only holds while the stove does not move.
 		StoveRect = Utils.Map3DPlaneTo2D(icon, icon.transform.parent.gameObject, icon.renderer.material.mainTexture.width, icon.renderer.material.mainTexture.height);
 		GameObject mineTop = GameObject.Find("/mine/mine_top");
-		if (GameGlobal.g_statistics.m_Language == 0)
+		if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
 		{
 			mineTop.renderer.material.mainTexture = Resources.Load(MINE_RES_DIRETORY_ROOT + "cn/mine_up_bg") as Texture2D;
 		}
@@ -453,7 +453,7 @@ public class mine : MonoBehaviour
 		// be the one just added.
 		gameObject.AddComponent(typeof(BoolTips));
 		BoolTips boolTips = (BoolTips)GetComponent(typeof(BoolTips));
-		if (GameGlobal.g_statistics.m_Language == 0)
+		if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
 		{
 			boolTips.setTipsText("确定要烧死这个僵尸吗?", 0);
 		}
@@ -469,7 +469,7 @@ public class mine : MonoBehaviour
 	{
 		gameObject.AddComponent(typeof(BoolTips));
 		BoolTips boolTips = (BoolTips)GetComponent(typeof(BoolTips));
-		if (GameGlobal.g_statistics.m_Language == 0)
+		if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN)
 		{
 			boolTips.setTipsText("金币不足，需要转到商店购买金币吗?", 0);
 		}

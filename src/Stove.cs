@@ -85,25 +85,25 @@ public class Stove : MonoBehaviour
         // Language 0 to 3 pick a holyfire folder, and any other value falls back to the cn folder,
         // as Start does.
         int language = GameGlobal.g_statistics.m_Language;
-        if (RuntimeServices.EqualityOperator(language, 0))
+        if (RuntimeServices.EqualityOperator(language, (int)Language.E_LanguageCN))
         {
             texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_CN_DIR), "holyfire_0001")) as Texture2D);
         }
         else
         {
-            if (RuntimeServices.EqualityOperator(language, 1))
+            if (RuntimeServices.EqualityOperator(language, (int)Language.E_LanguageEN))
             {
                 texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_EN_DIR), "holyfire_0001")) as Texture2D);
             }
             else
             {
-                if (RuntimeServices.EqualityOperator(language, 2))
+                if (RuntimeServices.EqualityOperator(language, (int)Language.E_LanguageJP))
                 {
                     texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_JP_DIR), "holyfire_0001")) as Texture2D);
                 }
                 else
                 {
-                    if (RuntimeServices.EqualityOperator(language, 3))
+                    if (RuntimeServices.EqualityOperator(language, (int)Language.E_LanguageKO))
                     {
                         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_KO_DIR), "holyfire_0001")) as Texture2D);
                     }
@@ -151,7 +151,7 @@ public class Stove : MonoBehaviour
         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_FIRE_DIR), "stove_fire_0002")) as Texture2D);
         m_fireFrames.Add(texture);
         int language = GameGlobal.g_statistics.m_Language;
-        if (RuntimeServices.EqualityOperator(language, 0))
+        if (RuntimeServices.EqualityOperator(language, (int)Language.E_LanguageCN))
         {
             texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_CN_DIR), "holyfire_0001")) as Texture2D);
             m_holyfireFrames.Add(texture);
@@ -160,7 +160,7 @@ public class Stove : MonoBehaviour
         }
         else
         {
-            if (RuntimeServices.EqualityOperator(language, 1))
+            if (RuntimeServices.EqualityOperator(language, (int)Language.E_LanguageEN))
             {
                 texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_EN_DIR), "holyfire_0001")) as Texture2D);
                 m_holyfireFrames.Add(texture);
@@ -169,7 +169,7 @@ public class Stove : MonoBehaviour
             }
             else
             {
-                if (RuntimeServices.EqualityOperator(language, 2))
+                if (RuntimeServices.EqualityOperator(language, (int)Language.E_LanguageJP))
                 {
                     texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_JP_DIR), "holyfire_0001")) as Texture2D);
                     m_holyfireFrames.Add(texture);
@@ -178,7 +178,7 @@ public class Stove : MonoBehaviour
                 }
                 else
                 {
-                    if (RuntimeServices.EqualityOperator(language, 3))
+                    if (RuntimeServices.EqualityOperator(language, (int)Language.E_LanguageKO))
                     {
                         texture = (Resources.Load(RuntimeServices.op_Addition(RuntimeServices.op_Addition(STOVE_DIR, STOVE_HOLYFIRE_KO_DIR), "holyfire_0001")) as Texture2D);
                         m_holyfireFrames.Add(texture);

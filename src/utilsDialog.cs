@@ -30,7 +30,7 @@ public class UtilsDialog : MonoBehaviour
         if ((int)PropsType.water == util)
         {
             // Language 0 selects the Chinese text; every other value falls back to English.
-            if(0==GameGlobal.g_statistics.m_Language)
+            if((int)Language.E_LanguageCN==GameGlobal.g_statistics.m_Language)
 			{
 	            m_title = "滴你吖的！试看我的魔力";
 	            m_content = "消耗：较高 成功率：较高 产出：较快";
@@ -43,7 +43,7 @@ public class UtilsDialog : MonoBehaviour
         }
         else if ((int)PropsType.thong == util)
         {
-            if(0==GameGlobal.g_statistics.m_Language)
+            if((int)Language.E_LanguageCN==GameGlobal.g_statistics.m_Language)
 			{
 	            m_title = "丫的找抽呢？";
 	            m_content = "消耗：中 成功率：中 产出：中";
@@ -56,7 +56,7 @@ public class UtilsDialog : MonoBehaviour
         }
         else if ((int)PropsType.papaw == util)
         {
-            if(0==GameGlobal.g_statistics.m_Language)
+            if((int)Language.E_LanguageCN==GameGlobal.g_statistics.m_Language)
 			{
 	            m_title = "鱼木脑袋不敲不开窍？";
 	            m_content = "消耗：低 成功率：低 产出：慢";
@@ -69,7 +69,7 @@ public class UtilsDialog : MonoBehaviour
         }
         else if ((int)PropsType.gun == util)
         {
-            if(0==GameGlobal.g_statistics.m_Language)
+            if((int)Language.E_LanguageCN==GameGlobal.g_statistics.m_Language)
 			{
 	            m_title = "这是被你逼的，不好好干活就是这下场";
 	            m_content = "消耗：高 成功率：高 产出：快";

@@ -228,19 +228,19 @@ public class zombieCollect : MonoBehaviour
 
         // Only language 1 uses the background outside the cn folder. Languages 0, 2 and 3 share
         // the cn one, and any other value leaves the texture null.
-        if (language == 0)
+        if (language == (int)Language.E_LanguageCN)
         {
             img_bk = Resources.Load(COLLECT_BG_DIR + COLLECT_BG_CN_DIR + "collect_bg") as Texture2D;
         }
-        else if (language == 1)
+        else if (language == (int)Language.E_LanguageEN)
         {
             img_bk = Resources.Load(COLLECT_BG_DIR + "collect_bg") as Texture2D;
         }
-        else if (language == 2)
+        else if (language == (int)Language.E_LanguageJP)
         {
             img_bk = Resources.Load(COLLECT_BG_DIR + COLLECT_BG_CN_DIR + "collect_bg") as Texture2D;
         }
-        else if (language == 3)
+        else if (language == (int)Language.E_LanguageKO)
         {
             img_bk = Resources.Load(COLLECT_BG_DIR + COLLECT_BG_CN_DIR + "collect_bg") as Texture2D;
         }
