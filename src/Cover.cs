@@ -164,20 +164,20 @@ public virtual	void LoadResLang(){
 	{
 	    // Only language 0 has its own image folders; every other value, including unknown ones,
 	    // falls back to the English images.
-	    case 0:
+	    case (int)Language.E_LanguageCN:
 	      local_path = root1_cn;
 	      local_path2 = root2_cn;
 	      break;
 		  
-		case 1:	
+		case (int)Language.E_LanguageEN:	
 	      local_path = root1_en;
 	      local_path2 = root2_en;
 		  break;
-	    case 2:
+	    case (int)Language.E_LanguageJP:
 	      local_path = root1_en;
 	      local_path2 = root2_en;
 		   break;
-		case 3:
+		case (int)Language.E_LanguageKO:
 	      local_path = root1_en;
 	      local_path2 = root2_en;
 		  break;
@@ -735,8 +735,8 @@ private void HandleDown(GameObject go){
   else if(go.name == "lang_cn"){
     // The language is saved and the images are reloaded only when the choice actually changes; the
     // language board closes either way.
-    if(GameGlobal.g_statistics.m_Language != 0){
-       GameGlobal.g_statistics.m_Language = 0;
+    if(GameGlobal.g_statistics.m_Language != (int)Language.E_LanguageCN){
+       GameGlobal.g_statistics.m_Language = (int)Language.E_LanguageCN;
 	   
 	   PlayerPrefs.SetInt("Key_92", GameGlobal.g_statistics.m_Language);
        ChangeLanguage();
@@ -744,24 +744,24 @@ private void HandleDown(GameObject go){
      langSelect_board.SetActiveRecursively(false);
   }
   else if(go.name == "lang_en"){
-    if(GameGlobal.g_statistics.m_Language != 1){
-       GameGlobal.g_statistics.m_Language = 1;
+    if(GameGlobal.g_statistics.m_Language != (int)Language.E_LanguageEN){
+       GameGlobal.g_statistics.m_Language = (int)Language.E_LanguageEN;
 	   PlayerPrefs.SetInt("Key_92", GameGlobal.g_statistics.m_Language);
        ChangeLanguage();
     }
      langSelect_board.SetActiveRecursively(false);
   }
   else if(go.name == "lang_jp"){
-    if(GameGlobal.g_statistics.m_Language != 2){
-       GameGlobal.g_statistics.m_Language = 2;
+    if(GameGlobal.g_statistics.m_Language != (int)Language.E_LanguageJP){
+       GameGlobal.g_statistics.m_Language = (int)Language.E_LanguageJP;
        PlayerPrefs.SetInt("Key_92", GameGlobal.g_statistics.m_Language);
        ChangeLanguage();
     }
      langSelect_board.SetActiveRecursively(false);
   }
   else if(go.name == "lang_ko"){
-    if(GameGlobal.g_statistics.m_Language != 3){
-       GameGlobal.g_statistics.m_Language = 3;
+    if(GameGlobal.g_statistics.m_Language != (int)Language.E_LanguageKO){
+       GameGlobal.g_statistics.m_Language = (int)Language.E_LanguageKO;
        PlayerPrefs.SetInt("Key_92", GameGlobal.g_statistics.m_Language);
        ChangeLanguage();
     }
@@ -817,7 +817,7 @@ switch(item){
 
 	// The help text images follow the same rule as LoadResLang: language 0 uses the "/cn" images
 	// and every other language uses the English ones.
-	if(GameGlobal.g_statistics.m_Language == 0){		//中文
+	if(GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN){		//中文
 	 obj=GameObject.Find("/Cover/help_board/help_opt_pref/text1");
 	 obj.renderer.material.mainTexture = Resources.Load(GameGlobal.g_CoverPath+"/cn/control_word_0001")as Texture2D;
      obj=GameObject.Find("/Cover/help_board/help_opt_pref/text2");
@@ -853,7 +853,7 @@ switch(item){
 	 o0=mHelpMine;
 	}
    
-   if(GameGlobal.g_statistics.m_Language == 0){		//中文
+   if(GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN){		//中文
      obj=GameObject.Find("/Cover/help_board/help_mine_pref/text1");
      obj.renderer.material.mainTexture = Resources.Load(GameGlobal.g_CoverPath+"/cn/diggings_word_0001")as Texture2D;
      obj=GameObject.Find("/Cover/help_board/help_mine_pref/text2");
@@ -902,7 +902,7 @@ switch(item){
    }
    
    int i=0;
-   if(GameGlobal.g_statistics.m_Language == 0){		//中文
+   if(GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN){		//中文
       // text1 to text7 of the weapons page all get the same image.
       for(i=1;i<8;i++){
         obj=GameObject.Find("/Cover/help_board/help_fort_pref/text"+i);

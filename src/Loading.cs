@@ -29,7 +29,7 @@ public class Loading : MonoBehaviour
 		path2 = string.Empty;
 		for ( i = 0; i < m_LoadTextures.Length; i++ )
 		{
-			if ( GameGlobal.g_statistics.m_Language == 0 )
+			if ( GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN )
 				path2 = GameGlobal.g_RootPath + "/interface/loading/cn/loading000" + (i + 1);
 			else path2 = GameGlobal.g_RootPath + "/interface/loading/loading000" + (i + 1);
 			m_LoadTextures[i] = (Resources.Load( path2 ) as Texture );

@@ -142,7 +142,7 @@ public class Table : MonoBehaviour
 		m_Stone = Resources.Load (m_StonePath) as Texture;
 		// Language 0 loads button art from the cn subfolder and every other language from the
 		// default paths.
-		if (GameGlobal.g_statistics.m_Language == 0) {
+		if (GameGlobal.g_statistics.m_Language == (int)Language.E_LanguageCN) {
 			i = 0;
 			while (i < Extensions.get_length (m_Buys)){
 				m_Buys [i] = Resources.Load (GameGlobal.g_DiggingsPath + "/cn/icon_buy_000" + (i+1)) as Texture;
