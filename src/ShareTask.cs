@@ -300,11 +300,11 @@ public class ShareTask : MonoBehaviour
         gameObject.renderer.material.mainTexture = this.title;
         gameObject.transform.localScale = new Vector3((float)this.title.width / 320f, 1f, (float)this.title.height / 320f);
         // Moves the popup 5 units down z after its children are set up.
-        float single = base.gameObject.transform.position.z - 5f;
+        float z = base.gameObject.transform.position.z - 5f;
         Transform transforms = base.gameObject.transform;
-        Vector3 vector3 = base.gameObject.transform.position;
-        vector3.z = single;
-        transforms.position = vector3;
+        Vector3 position = base.gameObject.transform.position;
+        position.z = z;
+        transforms.position = position;
     }
 
     public virtual void Update()

@@ -314,12 +314,12 @@ public class StoneBurst : MonoBehaviour
             this.m_Plane = GameObject.CreatePrimitive(PrimitiveType.Plane);
             m_Plane.transform.Rotate(new Vector3(90, 180, 0));
 
-            float num = UnityEngine.Random.Range(-15f, 15f);
-            this.m_DisX[i] = num;
-            float num2 = UnityEngine.Random.Range(0.1f, 0.14375f);
-            m_Plane.transform.position = new Vector3(num, 8.501371f, -3);
+            float x = UnityEngine.Random.Range(-15f, 15f);
+            this.m_DisX[i] = x;
+            float scale = UnityEngine.Random.Range(0.1f, 0.14375f);
+            m_Plane.transform.position = new Vector3(x, 8.501371f, -3);
             // z scale is derived from x. For example, x 0.12 gives z ≈ 0.1096.
-            m_Plane.transform.localScale = new Vector3(num2, 1f, num2 / 1.09523f);
+            m_Plane.transform.localScale = new Vector3(scale, 1f, scale / 1.09523f);
             m_Plane.renderer.material.mainTexture = this.m_IceEffectTexture[2];
             m_Plane.renderer.material.shader = Shader.Find("Unlit/Transparent");
 
@@ -434,17 +434,17 @@ public class StoneBurst : MonoBehaviour
                     {
                         this.m_Plane = this.m_SnowFlakes[i];
                         this.m_Plane.SetActiveRecursively(true);
-                        float num2 = this.m_Plane.transform.position.y - 2 * Time.deltaTime;
+                        float y = this.m_Plane.transform.position.y - 2 * Time.deltaTime;
                         Vector3 position = this.m_Plane.transform.position;
-                        position.y = num2;
+                        position.y = y;
                         this.m_Plane.transform.position = position;
                         // Sideways drift is the flake's own random range in m_DisX times the sine
                         // of m_AddValue in degrees. m_AddValue goes up by one per frame, not per
                         // second, so the sway speed depends on frame rate. At m_AddValue 90 a
                         // flake with DisX 10 sits at x = 10.
-                        float num5 = this.m_DisX[i] * Mathf.Sin(this.m_AddValue * Mathf.PI / 180);
+                        float x = this.m_DisX[i] * Mathf.Sin(this.m_AddValue * Mathf.PI / 180);
                         position = this.m_Plane.transform.position;
-                        position.x = num5;
+                        position.x = x;
                         this.m_Plane.transform.position = position;
                         // Flakes are spawned at y 8.501371. While the flake just moved is still at
                         // or above 7.5, the loop stops there, so the flakes after it do not start
