@@ -108,9 +108,9 @@ public class GameGlobal : System.Object
 		g_RootPath = "image/640x960/scene";
 		// The three interface paths are built from g_RootPath, so changing the root moves all of
 		// them.
-		g_DiggingsPath = new System.Text.StringBuilder().Append(g_RootPath).Append("/interface/diggings").ToString();
-		g_GraveyardPath = new System.Text.StringBuilder().Append(g_RootPath).Append("/interface/graveyard").ToString();
-		g_CoverPath = new System.Text.StringBuilder().Append(g_RootPath).Append("/interface/cover").ToString();
+		g_DiggingsPath = g_RootPath + "/interface/diggings";
+		g_GraveyardPath = g_RootPath + "/interface/graveyard";
+		g_CoverPath = g_RootPath + "/interface/cover";
 		// Carries a trailing slash, unlike g_RootPath, so callers append a file name directly.
 		IMG_DIR = "image/640x960/scene/";
 	}
@@ -236,7 +236,7 @@ public class GameGlobal : System.Object
 		// cast throws.
 		for (i = 0; (i < g_TotalVar); i++)
 		{
-			GameGlobal.g_key[i] = new System.Text.StringBuilder().Append("Key_").Append(i).ToString();
+			GameGlobal.g_key[i] = "Key_" + i;
 			UnityEngine.PlayerPrefs.SetInt((string)GameGlobal.g_key[i], (int)GameGlobal.g_value[i]);
 		}
 	}
@@ -255,7 +255,7 @@ public class GameGlobal : System.Object
 		GameConstants.isGlobleDateLoad = 1;
 		for (int i = 0; (i < g_TotalVar); i++)
 		{
-			GameGlobal.g_key[i] = new System.Text.StringBuilder().Append("Key_").Append(i).ToString();
+			GameGlobal.g_key[i] = "Key_" + i;
 			// GetInt gives 0 for a missing key. That 0 is the default for every slot except the
 			// few handled below.
 			GameGlobal.g_value[i] = PlayerPrefs.GetInt((string)GameGlobal.g_key[i]);
@@ -445,11 +445,11 @@ public class GameGlobal : System.Object
 		{
 			if ((i < 9))
 			{
-				s = new System.Text.StringBuilder().Append(path).Append(name.Replace("%d", new System.Text.StringBuilder().Append(i + 1).Append("").ToString())).ToString();
+				s = path + name.Replace("%d", (i + 1).ToString());
 			}
 			else
 			{
-				s = new System.Text.StringBuilder().Append(path).Append(name.Replace("0%d", new System.Text.StringBuilder().Append(i + 1).Append("").ToString())).ToString();
+				s = path + name.Replace("0%d", (i + 1).ToString());
 			}
 			// A missing resource leaves null in that slot; no error is raised here.
 			res[i] = UnityEngine.Resources.Load(s) as Texture2D;
