@@ -236,7 +236,7 @@ public class ZombieAnimation : MonoBehaviour{
 		// Only the mining (3) and sleeping (1) poses are re-anchored each frame. The local y comes
 		// from the texture height, in units of 64 pixels, and the world y. Example: a
 		// 128-pixel-tall texture gives 2.
-		if(m_status == 3 || m_status == 1)
+		if(m_status == (int)ZombieActionStatus.zombie_action_mining || m_status == (int)ZombieActionStatus.zombie_goldbrick)
 		{
 			float m_mainHight = 	gameObject.renderer.material.mainTexture.height / 64f;
 			gameObject.transform.localPosition = new Vector3(gameObject.transform.localPosition.x,
@@ -251,7 +251,7 @@ public class ZombieAnimation : MonoBehaviour{
 	/// </summary>
 	public virtual void setProduceTips()
 	{
-		setZombieStatus(1);
+		setZombieStatus((int)ZombieActionStatus.zombie_goldbrick);
 		Texture2D signTexture = null;
 		// The plane is created even when m_isShow is false. updateWorkStatus only checks that
 		// m_SignObject is non-null, so the tip is not rebuilt every frame.
@@ -295,7 +295,7 @@ public class ZombieAnimation : MonoBehaviour{
 	{
 		// A stun (2) does not overwrite m_lastStatus. This lets Update return to the state that
 		// was active before the tool was used.
-		if(m_status != 2)
+		if(m_status != (int)ZombieActionStatus.zombie_action_hit)
 			m_lastStatus = m_status;
 		m_status = status;
 		
@@ -307,7 +307,7 @@ public class ZombieAnimation : MonoBehaviour{
 		int i = 0;
 		switch(m_status)
 		{
-			case 3://挖矿	
+			case (int)ZombieActionStatus.zombie_action_mining://挖矿	
 				m_zombieFrameIndexMax = 2;
 				dir += ROLE_MINE_DIR;
 				for(i = 1; i <= m_zombieFrameIndexMax; i++)
@@ -315,7 +315,7 @@ public class ZombieAnimation : MonoBehaviour{
 					frame = Resources.Load(dir + getZombieNameByType(m_type) +"_flank_mining_000" + i) as Texture2D;
 					m_actionFrames.Add(frame);
 				}
-				m_status = 3;
+				m_status = (int)ZombieActionStatus.zombie_action_mining;
 				LoadMusicEffect(MUSIC_ZM_MINE);
 				// createSmog returns early if smog already exists, so re-entering mining reuses
 				// the same smog plane.
@@ -324,7 +324,7 @@ public class ZombieAnimation : MonoBehaviour{
 																gameObject.transform.localPosition.y - 0.1f,
 																m_SmogObject.transform.localPosition.z);
 				break;
-			case 4://行走
+			case (int)ZombieActionStatus.zombie_action_walk://行走
 				m_zombieFrameIndexMax = 4;
 				dir += ROLE_WALK_DIR;		
 				for(i = 1; i <= m_zombieFrameIndexMax; i++)
@@ -332,9 +332,9 @@ public class ZombieAnimation : MonoBehaviour{
 					frame = Resources.Load(dir + getZombieNameByType(m_type) +"_flank_walk_000" + i) as Texture2D;
 					m_actionFrames.Add(frame);
 				}
-				m_status = 4;
+				m_status = (int)ZombieActionStatus.zombie_action_walk;
 				break;
-			case 2://点击晕
+			case (int)ZombieActionStatus.zombie_action_hit://点击晕
 				m_zombieFrameIndexMax = 2;
 				dir += ROLE_HIT_DIR;		
 				for(i = 1; i <= m_zombieFrameIndexMax; i++)
@@ -342,9 +342,9 @@ public class ZombieAnimation : MonoBehaviour{
 					frame = Resources.Load(dir + getZombieNameByType(m_type)+"_flank_hit_000" + i) as Texture2D;
 					m_actionFrames.Add(frame);
 				}
-				m_status = 2;
+				m_status = (int)ZombieActionStatus.zombie_action_hit;
 				break;
-			case 6://被大渔抓住		net prefix		
+			case (int)ZombieActionStatus.zombie_action_catch://被大渔抓住		net prefix		
 				// Netted state: a net plane is attached as a child on top of the hit frames.
 				// Update then moves the zombie toward mFortPosition until it is destroyed.
 				Texture2D net = Resources.Load(ROLE_DIR + "net") as Texture2D;
@@ -366,23 +366,23 @@ public class ZombieAnimation : MonoBehaviour{
 					frame = Resources.Load(dir + getZombieNameByType(m_type)+"_flank_hit_000" + i) as Texture2D;
 					m_actionFrames.Add(frame);
 				}
-				m_status = 6;
+				m_status = (int)ZombieActionStatus.zombie_action_catch;
 				
 				LoadAndPlayMusic(MUSIC_ZM_CATCH);
 				break;
 				
-			case 1:m_zombieFrameIndexMax = 2;
+			case (int)ZombieActionStatus.zombie_goldbrick:m_zombieFrameIndexMax = 2;
 				dir += ROLE_GOLDBRIKE_DIR;
 				for(i = 1; i <= m_zombieFrameIndexMax; i++)
 					{
 						frame = Resources.Load(dir +getZombieNameByType(m_type)+ "_flank_goldbrick_000" + i) as Texture2D;
 						m_actionFrames.Add(frame);
 					}
-					m_status = 1;
+					m_status = (int)ZombieActionStatus.zombie_goldbrick;
 					mine minestatus = (mine)m_parent.GetComponent(typeof(mine));
 					LoadAndPlayMusic(MUSIC_ZM_SLEEP);
 					break;
-			case 5://净化
+			case (int)ZombieActionStatus.zombie_action_over://净化
 					// Purify builds a separate 6-frame overlay under m_parent instead of using
 					// m_actionFrames. For that reason the body texture and scale are not touched
 					// below.
@@ -442,7 +442,7 @@ public class ZombieAnimation : MonoBehaviour{
 		
 		// frame is the last texture loaded in the switch, so the plane takes the size of the final
 		// frame. Example: a 160x240 texture gives a scale of 0.5 by 0.75.
-		if(m_status != 5)
+		if(m_status != (int)ZombieActionStatus.zombie_action_over)
 		{
 			gameObject.renderer.material.mainTexture = m_actionFrames[0] as Texture2D;
 			gameObject.transform.localScale = new Vector3( frame.width / scale_div, 1, frame.height / scale_div);
@@ -450,7 +450,7 @@ public class ZombieAnimation : MonoBehaviour{
 
 		m_zombieFrameIndex = 0;
 		// Smog only belongs to mining. Every other state removes it here.
-		if(m_status != 3 && m_SmogObject != null){
+		if(m_status != (int)ZombieActionStatus.zombie_action_mining && m_SmogObject != null){
 			Destroy(m_SmogObject);
 			m_SmogObject = null;
 		}
@@ -578,7 +578,7 @@ public class ZombieAnimation : MonoBehaviour{
 		float temp = 0;
 		switch(utileType)
 		{
-			case 3://水壶	showTips
+			case (int)PropsType.water://水壶	showTips
 				{
 					// temp is this tool's cost multiplier, applied to the base cost
 					// PropConsume[m_type].
@@ -602,7 +602,7 @@ public class ZombieAnimation : MonoBehaviour{
 					LoadAndPlayMusic(MUSIC_ZM_WATER);
 					break;
 				}
-			case 1:	//皮鞭
+			case (int)PropsType.thong:	//皮鞭
 				temp = 1.1f;
 				m_propsFrameIndexMax = 5;
 				for(i = 0; i < m_propsFrameIndexMax;i++)
@@ -620,7 +620,7 @@ public class ZombieAnimation : MonoBehaviour{
 				m_PropsObject.transform.Rotate(new Vector3(90,180,0));
 				LoadAndPlayMusic(MUSIC_ZM_THONG);
 				break;
-			case 2:	//木槌
+			case (int)PropsType.papaw:	//木槌
 				temp = 1;
 				m_propsFrameIndexMax = 5;
 				for(i = 0; i < m_propsFrameIndexMax;i++)
@@ -638,7 +638,7 @@ public class ZombieAnimation : MonoBehaviour{
 				m_PropsObject.transform.Rotate(new Vector3(90,180,0));
 				LoadAndPlayMusic(MUSIC_ZM_HUMMER);
 				break;
-			case 0:		//电枪
+			case (int)PropsType.gun:		//电枪
 				temp = 1.3f;
 				m_propsFrameIndexMax = 7;
 				for(i = 0;i < m_propsFrameIndexMax; i++)
@@ -667,7 +667,7 @@ public class ZombieAnimation : MonoBehaviour{
 		// Setting m_isUseUtil makes OnTouchUp ignore releases and makes Update run the tool
 		// timeline.
 		m_isUseUtil = true;
-		setZombieStatus(2);
+		setZombieStatus((int)ZombieActionStatus.zombie_action_hit);
 		int count = (int)GameGlobal.g_statistics.m_MisuseTool[utileType];
 		count ++;
 		GameGlobal.g_statistics.m_MisuseTool[utileType] = count;
@@ -936,7 +936,7 @@ public class ZombieAnimation : MonoBehaviour{
 			ray = Camera.main.ScreenPointToRay(Input.mousePosition);
 			// The touch starts only when the ray hits this zombie by name, no drag is running, no
 			// tip dialog is open and the zombie is not being purified (it has left the mine).
-			if (Physics.Raycast(ray, out hitRay, 100) && hitRay.transform.name == gameObject.name && !isZombieDown && !BoolTips.isShowTips && m_status != 5)
+			if (Physics.Raycast(ray, out hitRay, 100) && hitRay.transform.name == gameObject.name && !isZombieDown && !BoolTips.isShowTips && m_status != (int)ZombieActionStatus.zombie_action_over)
 			{
 
 				StartCoroutine_Auto(OnTouchDown());
@@ -965,7 +965,7 @@ public class ZombieAnimation : MonoBehaviour{
 				// The purify overlay plays once. After 6 frames (about 0.9 seconds) the zombie,
 				// its smog and the overlay are destroyed; outside the mine a coin is dropped
 				// first.
-				case 5://净化画面循环播放1次
+				case (int)ZombieActionStatus.zombie_action_over://净化画面循环播放1次
 				{
 					m_OverObject.renderer.material.mainTexture = m_OverFrames[m_zombieFrameIndex] as Texture;
 			        m_zombieFrameIndex ++;
@@ -1008,7 +1008,7 @@ public class ZombieAnimation : MonoBehaviour{
 		if(m_isInMine)	updateWorkStatus();
 		// The netted zombie steps 0.2 units toward the fort on each Update, until it is within
 		// 0.5.
-		if(m_status == 6)	MoveToPoint(mFortPosition, -0.2f);
+		if(m_status == (int)ZombieActionStatus.zombie_action_catch)	MoveToPoint(mFortPosition, -0.2f);
 		
 		m_smogDeltaTime += Time.deltaTime;
 		if(m_SmogObject && m_smogDeltaTime >= 0.15f)
@@ -1054,12 +1054,12 @@ public class ZombieAnimation : MonoBehaviour{
 					m_isUseUtil = false;
 					if(ran < MineManager.getWakeUpRate(m_type))
 					{
-						setZombieStatus(3);
+						setZombieStatus((int)ZombieActionStatus.zombie_action_mining);
 						MineManager.ZombieGotoWork(m_zombieMine);
 					}
 					else if(ran < MineManager.getWakeUpRate(m_type)+5)
 					{
-						setZombieStatus(5);
+						setZombieStatus((int)ZombieActionStatus.zombie_action_over);
 						int zb = (int)GameGlobal.g_statistics.m_ShotCount[m_type];
 						zb=zb+1;
 						GameGlobal.g_statistics.m_ShotCount[m_type] = zb;
