@@ -112,7 +112,7 @@ public class BrimstoneAnimation : MonoBehaviour {
 					if(zombie.m_status == GameConstants.ZombieActionStatus.Z_HIT_DEAD){
 						
 						script = (ZombieAnimation)zombie.m_GameObject.GetComponent(typeof(ZombieAnimation));
-						script.setZombieStatus(5);
+						script.setZombieStatus((int)ZombieActionStatus.zombie_action_over);
 						
 						ZombieMainList.RemoveZombieFromG(zombie);
 						
@@ -124,7 +124,7 @@ public class BrimstoneAnimation : MonoBehaviour {
 						
 						
 						script = (ZombieAnimation)zombie.m_GameObject.GetComponent(typeof(ZombieAnimation));
-						script.setZombieStatus(6);
+						script.setZombieStatus((int)ZombieActionStatus.zombie_action_catch);
 						
 						
 						ZombieMainList.RemoveZombieFromG(zombie);

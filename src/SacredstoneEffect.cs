@@ -273,7 +273,7 @@ public class SacredstoneEffect : MonoBehaviour
                 if ((!RuntimeServices.EqualityOperator(n, null)) && n.m_status == GameConstants.ZombieActionStatus.ZOMBIE_ANI)
                 {
                     zl = (ZombieAnimation)n.m_GameObject.GetComponent(typeof(ZombieAnimation));
-                    zl.setZombieStatus(5);
+                    zl.setZombieStatus((int)ZombieActionStatus.zombie_action_over);
                     ZombieMainList.RemoveZombieFromG(n);
                     GameGlobal.g_statistics.m_Income = GameGlobal.g_statistics.m_Income + GameConstants.ZombieCoins[n.m_ZombieType];
                     GameGlobal.g_statistics.m_Score += GameConstants.HitScore[n.m_ZombieType];

@@ -46,7 +46,7 @@ public class UpdateExplode : MonoBehaviour
                 if (zm.m_status == GameConstants.ZombieActionStatus.ZOMBIE_DIE)
                 {
                     zl = ((ZombieAnimation)(zm.m_GameObject.GetComponent(typeof(ZombieAnimation))));
-                    zl.setZombieStatus(5);
+                    zl.setZombieStatus((int)ZombieActionStatus.zombie_action_over);
                     ZombieMainList.RemoveZombieFromG(zm);
                     GameGlobal.g_statistics.m_Income = GameGlobal.g_statistics.m_Income + GameConstants.ZombieCoins[zm.m_ZombieType];
                     j--;
@@ -56,7 +56,7 @@ public class UpdateExplode : MonoBehaviour
                     if (zm.m_status == GameConstants.ZombieActionStatus.MINE_ANI)
                     {
                         zl = ((ZombieAnimation)(zm.m_GameObject.GetComponent(typeof(ZombieAnimation))));
-                        zl.setZombieStatus(6);
+                        zl.setZombieStatus((int)ZombieActionStatus.zombie_action_catch);
                         ZombieMainList.RemoveZombieFromG(zm);
                         MineManager.AddMineZombie(zm.m_ZombieType);
                         j--;
