@@ -135,29 +135,29 @@ public class ZombieAnimation : MonoBehaviour{
     public virtual AudioClip loadOverAudio()
     {
         AudioClip clip;
-        if (m_type == 11)
+        if (m_type == (int)ZombieType.zombie_akuma)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/12红恶鬼/红恶鬼") as AudioClip;
-        else if (m_type == 10)
+        else if (m_type == (int)ZombieType.zombie_death)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/10死神/死神") as AudioClip;
-        else if (m_type == 6)
+        else if (m_type == (int)ZombieType.zombie_dracula)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/吸血男爵") as AudioClip;
-        else if (m_type == 8)
+        else if (m_type == (int)ZombieType.zombie_franklyn)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/科学怪人") as AudioClip;
-        else if (m_type == 5)
+        else if (m_type == (int)ZombieType.zombie_jumpjumpzomb)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/跳跳僵尸") as AudioClip;
-        else if (m_type == 0)
+        else if (m_type == (int)ZombieType.zombie_littleghost)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/幽灵") as AudioClip;
-        else if (m_type == 4)
+        else if (m_type == (int)ZombieType.zombie_mummy)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/木乃伊") as AudioClip;
-        else if (m_type == 3)
+        else if (m_type == (int)ZombieType.zombie_officezomb)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/丧尸)") as AudioClip;
-        else if (m_type == 1)
+        else if (m_type == (int)ZombieType.zombie_pumpjack)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/南瓜") as AudioClip;
-        else if (m_type == 9)
+        else if (m_type == (int)ZombieType.zombie_snowman)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/雪男") as AudioClip;
-        else if (m_type == 2)
+        else if (m_type == (int)ZombieType.zombie_umbrella)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/独脚怪") as AudioClip;
-        else if (m_type == 7)
+        else if (m_type == (int)ZombieType.zombie_wolverine)
             clip = Resources.Load(MUSIC_DIR + "4僵尸净化音效/狼人") as AudioClip;
         else
             return null;
