@@ -109,10 +109,10 @@ public class Graveyard : MonoBehaviour
 		GameGlobal.LoadBtnRes(m_laserFortDown, m_resPath, "lasercurrent_down_000%d");
 
 		//change to a shot pulse	
-		GameGlobal.LoadBtnRes(laserLingh.m_explosionAnimation, laserLingh.m_resPath, "lasercurrent_change_effect_000%d");
+		GameGlobal.LoadBtnRes(laserLingh.m_changeAnimation, laserLingh.m_resPath, "lasercurrent_change_effect_000%d");
 
 		//shot pulse
-		GameGlobal.LoadBtnRes(lasershoot.m_explosionAnimation, lasershoot.m_resPath, "lasercurrent_shoot_000%d");
+		GameGlobal.LoadBtnRes(lasershoot.m_shootAnimation, lasershoot.m_resPath, "lasercurrent_shoot_000%d");
 		GameObject go = null;
 
 		CCPlaneClick btnClick = null;

@@ -6,7 +6,7 @@ using Object = UnityEngine.Object;
 [System.Serializable]
 public class laserGather : MonoBehaviour {
     private int frameCnt = 6;
-    private Texture2D[] m_explosionAnimation;
+    private Texture2D[] m_gatherAnimation;
     private int m_frameIndex;
     private float m_elapsedTime;
     private string m_resPath;
@@ -14,7 +14,7 @@ public class laserGather : MonoBehaviour {
     private FortHandle m_fortHandle;
 
     public laserGather() {
-        m_explosionAnimation = new Texture2D[frameCnt];
+        m_gatherAnimation = new Texture2D[frameCnt];
         m_resPath = GameGlobal.g_GraveyardPath + "/laser current/lasercurrent_prepare/";
     }
 
@@ -25,8 +25,8 @@ public class laserGather : MonoBehaviour {
     public virtual void Start() {
         m_elapsedTime = 0;
         Destroy(m_fortHandle.m_laserTip);
-        GameGlobal.LoadBtnRes(m_explosionAnimation, m_resPath, "lasercurrent_prepare_000%d");
-        gameObject.renderer.material.mainTexture = m_explosionAnimation[0];
+        GameGlobal.LoadBtnRes(m_gatherAnimation, m_resPath, "lasercurrent_prepare_000%d");
+        gameObject.renderer.material.mainTexture = m_gatherAnimation[0];
     }
 
     public virtual void SetData(FortHandle fortHandle) {
@@ -46,7 +46,7 @@ public class laserGather : MonoBehaviour {
         // Once 2 seconds have passed, the next step replaces this object with the shot prefab,
         // placed with the same parent and aimed at the current shot angle.
         if (m_totalTime < 2.0f)
-            gameObject.renderer.material.mainTexture = m_explosionAnimation[m_frameIndex];
+            gameObject.renderer.material.mainTexture = m_gatherAnimation[m_frameIndex];
         else {
             GameObject go =
                 (GameObject)Instantiate((GameObject)Resources.Load("Prefabs/laserShoot", typeof(GameObject)));

@@ -10,7 +10,7 @@ public class laserLingh : MonoBehaviour {
     /// must be loaded elsewhere before Start.
     /// </summary>
     [NonSerialized] public static int frameCnt = 7;
-    [NonSerialized] public static Texture2D[] m_explosionAnimation = new Texture2D[frameCnt];
+    [NonSerialized] public static Texture2D[] m_changeAnimation = new Texture2D[frameCnt];
     [NonSerialized] public static string m_resPath = GameGlobal.g_GraveyardPath + "/laser current/lasercurrent_change/";
 
     private int m_frameIndex;
@@ -27,9 +27,9 @@ public class laserLingh : MonoBehaviour {
         // Forward playback starts at frame 0, and reverse playback starts at the last frame and
         // counts down.
         if (m_change.m_isStart)
-            gameObject.renderer.material.mainTexture = m_explosionAnimation[0];
+            gameObject.renderer.material.mainTexture = m_changeAnimation[0];
         else
-            gameObject.renderer.material.mainTexture = m_explosionAnimation[frameCnt - 1];
+            gameObject.renderer.material.mainTexture = m_changeAnimation[frameCnt - 1];
     }
 
     public virtual void Update() {
@@ -41,9 +41,9 @@ public class laserLingh : MonoBehaviour {
         if (m_frameIndex >= frameCnt)
             Destroy(gameObject);
         else if (m_change.m_isStart)
-            gameObject.renderer.material.mainTexture = m_explosionAnimation[m_frameIndex];
+            gameObject.renderer.material.mainTexture = m_changeAnimation[m_frameIndex];
         else
-            gameObject.renderer.material.mainTexture = m_explosionAnimation[frameCnt - m_frameIndex - 1];
+            gameObject.renderer.material.mainTexture = m_changeAnimation[frameCnt - m_frameIndex - 1];
     }
 
     public virtual void Main() { }

@@ -8,7 +8,7 @@ public class lasershoot : MonoBehaviour {
     [NonSerialized]
     public static int frameCnt = 6;
     [NonSerialized]
-    public static Texture2D[] m_explosionAnimation = new Texture2D[frameCnt];
+    public static Texture2D[] m_shootAnimation = new Texture2D[frameCnt];
     [NonSerialized]
     public static string m_resPath = GameGlobal.g_GraveyardPath + "/laser current/lasercurrent_shoot/";
 
@@ -75,7 +75,7 @@ public class lasershoot : MonoBehaviour {
             // The bullet's frame index mirrors the animation so the bullet logic can follow the
             // visual frame.
             m_bullet.m_frameIndex = m_frameIndex;
-            gameObject.renderer.material.mainTexture = m_explosionAnimation[m_frameIndex];
+            gameObject.renderer.material.mainTexture = m_shootAnimation[m_frameIndex];
         }
     }
 
