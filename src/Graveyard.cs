@@ -670,8 +670,8 @@ public class Graveyard : MonoBehaviour
 		}
 	}
 		
-	private float elapse;
-	private float elapse1;
+	private float cloodElapse;
+	private float mineElapse;
 		
 	public virtual void Update()
 	{
@@ -704,10 +704,10 @@ public class Graveyard : MonoBehaviour
 				
 		// The cloud frame changes every 0.1 s, and the mine button every 0.2 s. Each timer is
 		// reset to 0, so any leftover time past the threshold is dropped.
-		elapse += Time.deltaTime;
-		if (elapse >= 0.1f)
+		cloodElapse += Time.deltaTime;
+		if (cloodElapse >= 0.1f)
 	   	{
-			elapse = 0;
+			cloodElapse = 0;
 			// Wrapping before the increment means the cloud cycles through textures 1 to 3. Index
 			// 0 is shown only until the first tick.
 			if (m_CloodIndex >= 3)
@@ -717,10 +717,10 @@ public class Graveyard : MonoBehaviour
 			m_Clood.renderer.material.mainTexture = m_CloodTextures[m_CloodIndex];	
 		}
 
-		elapse1 += Time.deltaTime;
-		if (elapse1 >= 0.2f)
+		mineElapse += Time.deltaTime;
+		if (mineElapse >= 0.2f)
 		{
-			elapse1 = 0;
+			mineElapse = 0;
 			CheckMineActivity();
 		}
 

@@ -27,12 +27,12 @@ public class Main : MonoBehaviour
     private CCPlaneSprite[] m_CountDowns;
     private Texture[] m_CountDownTextures;
     private CCPlaneSprite[] m_PropCounts;
-    private float elapse;
-    private float elapse1;
-    private float elapse2;
-    private float elapse3;
-    private float elapse4;
-    private float elapse5;
+    private float goldElapse;
+    private float taskElapse;
+    private float iceElapse;
+    private float heroElapse;
+    private float rechargeElapse;
+    private float bgElapse;
     private int m_Time;
     private int m_RechargeTag;
     private int m_FortAddTag;
@@ -323,7 +323,7 @@ public class Main : MonoBehaviour
             this.m_IceStoneBurst.DestroyAllObject();
             this.m_PlayIceEffect = false;
             ZombieMainList.isStop = false;
-            this.elapse2 = 0;
+            this.iceElapse = 0;
         }
 
         if( m_SdEffect ) {
@@ -878,7 +878,7 @@ public class Main : MonoBehaviour
         m_TaskLayer.SetVisible(true);
         if (done)
             m_ShowOldTask = true;
-        elapse1 = 0;
+        taskElapse = 0;
     }
 	
 	public virtual void ShowAchievementDone( int index )
@@ -886,7 +886,7 @@ public class Main : MonoBehaviour
 		m_AchievementDone = true;
 		m_TaskLayer.SetVisible(true);
 		m_TaskJS.SetAchievementDoneInfo( index );
-		elapse1 = 0;
+		taskElapse = 0;
 	}
 	public virtual void Update()
 	{
@@ -913,15 +913,15 @@ public class Main : MonoBehaviour
         // stops further cycles.
         if( GameGlobal.g_statistics.m_GoldCount < 200 && !m_GetGoldTime) {
             m_GetGoldTime = true;
-            elapse = 0;
+            goldElapse = 0;
         }
         
         if( m_GetGoldTime ) {
-            elapse = elapse + Time.deltaTime;
+            goldElapse = goldElapse + Time.deltaTime;
             
-            if( elapse >= 1 ) {
+            if( goldElapse >= 1 ) {
                 m_Time--;
-                elapse = 0;
+                goldElapse = 0;
                 if( m_Time <= 0 ) {
                     m_Time = 60;
                     m_GetGoldTime = false;
@@ -933,11 +933,11 @@ public class Main : MonoBehaviour
             }
         }
         
-        elapse4 = elapse4 + Time.deltaTime;
+        rechargeElapse = rechargeElapse + Time.deltaTime;
         CCPlaneClick btnJS; 
         // Every 0.5 s the recharge button alternates between its two up textures (indices 0 and
         // 1); index 2 is always the pressed texture.
-        if( elapse4 >= 0.5f ) {
+        if( rechargeElapse >= 0.5f ) {
             if( m_RechargeIndex >= 2 )  {
                 m_RechargeIndex = 0;
             }
@@ -945,7 +945,7 @@ public class Main : MonoBehaviour
             btnJS = m_Recharge.GetComponent( typeof(CCPlaneClick) ) as CCPlaneClick;
             btnJS.SetTextures( m_RechargeTexture[ m_RechargeIndex ], m_RechargeTexture[ m_RechargeTexture.Length - 1 ]);
             m_RechargeIndex++;
-            elapse4 = 0;
+            rechargeElapse = 0;
         }
         
         MineManager.mineUpdate( Time.deltaTime );
@@ -954,11 +954,11 @@ public class Main : MonoBehaviour
         Rect layerRect = m_TaskLayer.GetRect();
         CheckTask jsCheckTask = this.gameObject.GetComponent(typeof(CheckTask)) as CheckTask;
         // Achievement pop-up: slides down 4 units per frame until its top passes 0, holds, then
-        // slides up until fully hidden. elapse1 is also added in the outer branch, so the hold
+        // slides up until fully hidden. taskElapse is also added in the outer branch, so the hold
         // lasts about 1 second of play rather than 2.
         if (m_AchievementDone)
         {
-            elapse1 += Time.deltaTime;
+            taskElapse += Time.deltaTime;
             if (m_IsDown)
             {
                 if (layerRect.y <= 0)
@@ -967,11 +967,11 @@ public class Main : MonoBehaviour
                 }
                 else
                 {
-                    elapse1 += Time.deltaTime;
+                    taskElapse += Time.deltaTime;
                     
-				    if(elapse1 >= 2)
+				    if(taskElapse >= 2)
 				    {
-				        elapse1 = 0;
+				        taskElapse = 0;
                         m_IsDown = false;
 				    }
                 }
@@ -996,7 +996,7 @@ public class Main : MonoBehaviour
             // CheckTask.m_Playing so the next task may be shown.
             if (!m_ShowNewTask && !m_ShowOldTask && m_TaskLayer.GetVisible())
             {
-                elapse1 += Time.deltaTime;
+                taskElapse += Time.deltaTime;
                 if (m_IsDown)
                 {
                     if (layerRect.y <= 0)
@@ -1006,11 +1006,11 @@ public class Main : MonoBehaviour
                     else
                     {
                        
-                        elapse1 += Time.deltaTime;
+                        taskElapse += Time.deltaTime;
                         
-                        if(elapse1 >= 2)
+                        if(taskElapse >= 2)
                         {
-                            elapse1 = 0;
+                            taskElapse = 0;
                             m_IsDown = false;
                         }
                     }
@@ -1040,9 +1040,9 @@ public class Main : MonoBehaviour
                     }
                     else
                     {
-                        elapse1 += Time.deltaTime;
-                        if( elapse1 >= 2 ) {
-                            elapse1 = 0;
+                        taskElapse += Time.deltaTime;
+                        if( taskElapse >= 2 ) {
+                            taskElapse = 0;
                             m_IsDown = false;
                         }
                     }
@@ -1082,9 +1082,9 @@ public class Main : MonoBehaviour
         // The ice stone freezes zombies for 5 seconds; after that they move again and the effect
         // objects are destroyed.
         if( m_PlayIceEffect ) {
-            elapse2 = elapse2 + Time.deltaTime;
-            if( elapse2 >= 5 ) {
-                elapse2 = 0;
+            iceElapse = iceElapse + Time.deltaTime;
+            if( iceElapse >= 5 ) {
+                iceElapse = 0;
                 ZombieMainList.isStop = false;
                 if( m_IceStoneBurst != null )
                 {
@@ -1095,13 +1095,13 @@ public class Main : MonoBehaviour
         }
         
         if( m_HeroEffect ) {
-            elapse3 = elapse3 + Time.deltaTime;
+            heroElapse = heroElapse + Time.deltaTime;
             
             // The hero stone widens the hit range by 1.5 for 5 seconds, then it is reset to 1 and
             // its objects released.
-            if( elapse3 >= 5 ) {
+            if( heroElapse >= 5 ) {
                 GameConstants.HitRangeMuti = 1f;
-                elapse3 = 0;
+                heroElapse = 0;
                 Destroy(m_HeroStone);
                 if( m_HeroStoneBurst != null )  {
                     m_HeroStoneBurst.DisposeRes();
@@ -1113,10 +1113,10 @@ public class Main : MonoBehaviour
         // Every m_gameTime seconds (360 by default) of graveyard play the background transition is
         // started.
         if( null != m_Graveyard )   {
-            elapse5 = elapse5 + Time.deltaTime;
-            if( elapse5 >= m_gameTime ) {
+            bgElapse = bgElapse + Time.deltaTime;
+            if( bgElapse >= m_gameTime ) {
                 m_GraveyardJS.StartTransformBG();
-                elapse5 = 0;
+                bgElapse = 0;
             }
         }
         
