@@ -58,8 +58,7 @@ public class laserGather : MonoBehaviour {
             go.transform.position = new Vector3(vt.x, vt.y + 1, -9);
 
             m_fortHandle.m_laser = go;
-            // The use count for the current fort is incremented before the bullet is added; the
-            // stored value is cast to int, so a fractional count would be truncated.
+            // The use count for the current fort is incremented before the bullet is added.
             int val = (int)GameGlobal.g_statistics.m_FortCount[GameGlobal.g_statistics.m_CurFort];
             val++;
             GameGlobal.g_statistics.m_FortCount[GameGlobal.g_statistics.m_CurFort] = val;
