@@ -692,7 +692,6 @@ public class FortHandle : MonoBehaviour
 
 	public void HitTest()
 	{
-		bool bHit = true;
 		int i = 0;
 		int j = 0;
 		int k = 0;
@@ -715,7 +714,7 @@ public class FortHandle : MonoBehaviour
 					zr = ZombieMainList.ZombieList[k];
 					if (zr.m_status == ZombieMainList.ZS_WALK)
 					{
-						if (ZombieHit.LaserHitTest(bt,shotAngle,zr) == bHit)
+						if (ZombieHit.LaserHitTest(bt,shotAngle,zr))
 						{
 							zr.m_status = ZombieMainList.ZS_DEATH;
 							ZombieAnimation zombieAnim = null;
@@ -742,7 +741,7 @@ public class FortHandle : MonoBehaviour
 					if ((zr.m_status == ZombieMainList.ZS_WALK) && (bt.m_bullet != null))
 					{
 						//子弹和当前僵尸相碰撞
-						if (ZombieHit.bulletHitTest(bt,zr) == bHit)
+						if (ZombieHit.bulletHitTest(bt,zr))
 						{
 							// bulletLastGold starts equal to bulletCost, so their difference is
 							// only the coins this bullet earned from its kills.
@@ -753,7 +752,7 @@ public class FortHandle : MonoBehaviour
 							for(k = 0; k < ZombieMainList.ZombieList.Count; k++)
 							{
 								ZombieMainList.ZombieNormal temp = ZombieMainList.ZombieList[k];
-								if (ZombieHit.bulletRangeTest(bt,temp) == bHit)
+								if (ZombieHit.bulletRangeTest(bt,temp))
 								{
 									temp.Hit(bt.m_type);
 									ZombieAnimation zombieAnim = null;
@@ -952,7 +951,6 @@ public class FortHandle : MonoBehaviour
 
 	public void UpdateHitTest(Vector2 hitPoint)
 	{
-		bool bHit = true;
 		int i = 0;
 		int j = 0;
 		//遍历僵尸池列表
@@ -963,7 +961,7 @@ public class FortHandle : MonoBehaviour
 			ZombieMainList.ZombieNormal tempNormal = ZombieMainList.ZombieList[j];
 			//子弹和当前僵尸相碰撞
 
-			if ((tempNormal.m_status == ZombieMainList.ZS_WALK) && (ZombieHit.FixPointHitTest(hitPoint,tempNormal) == bHit))
+			if ((tempNormal.m_status == ZombieMainList.ZS_WALK) && ZombieHit.FixPointHitTest(hitPoint,tempNormal))
 			{
 				// Random.Range with int arguments excludes the upper bound, so the type is 0 to 6.
 				tempNormal.Hit(UnityEngine.Random.Range(0,7));
