@@ -92,18 +92,16 @@ public class BrimstoneAnimation : MonoBehaviour {
 	}
 	
 	public void HitTest(){
-		bool result = true;
-		
 		int hitValue = 0;
 		int i ;
 		for (  i = 0; i < ZombieMainList.ZombieList.Count; i++) {
-			ZombieMainList.ZombieNormal zombie = (ZombieMainList.ZombieList[i] as ZombieMainList.ZombieNormal);
+			ZombieMainList.ZombieNormal zombie = ZombieMainList.ZombieList[i];
 			
 			// Only zombies in the normal state are hit; zombies already dead or captured are
 			// skipped.
 			if(zombie.m_status == GameConstants.ZombieActionStatus.Z_NORMAL ){
 				
-				if( ZombieHit.FixPointHitTest( hitPoint ,  zombie ) == result){
+				if( ZombieHit.FixPointHitTest( hitPoint ,  zombie )){
 					
 					zombie.Hit(UnityEngine.Random.Range(0,7));
 					

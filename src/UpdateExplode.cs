@@ -30,14 +30,13 @@ public class UpdateExplode : MonoBehaviour
 
     public virtual void UpdateHitTest(Vector2 hitPoint)
     {
-        bool result = true;
         int j = 0;
         // Removing a zombie shortens the list, so j is stepped back to visit the item that moved
         // into slot j.
         for (j = 0; j < ZombieMainList.ZombieList.Count; j++)
         {
             ZombieMainList.ZombieNormal zm = ZombieMainList.ZombieList[j];
-            if (zm.m_status == GameConstants.ZombieActionStatus.ZOMBIE_ANI && ZombieHit.FixPointHitTest(hitPoint, zm) == result)
+            if (zm.m_status == GameConstants.ZombieActionStatus.ZOMBIE_ANI && ZombieHit.FixPointHitTest(hitPoint, zm))
             {
                 // Damage is a random whole number from 0 to 6, because Random.Range excludes the
                 // upper bound for ints.
